@@ -1,0 +1,13 @@
+namespace AlviTec.EnterpriseArchitect.API.Models
+{
+    /// <summary>
+    /// Unspecified is a value of its own, distinct from BiDirectional.
+    /// </summary>
+    public enum ConnectorDirection
+    {
+        BiDirectional,
+        Unspecified,
+        SourceToDestination,
+        DestinationToSource
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JALMENIA.Commons.Clipboard
+{
+    public interface IClipboardMonitorService
+    {
+        event EventHandler ClipboardChanged;
+    }
+}

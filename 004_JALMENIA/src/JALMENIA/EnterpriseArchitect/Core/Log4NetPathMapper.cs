@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Xml;
+
+namespace JALMENIA.EnterpriseArchitect.Core
+{
+    public static class Log4NetPathMapper
+    {
+        /// <summary>
+        /// Relative "value" paths on every file element are rooted under parentPath; absolute and
+        /// empty paths are left as they are. Example: "logs\\a.log" under "C:\\App" becomes
+        /// "C:\\App\\logs\\a.log".
+        /// </summary>
+        public static String MapPaths(String xml, string parentPath)
+        {
+            var doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.LoadXml(xml);
+            XmlNodeList allFileAppendersToUpdate = doc.SelectNodes("//file");
+            foreach (XmlNode node in allFileAppendersToUpdate)
+            {
+                XmlAttribute e = node.Attributes["value"];
+                if (e != null)
+                {
+                    if (!String.IsNullOrEmpty(e.Value) && !String.IsNullOrEmpty(e.Value) && !Path.IsPathRooted(e.Value))
+                    {
+                        e.Value = Path.Combine(parentPath, e.Value);
+                    }
+                }
+            }
+            return doc.OuterXml;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+using JALMENIA.Commons;
+using JALMENIA.EnterpriseArchitect.Core;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
+
+namespace JALMENIA.ScreenArchitect.Core.Actions
+{
+    /// <summary>
+    /// Generates RTF documentation, available only while a package is selected in the project
+    /// explorer.
+    /// </summary>
+    public class ProjectExplorerGenerateRtfDocumentationAction : AbstractGenerateRtfDocumentationAction
+    {
+        public const string ActionName = "Action.ProjectExplorerGenerateRtfDocumentation";
+        private readonly IProjectExplorer _projectExplorer;
+
+        public ProjectExplorerGenerateRtfDocumentationAction(IProjectExplorer projectExplorer,  IWin32Window owner, IEnterpriseArchitectLink link, IEaDialogManager dialogManager)
+            : base(ActionName, owner, link, dialogManager)
+        {
+            if (projectExplorer == null) throw new ArgumentNullException("projectExplorer");
+            _projectExplorer = projectExplorer;
+            // Status is recomputed on every selection change, so the command tracks the selected
+            // package.
+            _projectExplorer.SelectionChanged += ProjectExplorer_SelectionChanged;
+        }
+
+        private void ProjectExplorer_SelectionChanged(object sender, EventArgs e)
+        {
+            UpdateStatus();
+        }
+
+
+        protected override void UpdateStatus()
+        {
+            // Enabled only with an open project and a selected package.
+            if (_link.IsProjectOpen && _projectExplorer != null && _projectExplorer.SelectedPackage != null)
+            {
+                Status = ActionStatus.Enabled;
+            }
+            else
+            {
+                Status = ActionStatus.Disabled;
+            }
+        }
+
+    }
+}

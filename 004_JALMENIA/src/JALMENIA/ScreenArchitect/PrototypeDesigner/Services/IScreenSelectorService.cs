@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using JALMENIA.ScreenArchitect.PrototypeModel;
+
+namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Services
+{
+	/// <summary>
+	/// The selected screen is read from the dialog returned by CreateDialog.
+	/// </summary>
+	public interface IScreenSelectorService
+	{
+		Form CreateDialog();
+
+		Form CreateDialog(Screen screen);
+
+		Screen GetSelectedScreen(Form form);
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace JALMENIA.ScreenArchitect.StandardControls.Models
+{
+	[Serializable]
+	public class RadioButtonControl : AbstractCheckedControl
+	{	
+	    #region Overrides of ICloneable
+
+		/// <summary>
+		/// Shallow copy; the Link instance is shared with the original.
+		/// </summary>
+		public override object Clone()
+		{
+			return MemberwiseClone();
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using WeifenLuo.WinFormsUI;
+
+namespace ScreenArchitect
+{
+    /// <summary>
+    /// Adapts DockPanel Suite's DockPanel to IDockPanel so callers do not depend on the library
+    /// type.
+    /// </summary>
+    public class DockPanelWrapper : IDockPanel
+    {
+        private readonly DockPanel _panel;
+
+        public DockPanelWrapper(DockPanel panel)
+        {
+            if (panel == null)
+            {
+                throw new ArgumentNullException("panel");
+            }
+            _panel = panel;
+        }
+
+        #region IDockPanel Members
+
+        public IEnumerable<IDockContent> Contents
+        {
+            get { return _panel.Contents.Cast<IDockContent>(); }
+        }
+
+        /// <summary>
+        /// The content must be a DockContent, otherwise the cast throws InvalidCastException.
+        /// </summary>
+        public void ShowContentAsDocument(IDockContent content)
+        {
+            ((DockContent)content).Show(_panel, DockState.Document);
+        }
+
+        public void Activate(IDockContent content)
+        {
+            ((DockContent)content).Activate();
+        }
+
+        /// <summary>
+        /// Handlers are attached straight to the panel's event, so the sender they receive is the
+        /// DockPanel, not this wrapper.
+        /// </summary>
+        public event EventHandler ActiveContentChanged
+        {
+            add { _panel.ActiveContentChanged += value; }
+            remove { _panel.ActiveContentChanged -= value; }
+        }
+
+        public event EventHandler ActiveDocumentChanged
+        {
+            add { _panel.ActiveDocumentChanged += value; }
+            remove { _panel.ActiveDocumentChanged -= value; }
+        }
+
+        public event EventHandler ActivePaneChanged
+        {
+            add { _panel.ActivePaneChanged += value; }
+            remove { _panel.ActivePaneChanged -= value; }
+        }
+
+        public IDockContent ActiveDocument
+        {
+            get { return _panel.ActiveDocument; }
+        }
+
+        public IDockContent ActiveContent
+        {
+            get { return _panel.ActiveContent; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using WeifenLuo.WinFormsUI;
+
+namespace ScreenArchitect
+{
+    public interface IStatusMessageController
+    {
+        void SetStatus(String message);
+        /// <summary>
+        /// Shows the message now and later restores the ready text.
+        /// </summary>
+        void SetStatusAndResetToReadyAfterDelay(String message);
+    }
+ }
