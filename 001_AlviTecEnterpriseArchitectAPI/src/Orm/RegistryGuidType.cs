@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using log4net;
+using NHibernate.Engine;
 using NHibernate;
 using NHibernate.SqlTypes;
 using NHibernate.UserTypes;
@@ -111,7 +113,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
     /// <param name="names">the column names</param>
     /// <param name="owner">the containing entity</param>
     /// <returns></returns>
-    public Object NullSafeGet(IDataReader rs, String[] names, Object owner)
+    public Object NullSafeGet(DbDataReader rs, String[] names, ISessionImplementor session, Object owner)
     {
       // Uses only the first column name. A non-string column value, such as DBNull, becomes null
       // here and falls through to Guid.Empty.
@@ -153,7 +155,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
     /// A multi-column type should be written to parameters
     /// starting from index.
     /// </summary>
-    public void NullSafeSet(IDbCommand cmd, Object value, Int32 index)
+    public void NullSafeSet(DbCommand cmd, Object value, Int32 index, ISessionImplementor session)
     {
       // Null is written as the formatted empty Guid, so a null value never reaches the column.
       if (value == null)
@@ -211,7 +213,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
         // A single string column matches the text layout written by NullSafeSet.
         return new[]
           {
-            new SqlType(DbType.String)
+            new SqlType(System.Data.DbType.String)
           };
       }
     }

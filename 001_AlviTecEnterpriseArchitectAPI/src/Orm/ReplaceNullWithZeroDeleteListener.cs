@@ -2,7 +2,7 @@ using AlviTec.EnterpriseArchitect.API.Models;
 using NHibernate.Event;
 using NHibernate.Event.Default;
 using NHibernate.Engine;
-using Iesi.Collections;
+using System.Collections.Generic;
 using NHibernate.Persister.Entity;
 using System;
 
@@ -16,7 +16,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
   {
     #region Public
 
-    protected override void DeleteEntity(IEventSource session, object entity, EntityEntry entityEntry, bool isCascadeDeleteEnabled, NHibernate.Persister.Entity.IEntityPersister persister, ISet transientEntities)
+    protected override void DeleteEntity(IEventSource session, object entity, EntityEntry entityEntry, bool isCascadeDeleteEnabled, NHibernate.Persister.Entity.IEntityPersister persister, ISet<object> transientEntities)
     {
       // LoadedState can be null, so it is checked before its entries are touched.
       if (entityEntry.LoadedState != null)

@@ -2,6 +2,8 @@ using AlviTec.EnterpriseArchitect.API.Models;
 using NHibernate.Event;
 using NHibernate.Persister.Entity;
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace AlviTec.EnterpriseArchitect.API.Orm
 {
@@ -34,6 +36,16 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
       ReplaceNullParentOnElementWithZero(@event.Entity, @event.Persister, @event.State);
 
       return false;
+    }
+
+    public Task<bool> OnPreInsertAsync(PreInsertEvent @event, CancellationToken cancellationToken)
+    {
+      return Task.FromResult(OnPreInsert(@event));
+    }
+
+    public Task<bool> OnPreUpdateAsync(PreUpdateEvent @event, CancellationToken cancellationToken)
+    {
+      return Task.FromResult(OnPreUpdate(@event));
     }
 
     private static void ReplaceNullParentOnElementWithZero(object entity, IEntityPersister persister, object[] state)

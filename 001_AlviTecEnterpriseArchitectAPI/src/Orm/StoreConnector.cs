@@ -41,7 +41,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
       // By default the Jet version is determined from the registry, using a managed-only
       // determinator.
       _determinator = new ManagedOnlyJetImplementationDeterminator(new RegistryAccessor());
-      ProxyFactoryFactoryClass = "NHibernate.ByteCode.Castle.ProxyFactoryFactory, NHibernate.ByteCode.Castle";
+      ProxyFactoryFactoryClass = typeof(NHibernate.Bytecode.StaticProxyFactoryFactory).AssemblyQualifiedName;
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
 
       BatchSize = 10;
       _determinator = jetImplementationDeterminator;
-      ProxyFactoryFactoryClass = "NHibernate.ByteCode.Castle.ProxyFactoryFactory, NHibernate.ByteCode.Castle";
+      ProxyFactoryFactoryClass = typeof(NHibernate.Bytecode.StaticProxyFactoryFactory).AssemblyQualifiedName;
     }
 
     #endregion
@@ -107,7 +107,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
     
     /// <summary>
     /// The class of the proxy factory to use when NHibernate is configured.
-    /// By default this property is set to the Castle proxy factory factory
+    /// By default this property is set to NHibernate's own static proxy factory factory
     /// but could be replaced with other implementations.
     /// </summary>
     public string ProxyFactoryFactoryClass { get; set; }
@@ -516,9 +516,9 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
 
     private static string GetConnectionStringForJetDatabase(JetVersion version, string fileName)
     {
-      // Jet4 gets the 4.0 provider, and any other version falls back to 3.51. For example, Jet4
+      // Both Jet 4.0 versions get the 4.0 provider, and Jet 3.51 gets 3.51. For example, Jet 4.0
       // with C:\m.eap gives "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\m.eap".
-      return (version == JetVersion.Jet4 ? "Provider=Microsoft.Jet.OLEDB.4.0" : "Provider=Microsoft.Jet.OLEDB.3.51") + ";Data Source=" + fileName;
+      return (version != JetVersion.Jet351 ? "Provider=Microsoft.Jet.OLEDB.4.0" : "Provider=Microsoft.Jet.OLEDB.3.51") + ";Data Source=" + fileName;
     }
     
     private void ConfigureForSqlServerDatabase(string connectionString)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using AlviTec.EnterpriseArchitect.API.Models;
 using AlviTec.EnterpriseArchitect.API.Orm;
 using AlviTec.EnterpriseArchitect.API.Session;
-using NHibernate.Linq;
+using System.Linq;
 
 namespace AlviTec.EnterpriseArchitect.API.Projects
 {
@@ -12,13 +12,13 @@ namespace AlviTec.EnterpriseArchitect.API.Projects
     /// </summary>
     public interface IProject : IDisposable
     {
-        INHibernateQueryable<Element> Elements { get; }
-        INHibernateQueryable<Package> Packages { get; }
-        INHibernateQueryable<Connector> Connectors { get; }
-        INHibernateQueryable<RequirementType> RequirementTypes { get; }
-        INHibernateQueryable<StatusType> StatusTypes { get; }
-        INHibernateQueryable<Xref> Xrefs { get; }
-        INHibernateQueryable<PackageXref> PackageXrefs { get; }
+        IQueryable<Element> Elements { get; }
+        IQueryable<Package> Packages { get; }
+        IQueryable<Connector> Connectors { get; }
+        IQueryable<RequirementType> RequirementTypes { get; }
+        IQueryable<StatusType> StatusTypes { get; }
+        IQueryable<Xref> Xrefs { get; }
+        IQueryable<PackageXref> PackageXrefs { get; }
 
         void OpenFile(string fileName);
         /// <summary>

@@ -61,15 +61,15 @@ namespace AlviTec.EnterpriseArchitect.API.Projects {
             }
         }
 
-        public INHibernateQueryable<StatusType> StatusTypes {
+        public IQueryable<StatusType> StatusTypes {
             get { return Queryable<StatusType>(); }
         }
 
-        public INHibernateQueryable<Xref> Xrefs {
+        public IQueryable<Xref> Xrefs {
             get { return Queryable<Xref>(); }
         }
 
-        public INHibernateQueryable<PackageXref> PackageXrefs {
+        public IQueryable<PackageXref> PackageXrefs {
             get { return Queryable<PackageXref>(); }
         }
 
@@ -151,19 +151,19 @@ namespace AlviTec.EnterpriseArchitect.API.Projects {
             _connector.Disconnect();
         }
 
-        public INHibernateQueryable<Element> Elements {
+        public IQueryable<Element> Elements {
             get { return Queryable<Element>(); }
         }
 
-        public INHibernateQueryable<Package> Packages {
+        public IQueryable<Package> Packages {
             get { return Queryable<Package>(); }
         }
 
-        public INHibernateQueryable<Connector> Connectors {
+        public IQueryable<Connector> Connectors {
             get { return Queryable<Connector>(); }
         }
 
-        public INHibernateQueryable<RequirementType> RequirementTypes {
+        public IQueryable<RequirementType> RequirementTypes {
             get { return Queryable<RequirementType>(); }
         }
 
@@ -230,11 +230,10 @@ namespace AlviTec.EnterpriseArchitect.API.Projects {
             Session.Delete(packageXref);
         }
 
-        private INHibernateQueryable<T> Queryable<T>() {
-            var options = new QueryOptions();
+        private IQueryable<T> Queryable<T>() {
             // The session is fetched lazily through the delegate, so a queryable built outside a
             // unit of work throws only when it runs.
-            return new Query<T>(new QueryProvider<T>(options, () => Session), options);
+            return new Query<T>(new QueryProvider<T>(() => Session));
         }
 
         public void Update(Package package) {

@@ -1,9 +1,12 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Data.Odbc;
 using System.Data.OleDb;
 using System.Globalization;
 using System.IO;
+using MySql.Data.MySqlClient;
+using Npgsql;
 
 namespace AlviTec.EnterpriseArchitect.API.Utility
 {
@@ -225,6 +228,13 @@ namespace AlviTec.EnterpriseArchitect.API.Utility
 
         public static bool IsValidPassword(string connectionString, string password)
         {
+            // DBMS repositories name an ODBC data source; they are checked through the native
+            // connection the ORM opens, since OLE DB is not available everywhere.
+            if (IsOdbcConnection(connectionString))
+            {
+                return IsValidOdbcPassword(connectionString, password);
+            }
+
             try
             {
                 // Cleaning throws ArgumentNullException on empty input. That is an
@@ -251,6 +261,31 @@ namespace AlviTec.EnterpriseArchitect.API.Utility
                 return false;
             }
             catch (OleDbException)
+            {
+                return false;
+            }
+        }
+
+        private static bool IsValidOdbcPassword(string connectionString, string password)
+        {
+            OdbcConnectionDetails details = OdbcConnectionStore.GetDsnDetails(ExtractDataSource(connectionString));
+            details.Password = password;
+            try
+            {
+                using (DbConnection connection = GetDbTypeFromEaConnectionString(connectionString) == DbType.MySql
+                    ? (DbConnection)new MySqlConnection(MySqlUtility.BuildMySqlConnectionStringFromConnectionDetails(details))
+                    : new NpgsqlConnection(PostgreSqlUtility.BuildPostgreSqlConnectionStringFromConnectionDetails(details)))
+                {
+                    connection.Open();
+                    using (DbCommand cmd = connection.CreateCommand())
+                    {
+                        cmd.CommandText = "SELECT Object_ID FROM t_object LIMIT 1";
+                        cmd.ExecuteScalar();
+                    }
+                }
+                return true;
+            }
+            catch (DbException)
             {
                 return false;
             }

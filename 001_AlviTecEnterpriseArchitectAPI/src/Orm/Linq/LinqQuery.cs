@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using NHibernate;
 using NHibernate.Linq;
@@ -13,12 +14,10 @@ namespace AlviTec.EnterpriseArchitect.API.Orm.Linq
     public class LinqQuery<T>
     {
         private readonly Expression _expression;
-        private readonly QueryOptions _options;
         private readonly Type _rootType;
 
-        public LinqQuery(QueryOptions options, Expression expression, Type rootType)
+        public LinqQuery(Expression expression, Type rootType)
         {
-            _options = options;
             _expression = expression;
             _rootType = rootType;
         }
@@ -35,9 +34,10 @@ namespace AlviTec.EnterpriseArchitect.API.Orm.Linq
 
         public object Execute(ISession session)
         {
-            // A new provider is built per call, so the query always runs on the session passed in.
-            var provider = new NHibernateQueryProvider(session, _options);
-            var rslt = provider.Execute(_expression);
+            // A new queryable is built per call, so the query always runs on the session passed in;
+            // the expression's own root is swapped for it.
+            var source = session.Query<T>();
+            var rslt = source.Provider.Execute(new RootReplacer(source.Expression).Visit(_expression));
             // Sequence results are copied into a List. Scalar results such as a count are returned
             // as they are, and Result is left unchanged.
             if (rslt is IEnumerable<T>)
@@ -54,6 +54,21 @@ namespace AlviTec.EnterpriseArchitect.API.Orm.Linq
         public IEnumerable Enumerate(ISession session)
         {
             return (IEnumerable) Execute(session);
+        }
+
+        private class RootReplacer : ExpressionVisitor
+        {
+            private readonly Expression _root;
+
+            public RootReplacer(Expression root)
+            {
+                _root = root;
+            }
+
+            protected override Expression VisitConstant(ConstantExpression node)
+            {
+                return node.Value is Query<T> ? _root : node;
+            }
         }
     }
 }

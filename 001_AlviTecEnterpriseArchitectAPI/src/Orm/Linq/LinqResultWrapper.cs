@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using AlviTec.EnterpriseArchitect.API.Session;
-using NHibernate.Linq;
 
 namespace AlviTec.EnterpriseArchitect.API.Orm.Linq
 {
@@ -13,14 +12,12 @@ namespace AlviTec.EnterpriseArchitect.API.Orm.Linq
     /// </summary>
     public class LinqResultWrapper<T> : IEnumerable<T>
     {
-        private readonly QueryOptions _options;
         private readonly Expression _expression;
         private readonly Type _rootType;
         private IList<T> _list;
 
-        public LinqResultWrapper(QueryOptions options, Expression expression, Type rootType)
+        public LinqResultWrapper(Expression expression, Type rootType)
         {
-            _options = options;
             _rootType = rootType;
             _expression = expression;
         }
@@ -33,7 +30,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm.Linq
 
         private void Populate()
         {
-            var query = new LinqQuery<T>(_options, _expression, _rootType);
+            var query = new LinqQuery<T>(_expression, _rootType);
 
             // Enumeration must happen inside a started unit of work, not merely where the wrapper
             // was created.
