@@ -348,7 +348,7 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
 
         if (Logger.IsDebugEnabled)
         {
-          Logger.Debug("PostgreSql connection string did not contain DSN, treating connection string as valid for MySql.Data .Net driver.");
+          Logger.Debug("PostgreSql connection string did not contain DSN, treating connection string as valid for the Npgsql .Net driver.");
         }
       }
       else
