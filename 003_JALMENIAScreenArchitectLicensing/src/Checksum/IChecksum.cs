@@ -1,0 +1,9 @@
+namespace JALMENIA.ScreenArchitect.Licensing.Checksum
+{
+    public interface IChecksum
+    {
+        long Value { get; }
+
+        void Update(byte[] buffer);
+    }
+}

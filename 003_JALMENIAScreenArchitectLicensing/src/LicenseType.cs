@@ -1,0 +1,8 @@
+namespace JALMENIA.ScreenArchitect.Licensing
+{
+    public enum LicenseType
+    {
+        Standard,
+        Trial
+    }
+}

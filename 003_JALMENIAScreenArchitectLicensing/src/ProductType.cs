@@ -1,0 +1,7 @@
+namespace JALMENIA.ScreenArchitect.Licensing
+{
+    public enum ProductType
+    {
+        ScreenArchitect
+    }
+}
