@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Castle.MicroKernel.Registration;
+using Castle.Windsor;
 using JALMENIA.Commons;
 using Xunit;
 
@@ -14,6 +16,11 @@ namespace ScreenArchitect.Tests.Commons
         {
             Calls.Add(args);
         }
+    }
+
+    public class OtherAction : CountingAction
+    {
+        public OtherAction() : base("Test.Other", ActionStatus.Enabled) {}
     }
 
     public class CommonsTests
@@ -59,6 +66,23 @@ namespace ScreenArchitect.Tests.Commons
             action.Invoke(null);
             Assert.NotNull(Assert.Single(action.Calls));
             Assert.Equal(2, changes);
+        }
+
+        [Fact]
+        public void The_action_container_finds_the_container_s_actions_by_type_and_by_name()
+        {
+            var container = new WindsorContainer();
+            var actions = new ActionContainer(container.Kernel);
+            container.Register(Component.For<OtherAction>(), Component.For<IAction>().Instance(new CountingAction("Test.Counting", ActionStatus.Enabled)));
+
+            var other = (OtherAction)actions[typeof(OtherAction)];
+            Assert.Same(other, actions["Test.Other"]);
+            Assert.Same(container.Resolve<OtherAction>(), other);
+            Assert.Equal("Test.Counting", actions[typeof(CountingAction)].Name);
+            Assert.Null(actions["Test.Missing"]);
+
+            actions.InvokeAction(typeof(OtherAction));
+            Assert.Single(other.Calls);
         }
     }
 }

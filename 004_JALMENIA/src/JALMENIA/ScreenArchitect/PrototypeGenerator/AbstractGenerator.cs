@@ -1,6 +1,5 @@
 using Castle.Core;
 using JALMENIA.Commons.Controls;
-using JALMENIA.Commons.Controls.Dialogs;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
 
 namespace JALMENIA.ScreenArchitect.PrototypeGenerator

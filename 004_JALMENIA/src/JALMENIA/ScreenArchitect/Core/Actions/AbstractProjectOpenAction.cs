@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EA;
 using JALMENIA.Commons;
-using JALMENIA.Commons.Utility;
 using JALMENIA.EnterpriseArchitect.Core;
 
 namespace JALMENIA.ScreenArchitect.Core.Actions
