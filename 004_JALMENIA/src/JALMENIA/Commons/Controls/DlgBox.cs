@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+
+namespace JALMENIA.Commons.Controls
+{
+    /// <summary>
+    /// Shows dialogs modal to an owner. When the owner is a control living on another thread, the
+    /// dialog is shown on the owner's thread and the caller waits for the result.
+    /// </summary>
+    public static class DlgBox
+    {
+        public static DialogResult ShowDialog(CommonDialog dialog, IWin32Window owner)
+        {
+            var control = owner as Control;
+            if (control != null && control.InvokeRequired)
+            {
+                return (DialogResult)control.Invoke(new Func<DialogResult>(() => dialog.ShowDialog(owner)));
+            }
+
+            return dialog.ShowDialog(owner);
+        }
+
+        public static DialogResult ShowDialog(Form dialog, IWin32Window owner)
+        {
+            var control = owner as Control;
+            if (control != null && control.InvokeRequired)
+            {
+                return (DialogResult)control.Invoke(new Func<DialogResult>(() => dialog.ShowDialog(owner)));
+            }
+
+            return dialog.ShowDialog(owner);
+        }
+    }
+}
