@@ -55,7 +55,7 @@ namespace JALMENIA.Commons.Controls
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(400, 78);
+            this.ClientSize = new System.Drawing.Size(400, 90);
             this.ControlBox = false;
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.messageLabel);
