@@ -15,20 +15,20 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
 
         private void InitializeComponent()
         {
-            this.welcomeLabel = new System.Windows.Forms.Label();
+            this.titleLabel = new System.Windows.Forms.Label();
             this.messageLabel = new System.Windows.Forms.Label();
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // welcomeLabel
+            // titleLabel
             // 
-            this.welcomeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.welcomeLabel.Location = new System.Drawing.Point(12, 12);
-            this.welcomeLabel.Name = "welcomeLabel";
-            this.welcomeLabel.Size = new System.Drawing.Size(396, 24);
-            this.welcomeLabel.TabIndex = 0;
-            this.welcomeLabel.Text = "Welcome to Screen Architect";
+            this.titleLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.titleLabel.Location = new System.Drawing.Point(12, 12);
+            this.titleLabel.Name = "titleLabel";
+            this.titleLabel.Size = new System.Drawing.Size(396, 24);
+            this.titleLabel.TabIndex = 0;
+            this.titleLabel.Text = "Welcome to Screen Architect";
             // 
             // messageLabel
             // 
@@ -69,7 +69,7 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.messageLabel);
-            this.Controls.Add(this.welcomeLabel);
+            this.Controls.Add(this.titleLabel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -81,9 +81,9 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
             this.ResumeLayout(false);
         }
 
-        private System.Windows.Forms.Label welcomeLabel;
-        private System.Windows.Forms.Label messageLabel;
-        private System.Windows.Forms.Button okButton;
-        private System.Windows.Forms.Button cancelButton;
+        protected System.Windows.Forms.Label titleLabel;
+        protected System.Windows.Forms.Label messageLabel;
+        protected System.Windows.Forms.Button okButton;
+        protected System.Windows.Forms.Button cancelButton;
     }
 }

@@ -1,19 +1,20 @@
 using System;
-using System.Windows.Forms;
 
 namespace JALMENIA.ScreenArchitect.Core.Dialogs
 {
     /// <summary>
     /// Tells the user that the licence's maintenance period ended before this version. OK means the
-    /// user wants to enter a new licence key; Cancel means the application will not run.
+    /// user wants to enter a new licence key; Cancel means the application will not run. It has the
+    /// first-install dialog's layout.
     /// </summary>
-    public partial class MaintenanceExpiredDialog : Form
+    public class MaintenanceExpiredDialog : FirstInstallDialog
     {
         private DateTime _expiryDate;
 
         public MaintenanceExpiredDialog()
         {
-            InitializeComponent();
+            titleLabel.Text = "Maintenance has expired";
+            cancelButton.Text = "Cancel";
             ExpiryDate = DateTime.MinValue;
         }
 

@@ -1,16 +1,17 @@
-using System.Windows.Forms;
-
 namespace JALMENIA.ScreenArchitect.Core.Dialogs
 {
     /// <summary>
     /// Tells the user that the trial has expired. OK means the user wants to enter a licence key;
-    /// Cancel means exit.
+    /// Cancel means exit. It has the first-install dialog's layout.
     /// </summary>
-    public partial class TrialExpiredDialog : Form
+    public class TrialExpiredDialog : FirstInstallDialog
     {
         public TrialExpiredDialog()
         {
-            InitializeComponent();
+            Text = "Screen Architect Trial";
+            titleLabel.Text = "The trial has expired";
+            messageLabel.Text = "The trial period of Screen Architect is over. To continue using Screen Architect, enter your license key.";
+            cancelButton.Text = "Exit";
         }
     }
 }
