@@ -10,24 +10,23 @@ namespace JALMENIA.Commons.Controls
     {
         public static DialogResult ShowDialog(CommonDialog dialog, IWin32Window owner)
         {
-            var control = owner as Control;
-            if (control != null && control.InvokeRequired)
-            {
-                return (DialogResult)control.Invoke(new Func<DialogResult>(() => dialog.ShowDialog(owner)));
-            }
-
-            return dialog.ShowDialog(owner);
+            return ShowOnOwnerThread(owner, () => dialog.ShowDialog(owner));
         }
 
         public static DialogResult ShowDialog(Form dialog, IWin32Window owner)
         {
+            return ShowOnOwnerThread(owner, () => dialog.ShowDialog(owner));
+        }
+
+        private static DialogResult ShowOnOwnerThread(IWin32Window owner, Func<DialogResult> show)
+        {
             var control = owner as Control;
             if (control != null && control.InvokeRequired)
             {
-                return (DialogResult)control.Invoke(new Func<DialogResult>(() => dialog.ShowDialog(owner)));
+                return (DialogResult)control.Invoke(show);
             }
 
-            return dialog.ShowDialog(owner);
+            return show();
         }
     }
 }
