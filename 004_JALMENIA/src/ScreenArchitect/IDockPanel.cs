@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace ScreenArchitect
 {

@@ -6,6 +6,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 	public enum AddinEnvironment
 	{
 		Integrated,
-		StandAlone
+		StandAlone,
+		Undefined
 	}
 }
