@@ -12,5 +12,5 @@ CREATE TABLE t_requiretypes (Requirement varchar(255) NOT NULL PRIMARY KEY, Desc
 CREATE TABLE t_statustypes (Status varchar(50) NOT NULL PRIMARY KEY, Description varchar(255));
 CREATE TABLE t_xref (XrefID varchar(255) NOT NULL PRIMARY KEY, Name varchar(255), Type varchar(255), Visibility varchar(255), Namespace varchar(255), Requirement varchar(255), `Constraint` varchar(255), Behavior varchar(255), `Partition` varchar(255), Description text, Client varchar(255), Supplier varchar(255), Link varchar(255));
 CREATE TABLE t_diagram (Diagram_ID int NOT NULL AUTO_INCREMENT PRIMARY KEY, Package_ID int, ParentID int DEFAULT 0, Diagram_Type varchar(50), Name varchar(255), Notes text, ea_guid varchar(40), TPos int DEFAULT 0, CreatedDate datetime DEFAULT CURRENT_TIMESTAMP, ModifiedDate datetime DEFAULT CURRENT_TIMESTAMP);
-CREATE TABLE t_diagramobjects (Diagram_ID int, Object_ID int, RectTop int, RectLeft int, RectRight int, RectBottom int, Sequence int, Instance_ID int NOT NULL AUTO_INCREMENT PRIMARY KEY);
+CREATE TABLE t_diagramobjects (Diagram_ID int, Object_ID int, RectTop int, RectLeft int, RectRight int, RectBottom int, Sequence int, ObjectStyle varchar(255), Instance_ID int NOT NULL AUTO_INCREMENT PRIMARY KEY);
 INSERT INTO t_package (Name, Parent_ID, ea_guid) VALUES ('Model', 0, '{5C1A7E2B-3D4F-4A6B-9C8D-0E1F2A3B4C5D}');

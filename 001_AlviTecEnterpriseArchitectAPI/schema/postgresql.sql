@@ -12,5 +12,5 @@ CREATE TABLE t_requiretypes (requirement varchar(255) PRIMARY KEY, description v
 CREATE TABLE t_statustypes (status varchar(50) PRIMARY KEY, description varchar(255));
 CREATE TABLE t_xref (xrefid varchar(255) PRIMARY KEY, name varchar(255), type varchar(255), visibility varchar(255), namespace varchar(255), requirement varchar(255), "Constraint" varchar(255), behavior varchar(255), partition varchar(255), description text, client varchar(255), supplier varchar(255), link varchar(255));
 CREATE TABLE t_diagram (diagram_id serial PRIMARY KEY, package_id integer, parentid integer DEFAULT 0, diagram_type varchar(50), name varchar(255), notes text, ea_guid varchar(40), tpos integer DEFAULT 0, createddate timestamp DEFAULT now(), modifieddate timestamp DEFAULT now());
-CREATE TABLE t_diagramobjects (diagram_id integer, object_id integer, recttop integer, rectleft integer, rectright integer, rectbottom integer, sequence integer, instance_id serial PRIMARY KEY);
+CREATE TABLE t_diagramobjects (diagram_id integer, object_id integer, recttop integer, rectleft integer, rectright integer, rectbottom integer, sequence integer, objectstyle text, instance_id serial PRIMARY KEY);
 INSERT INTO t_package (name, parent_id, ea_guid) VALUES ('Model', 0, '{5C1A7E2B-3D4F-4A6B-9C8D-0E1F2A3B4C5D}');
