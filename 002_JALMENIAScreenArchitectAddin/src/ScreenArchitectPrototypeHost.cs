@@ -26,7 +26,7 @@ namespace JALMENIA.ScreenArchitect.Addin
             var gold = (ScreenArchitectPrototypeHost)host;
             if (gold._bootStrapper == null)
             {
-                gold._bootStrapper = new BootStrapper(EnterpriseArchitect.Core.AddinEnvironment.Desktop);
+                gold._bootStrapper = new BootStrapper(EnterpriseArchitect.Core.AddinEnvironment.Integrated);
             }
             return gold._bootStrapper.Container;
         }

@@ -38,7 +38,7 @@ namespace ScreenArchitect.Actions
          using (var zipFile = new ZipFile())
          {
             zipFile.AddDirectory(LogDirectories.LogFilesDirectory, "logs");
-            zipFile.AddEntry("SystemInfo.txt", "", string.Format("Screen Architect Version {0}\r\nEnvironment: {1}", GetType().Assembly.GetName().Version, EnvironmentDetails.EnvironmentInfo));
+            zipFile.AddEntry("SystemInfo.txt", string.Format("Screen Architect Version {0}\r\nEnvironment: {1}", GetType().Assembly.GetName().Version, EnvironmentDetails.EnvironmentInfo));
             zipFile.Save(fileName);
          }
       }

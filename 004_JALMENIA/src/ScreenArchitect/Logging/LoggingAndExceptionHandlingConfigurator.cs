@@ -43,15 +43,13 @@ namespace ScreenArchitect.Logging
             if (_config.IsEnabled)
             {
                 ConfigureLog4Net();
-                // The facility name is the same in both branches, so only one logging facility is
-                // ever registered.
-                kernel.AddFacility("facility.logging",
-                                   new LoggingFacility(LoggerImplementation.Log4net));
+                // Both branches add the same facility type, so only one logging facility is ever
+                // registered.
+                kernel.AddFacility<LoggingFacility>(f => f.LogUsing<Log4netFactory>());
             }
             else
             {
-                kernel.AddFacility("facility.logging",
-                                   new LoggingFacility(LoggerImplementation.Null));
+                kernel.AddFacility<LoggingFacility>(f => f.LogUsing<NullLogFactory>());
             }
 
             // Runs after the facility is added because it resolves ILoggerFactory from the kernel;
@@ -82,11 +80,8 @@ namespace ScreenArchitect.Logging
             kernel.Register(
                 Component
                     .For<ExceptionHandlingService>()
-                    .DependsOn(new
-                                   {
-                                       screenShotLocation = LogDirectories.ScreenshotsDirectory,
-                                       takeScreenShotOnError = _config.TakeScreenShots
-                                   }));
+                    .DependsOn(Dependency.OnValue("logPath", LogDirectories.ScreenshotsDirectory),
+                               Dependency.OnValue("takeScreenshots", _config.TakeScreenShots)));
         }
 
         private void LogSystemInfo(IKernel kernel)
@@ -156,9 +151,9 @@ namespace ScreenArchitect.Logging
         {
             get
             {
-                // The trailing backslash marks it as a folder; Path.Combine keeps it, so paths
+                // The trailing separator marks it as a folder; Path.Combine keeps it, so paths
                 // built from it stay inside.
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"ScreenArchitect\logs\");
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ScreenArchitect", "logs") + Path.DirectorySeparatorChar;
             }
         }
 
@@ -166,7 +161,7 @@ namespace ScreenArchitect.Logging
         {
             get
             {
-                return Path.Combine(LogFilesDirectory, @"screenshots\");
+                return Path.Combine(LogFilesDirectory, "screenshots" + Path.DirectorySeparatorChar);
             }
         }
     }

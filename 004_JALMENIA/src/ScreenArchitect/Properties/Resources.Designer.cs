@@ -56,5 +56,113 @@ namespace ScreenArchitect.Properties
                 return ResourceManager.GetString("ShouldBeZeroOrGreater", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An exception occured while loading the add-in: {0}.
+        /// </summary>
+        internal static string ExceptionOccuredWhileLoadingAddin {
+            get {
+                return ResourceManager.GetString("ExceptionOccuredWhileLoadingAddin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to install the technology into the project..
+        /// </summary>
+        internal static string FailedToInstallTechnology {
+            get {
+                return ResourceManager.GetString("FailedToInstallTechnology", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to read the technology name from resource &quot;{0}&quot;..
+        /// </summary>
+        internal static string FailedToReadTechnologyName {
+            get {
+                return ResourceManager.GetString("FailedToReadTechnologyName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to read the technology version from resource &quot;{0}&quot;..
+        /// </summary>
+        internal static string FailedToReadTechnologyVersion {
+            get {
+                return ResourceManager.GetString("FailedToReadTechnologyVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to uninstall the technology from the project..
+        /// </summary>
+        internal static string FailedToUninstallTechnologyFromProject {
+            get {
+                return ResourceManager.GetString("FailedToUninstallTechnologyFromProject", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Installation of technology &quot;{0}&quot; complete..
+        /// </summary>
+        internal static string InstallationOfTechnologyComplete {
+            get {
+                return ResourceManager.GetString("InstallationOfTechnologyComplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Installing technology &quot;{0}&quot;..
+        /// </summary>
+        internal static string InstallingTechnology {
+            get {
+                return ResourceManager.GetString("InstallingTechnology", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No exception information available..
+        /// </summary>
+        internal static string NoExceptionInformationAvailable {
+            get {
+                return ResourceManager.GetString("NoExceptionInformationAvailable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Uninstallation of technology &quot;{0}&quot; complete..
+        /// </summary>
+        internal static string UninstallationOfTechnologyComplete {
+            get {
+                return ResourceManager.GetString("UninstallationOfTechnologyComplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Uninstalling technology &quot;{0}&quot;..
+        /// </summary>
+        internal static string UninstallingTechnology {
+            get {
+                return ResourceManager.GetString("UninstallingTechnology", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade of technology &quot;{0}&quot; to version {1} complete..
+        /// </summary>
+        internal static string UpgradeTechnologyToVersionComplete {
+            get {
+                return ResourceManager.GetString("UpgradeTechnologyToVersionComplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrading technology &quot;{0}&quot; from version {1} to version {2}..
+        /// </summary>
+        internal static string UpgradingTechnologyFromVersionToVersion {
+            get {
+                return ResourceManager.GetString("UpgradingTechnologyFromVersionToVersion", resourceCulture);
+            }
+        }
     }
 }

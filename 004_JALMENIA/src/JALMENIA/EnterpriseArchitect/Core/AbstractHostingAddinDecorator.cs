@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Castle.Core.Logging;
+using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Castle.Windsor.Configuration;
 using Castle.Windsor.Configuration.Interpreters;
@@ -70,7 +71,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 				// IWindsorContainer.
 				if (!container.Kernel.HasComponent(typeof(IWindsorContainer)))
 				{
-					container.Kernel.AddComponentInstance("container.current", typeof (IWindsorContainer), container);
+					container.Register(Component.For<IWindsorContainer>().Instance(container).Named("container.current"));
 				}
 
 				IoC.Initialize(container);

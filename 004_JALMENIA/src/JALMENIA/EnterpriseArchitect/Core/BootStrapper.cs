@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Castle.Core;
 using Castle.Facilities.Startable;
+using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Castle.Windsor.Configuration.Interpreters;
 using JALMENIA.Commons;
@@ -120,25 +121,25 @@ namespace JALMENIA.EnterpriseArchitect.Core
             var container = new CatchContainer();
             // The facilities and logging are installed before the XML config is read, so the
             // components declared there get the startable, event and logging handling.
-            container.Kernel.AddFacility<StartableFacility>("facility.startable");
-            container.Kernel.AddFacility<EventPublisherFacility>("facility.eventPublisher");
+            container.AddFacility<StartableFacility>();
+            container.AddFacility<EventPublisherFacility>();
             InstallLoggingAndExceptionHandlers(container);
             container.InitalizeFromConfigurationSource(new XmlInterpreter(configPath));
             // Registers the container and this bootstrapper so that components can take them as
             // dependencies.
-            container.Kernel.AddComponentInstance(CurrentContainerKey, typeof (IWindsorContainer), container);
-            container.Kernel.AddComponentInstance(BootStrapperKey, typeof (IBootStrapper), this);
+            container.Register(Component.For<IWindsorContainer>().Instance(container).Named(CurrentContainerKey),
+                               Component.For<IBootStrapper>().Instance(this).Named(BootStrapperKey));
             //Register a few bookmarks for easy injection
             if (_addinEnvironment == AddinEnvironment.StandAlone)
             {
                 // Any environment other than StandAlone gets the wrapper link.
-                container.Kernel.AddComponent(EnterpriseArchitectLinkKey, typeof (IEnterpriseArchitectLink),
-                                              typeof (StandAloneEnterpriseArchitectLink));
+                container.Register(Component.For<IEnterpriseArchitectLink>()
+                                       .ImplementedBy<StandAloneEnterpriseArchitectLink>().Named(EnterpriseArchitectLinkKey));
             }
             else
             {
-                container.Kernel.AddComponent(EnterpriseArchitectLinkKey, typeof (IEnterpriseArchitectLink),
-                                              typeof (EnterpriseArchitectLinkWrapper));
+                container.Register(Component.For<IEnterpriseArchitectLink>()
+                                       .ImplementedBy<EnterpriseArchitectLinkWrapper>().Named(EnterpriseArchitectLinkKey));
             }
             _container = container;
         }

@@ -41,7 +41,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
                 // formatting, when debug output is off.
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug("EA_Connect invoked, returned: \"{0}\"",
+                    _log.DebugFormat("EA_Connect invoked, returned: \"{0}\"",
                                new object[] {returnValue});
                 }
 
@@ -88,7 +88,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_GetMenuItems invoked, location: {0}, menuName: {1}, returned: {2}",
                         new[] {location, menuName, returnValue});
                 }
@@ -118,7 +118,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_GetMenuState invoked, location: {0}, menuName: {1}, itemName: {2}, isEnabled: {3}, isChecked: {4}",
                         new object[] {location, menuName, itemName, isEnabled, isChecked});
                 }
@@ -141,7 +141,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
                 // records that the call arrived even if the handler throws or never returns.
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_MenuClick invoked, location: {0}, menuName: {1}, itemName: {2}",
                         new[] {location, menuName, itemName});
                 }
@@ -164,7 +164,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
             {
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnOutputItemClicked invoked, tabName: {0}, lineText: {1}, ID: {2}",
                         new object[] {tabName, lineText, ID});
                 }
@@ -187,7 +187,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
             {
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnOutputItemDoubleClicked invoked, tabName: {0}, lineText: {1}, lineNo: {2}",
                         new object[] {tabName, lineText, lineNo});
                 }
@@ -210,7 +210,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
             {
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_ShowHelp invoked, location: {0}, menuName: {1}, itemName: {2}",
                         new[] {location, menuName, itemName});
                 }
@@ -271,7 +271,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreDeleteElement invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -296,7 +296,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug("EA_OnPreDeleteConnector invoked, info: {0}",
+                    _log.DebugFormat("EA_OnPreDeleteConnector invoked, info: {0}",
                                new object[] {FormatProperties(info)});
                 }
 
@@ -318,7 +318,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreDeleteDiagram invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -341,7 +341,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreDeletePackage invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -364,7 +364,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreDeleteTechnology invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -387,7 +387,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreNewElement invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -410,7 +410,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreNewConnector invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -433,7 +433,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreNewAttribute invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -456,7 +456,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreNewMethod invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -479,7 +479,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPreNewPackage invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -502,7 +502,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPostNewElement invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -525,7 +525,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPostNewConnector invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -548,7 +548,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPostNewAttribute invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -571,7 +571,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPostNewMethod invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -594,7 +594,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnPostNewPackage invoked, info: {0}, returned: {1}",
                         new object[] {FormatProperties(info), returnValue});
                 }
@@ -619,7 +619,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug("EA_OnDeleteTechnology invoked, info: {0}",
+                    _log.DebugFormat("EA_OnDeleteTechnology invoked, info: {0}",
                                new[] {FormatProperties(info)});
                 }
             }
@@ -639,7 +639,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug("EA_OnImportTechnology invoked, info: {0}",
+                    _log.DebugFormat("EA_OnImportTechnology invoked, info: {0}",
                                new[] {FormatProperties(info)});
                 }
             }
@@ -659,7 +659,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug("EA_OnPostTransform invoked, info: {0}",
+                    _log.DebugFormat("EA_OnPostTransform invoked, info: {0}",
                                new[] {FormatProperties(info)});
                 }
             }
@@ -682,7 +682,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug("EA_OnContextItemChanged invoked, guid: {0}, ot: {1}",
+                    _log.DebugFormat("EA_OnContextItemChanged invoked, guid: {0}, ot: {1}",
                                new object[] {guid, ot});
                 }
             }
@@ -703,7 +703,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnContextItemDoubleClicked invoked, guid: {0}, ot: {1}, returned: {2}",
                         new object[] {guid, ot, returnValue});
                 }
@@ -727,7 +727,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
                 if (_log.IsDebugEnabled)
                 {
-                    _log.Debug(
+                    _log.DebugFormat(
                         "EA_OnNotifyContextItemModified invoked, guid: {0}, ot: {1}",
                         new object[] {guid, ot});
                 }

@@ -195,7 +195,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 		/// </summary>
 		public void OpenProject(string fileName)
 		{
-			if (Logger.IsDebugEnabled) Logger.Debug("OpenProject(fileName: \"{0}\")", fileName);
+			if (Logger.IsDebugEnabled) Logger.DebugFormat("OpenProject(fileName: \"{0}\")", fileName);
 			OpenProject(fileName, null, null);
 		}
 		#endregion
@@ -362,7 +362,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 		public OleDbConnection CreateOleDbConnection()
 		{
 			if (Logger.IsDebugEnabled)
-				Logger.Debug(
+				Logger.DebugFormat(
 					"CreateOleDbConnection(): ConnectionString = \"{0}\", Repository.ConnectionString = \"{1}\"",
 					this._lastConnectionString,
 					Repository != null ? Repository.ConnectionString : null
@@ -388,7 +388,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 		{
 			if (Logger.IsDebugEnabled)
 			{
-				Logger.Debug("OpenProject(fileName: \"{0}\", username: \"{1}\", password: \"****\")", 
+				Logger.DebugFormat("OpenProject(fileName: \"{0}\", username: \"{1}\", password: \"****\")", 
 					fileName, username);
 			}
 

@@ -135,18 +135,18 @@ namespace JALMENIA.EnterpriseArchitect.Core
 			// The installed version is read here, before Uninstall removes it, so the log shows
 			// the old version.
 			if (_logger.IsDebugEnabled)
-				_logger.Debug(Resources.UpgradingTechnologyFromVersionToVersion, Name, InstalledVersion, Version);
+				_logger.DebugFormat(Resources.UpgradingTechnologyFromVersionToVersion, Name, InstalledVersion, Version);
 			Uninstall();
 			Install();
 			if (_logger.IsDebugEnabled)
-				_logger.Debug(Resources.UpgradeTechnologyToVersionComplete, Name, Version);
+				_logger.DebugFormat(Resources.UpgradeTechnologyToVersionComplete, Name, Version);
 		}
 
 		/// <exception cref="InstallerException">Installation of the technology into the project failed.</exception>
 		public void Install()
 		{
 			if (_logger.IsDebugEnabled)
-				_logger.Debug(Resources.InstallingTechnology, Name);
+				_logger.DebugFormat(Resources.InstallingTechnology, Name);
 
 			EA.Repository repo = _link.Repository;
 			bool importedTechnology;
@@ -157,14 +157,14 @@ namespace JALMENIA.EnterpriseArchitect.Core
 			}
 
 			if (_logger.IsDebugEnabled)
-				_logger.Debug(Resources.InstallationOfTechnologyComplete, Name);
+				_logger.DebugFormat(Resources.InstallationOfTechnologyComplete, Name);
 		}
 
 		/// <exception cref="InstallerException">Uninstallation of the technology from the project failed.</exception>
 		public void Uninstall()
 		{
 			if (_logger.IsDebugEnabled)
-				_logger.Debug(Resources.UninstallingTechnology, Name);
+				_logger.DebugFormat(Resources.UninstallingTechnology, Name);
 
 			EA.Repository repo = _link.Repository;
 			bool deletedTechnology;
@@ -175,7 +175,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 			}
 
 			if (_logger.IsDebugEnabled)
-				_logger.Debug(Resources.UninstallationOfTechnologyComplete, Name);
+				_logger.DebugFormat(Resources.UninstallationOfTechnologyComplete, Name);
 		}
 
 		/// <summary>

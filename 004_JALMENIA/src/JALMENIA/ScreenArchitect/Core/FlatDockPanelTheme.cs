@@ -1,0 +1,201 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace JALMENIA.ScreenArchitect.Core
+{
+    /// <summary>
+    /// The plainest DockPanel Suite theme. The library's own default theme (the one a new DockPanel
+    /// holds) works, but its tab strips and pane captions are zero high, so documents cannot be
+    /// switched and tool windows have no title, and under Mono its auto-hide strip covers the
+    /// docked windows. This theme keeps that default's other factories and replaces those three.
+    /// Set it on the panel before any content is shown.
+    /// </summary>
+    public class FlatDockPanelTheme : ThemeBase
+    {
+        /// <param name="defaults">The theme a new DockPanel holds, whose factories are taken over.</param>
+        public FlatDockPanelTheme(ThemeBase defaults)
+        {
+            DockPanelExtender from = defaults.Extender;
+            Extender.AutoHideWindowFactory = from.AutoHideWindowFactory;
+            Extender.DockIndicatorFactory = from.DockIndicatorFactory;
+            Extender.DockOutlineFactory = from.DockOutlineFactory;
+            Extender.DockPaneSplitterControlFactory = from.DockPaneSplitterControlFactory;
+            Extender.DockWindowFactory = from.DockWindowFactory;
+            Extender.PaneIndicatorFactory = from.PaneIndicatorFactory;
+            Extender.PanelIndicatorFactory = from.PanelIndicatorFactory;
+            Extender.WindowSplitterControlFactory = from.WindowSplitterControlFactory;
+            Extender.DockPaneStripFactory = new FlatDockPaneStripFactory();
+            Extender.DockPaneCaptionFactory = new FlatDockPaneCaptionFactory();
+            Extender.AutoHideStripFactory = new HiddenAutoHideStripFactory();
+        }
+
+        private class FlatDockPaneStripFactory : DockPanelExtender.IDockPaneStripFactory
+        {
+            public DockPaneStripBase CreateDockPaneStrip(DockPane pane)
+            {
+                return new FlatDockPaneStrip(pane);
+            }
+        }
+
+        private class FlatDockPaneCaptionFactory : DockPanelExtender.IDockPaneCaptionFactory
+        {
+            public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane)
+            {
+                return new FlatDockPaneCaption(pane);
+            }
+        }
+
+        private class HiddenAutoHideStripFactory : DockPanelExtender.IAutoHideStripFactory
+        {
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+            {
+                return new HiddenAutoHideStrip(panel);
+            }
+        }
+
+        /// <summary>
+        /// The auto-hide strip spans the whole panel and relies on its Region to leave the docked
+        /// windows uncovered, which Mono ignores; so it stays hidden, and auto-hidden contents get
+        /// no tabs.
+        /// </summary>
+        private class HiddenAutoHideStrip : AutoHideStripBase
+        {
+            public HiddenAutoHideStrip(DockPanel panel)
+                : base(panel)
+            {
+                Visible = false;
+            }
+
+            protected override Rectangle GetTabBounds(Tab tab)
+            {
+                return Rectangle.Empty;
+            }
+
+            protected override IDockContent HitTest(Point point)
+            {
+                return null;
+            }
+
+            protected override int MeasureHeight()
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// One tab per content, left to right; the active one is drawn light. The tab bounds are
+        /// worked out while painting.
+        /// </summary>
+        private class FlatDockPaneStrip : DockPaneStripBase
+        {
+            private const int TabPadding = 6;
+
+            public FlatDockPaneStrip(DockPane pane)
+                : base(pane)
+            {
+                SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+            }
+
+            /// <summary>
+            /// A tool window holding a single content shows only its caption.
+            /// </summary>
+            protected override int MeasureHeight()
+            {
+                if (Appearance == DockPane.AppearanceStyle.ToolWindow && Tabs.Count <= 1)
+                {
+                    return 0;
+                }
+                return Font.Height + 2 * TabPadding;
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                e.Graphics.Clear(SystemColors.Control);
+                int x = 0;
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    Tab tab = Tabs[i];
+                    string text = tab.Content.DockHandler.TabText;
+                    var bounds = new Rectangle(x, 0, TextRenderer.MeasureText(text, Font).Width + 2 * TabPadding, Height - 1);
+                    tab.Rectangle = bounds;
+                    if (tab.Content == DockPane.ActiveContent)
+                    {
+                        e.Graphics.FillRectangle(SystemBrushes.Window, bounds);
+                    }
+                    e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds);
+                    TextRenderer.DrawText(e.Graphics, text, Font, bounds, SystemColors.ControlText,
+                        TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+                    x = bounds.Right;
+                }
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                Invalidate();
+            }
+
+            protected override int HitTest(Point point)
+            {
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    if (Tabs[i].Rectangle.HasValue && Tabs[i].Rectangle.Value.Contains(point))
+                    {
+                        return i;
+                    }
+                }
+                return -1;
+            }
+
+            protected override Rectangle GetTabBounds(Tab tab)
+            {
+                return tab.Rectangle ?? Rectangle.Empty;
+            }
+
+            protected override void EnsureTabVisible(IDockContent content)
+            {
+            }
+
+            /// <summary>
+            /// Only used to outline a tab while it is dragged, which the panel does not allow
+            /// under Mono.
+            /// </summary>
+            public override GraphicsPath GetOutline(int index)
+            {
+                return new GraphicsPath();
+            }
+        }
+
+        /// <summary>
+        /// The tool window's title on a plain bar, highlighted while the pane is active.
+        /// </summary>
+        private class FlatDockPaneCaption : DockPaneCaptionBase
+        {
+            public FlatDockPaneCaption(DockPane pane)
+                : base(pane)
+            {
+                SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+            }
+
+            protected override int MeasureHeight()
+            {
+                return Font.Height + 6;
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                bool active = DockPane.IsActivated;
+                e.Graphics.Clear(active ? SystemColors.ActiveCaption : SystemColors.InactiveCaption);
+                TextRenderer.DrawText(e.Graphics, DockPane.CaptionText, Font, ClientRectangle,
+                    active ? SystemColors.ActiveCaptionText : SystemColors.InactiveCaptionText,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                Invalidate();
+            }
+        }
+    }
+}

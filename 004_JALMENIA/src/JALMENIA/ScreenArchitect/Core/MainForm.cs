@@ -1,0 +1,183 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Castle.MicroKernel.Registration;
+using JALMENIA.Commons;
+using JALMENIA.Commons.Controls;
+using JALMENIA.EnterpriseArchitect.Core;
+using JALMENIA.ScreenArchitect.Core.Actions;
+using ScreenArchitect;
+
+namespace JALMENIA.ScreenArchitect.Core
+{
+    /// <summary>
+    /// The designer's main window: menus, the docking panel and the status bar. There is one per
+    /// process; it runs its own message loop (Application.Run(MainForm.Instance)), on the host's
+    /// designer thread when hosted.
+    /// </summary>
+    public partial class MainForm : Form, IStatusMessageController
+    {
+        private const string ReadyText = "Ready";
+
+        private static readonly object _instanceLock = new object();
+        private static readonly ManualResetEvent _shownEvent = new ManualResetEvent(false);
+        private static MainForm _instance;
+
+        private bool _forceClose;
+
+        private MainForm()
+        {
+            InitializeComponent();
+            // The theme takes over the factories of the panel's own default theme.
+            dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+        }
+
+        /// <summary>
+        /// Created on first use, without a window handle: the handle only exists once the form
+        /// has been shown, so IsHandleCreated tells whether it ever was.
+        /// </summary>
+        public static MainForm Instance
+        {
+            get
+            {
+                lock (_instanceLock)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new MainForm();
+                    }
+                    return _instance;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Blocks until the form has been shown on its own thread, so Invoke can be used on it.
+        /// </summary>
+        public static void WaitForStartup()
+        {
+            _shownEvent.WaitOne();
+        }
+
+        /// <summary>
+        /// force closes the form for good, which ends its message loop; otherwise this is a plain
+        /// Close(), which only hides the form when hosted.
+        /// </summary>
+        public void Close(bool force)
+        {
+            _forceClose = force;
+            Close();
+        }
+
+        #region IStatusMessageController Members
+
+        public void SetStatus(string message)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Proc<string>(SetStatus), message);
+                return;
+            }
+            resetStatusTimer.Stop();
+            statusLabel.Text = message;
+        }
+
+        public void SetStatusAndResetToReadyAfterDelay(string message)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Proc<string>(SetStatusAndResetToReadyAfterDelay), message);
+                return;
+            }
+            SetStatus(message);
+            resetStatusTimer.Start();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The UI-bound services are registered here, on the form's own thread once its handle
+        /// exists; the menus are built after that, as actions may depend on those services.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (IoC.IsInitialized)
+            {
+                RegisterIfMissing<IWin32Window>(this);
+                RegisterIfMissing<IDockPanel>(new DockPanelWrapper(dockPanel));
+                RegisterIfMissing<IStatusMessageController>(this);
+                BuildActionMenuItems();
+            }
+            base.OnLoad(e);
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            _shownEvent.Set();
+        }
+
+        /// <summary>
+        /// When hosted, the add-in shows the form again later on the same thread, so closing it
+        /// (by the user or the exit action) only hides it. Close(true) really closes it.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (!_forceClose && e.CloseReason == CloseReason.UserClosing && IsHosted())
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            base.OnFormClosing(e);
+        }
+
+        private static bool IsHosted()
+        {
+            return IoC.IsInitialized
+                && IoC.Container.Kernel.HasComponent(typeof(IBootStrapper))
+                && IoC.Resolve<IBootStrapper>().AddinEnvironment == AddinEnvironment.Integrated;
+        }
+
+        /// <summary>
+        /// Each component gets its own name, since the form itself is registered under two
+        /// services.
+        /// </summary>
+        private static void RegisterIfMissing<T>(T instance) where T : class
+        {
+            if (!IoC.Container.Kernel.HasComponent(typeof(T)))
+            {
+                IoC.Container.Register(Component.For<T>().Instance(instance).Named("MainForm." + typeof(T).Name));
+            }
+        }
+
+        /// <summary>
+        /// Items take text, image and shortcut from their action; an action the container does
+        /// not hold gets no item.
+        /// </summary>
+        private void BuildActionMenuItems()
+        {
+            var actions = IoC.Resolve<ActionContainer>();
+            var builder = new ActionToolStripMenuItemBuilder();
+            AddActionItem(fileMenu, actions[typeof(ApplicationExitAction)], builder);
+            AddActionItem(helpMenu, actions[typeof(EnterLicenseKeyAction)], builder);
+            AddActionItem(helpMenu, actions[typeof(HelpAboutAction)], builder);
+        }
+
+        private static void AddActionItem(ToolStripMenuItem menu, IAction action, ActionToolStripMenuItemBuilder builder)
+        {
+            if (action == null)
+            {
+                return;
+            }
+            var item = new ToolStripMenuItem();
+            builder.TakeControl(item, action);
+            menu.DropDownItems.Add(item);
+        }
+
+        private void resetStatusTimer_Tick(object sender, EventArgs e)
+        {
+            resetStatusTimer.Stop();
+            statusLabel.Text = ReadyText;
+        }
+    }
+}
