@@ -153,7 +153,7 @@ namespace JALMENIA.ScreenArchitect.Addin
                     var screenController = _container.Resolve<IScreenController>();
                     // CloseAll's result becomes the cancel flag, so the project only closes if the
                     // open screens let themselves be closed.
-                    e.Cancel = screenController.CloseAll(CloseBehaviour.Close);
+                    e.Cancel = screenController.CloseAll(CloseBehaviour.WithoutCancel);
                 }
             }
         }

@@ -139,7 +139,7 @@ namespace JALMENIA.ScreenArchitect.Core {
 
             // Any other behaviour uses the passed object as it is, which assumes the caller
             // already has it loaded.
-            if (loadBehaviour == LoadBehaviour.Normal) {
+            if (loadBehaviour == LoadBehaviour.Reload) {
                 screen = _screenRepository.Get(screen.Id);
             }
 

@@ -157,7 +157,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore
         /// </summary>
         private void RefreshEnvironment()
         {
-            if (_bootStrapper.AddinEnvironment == AddinEnvironment.EnterpriseArchitect)
+            if (_bootStrapper.AddinEnvironment == AddinEnvironment.Integrated)
             {
                 _link.Repository.RefreshOpenDiagrams(true);
             }

@@ -37,7 +37,7 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
         /// </summary>
         protected override void UpdateStatus()
         {
-            if (_bootStrapper.AddinEnvironment == AddinEnvironment.EaDocked)
+            if (_bootStrapper.AddinEnvironment == AddinEnvironment.Integrated)
             {
                 Status = ActionStatus.Unavailable;
             }

@@ -50,7 +50,7 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
 
         protected override void UpdateStatus()
         {
-            if (_bootStrapper.AddinEnvironment == AddinEnvironment.EaDocked)
+            if (_bootStrapper.AddinEnvironment == AddinEnvironment.Integrated)
             {
                 Status = ActionStatus.Unavailable;
             }

@@ -26,7 +26,7 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
 
         protected override void UpdateStatus()
         {
-            if (_bootStrapper.AddinEnvironment == AddinEnvironment.EaDocked)
+            if (_bootStrapper.AddinEnvironment == AddinEnvironment.Integrated)
             {
                 Status = ActionStatus.Unavailable;
             }
