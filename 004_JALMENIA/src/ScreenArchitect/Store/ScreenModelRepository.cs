@@ -298,7 +298,7 @@ namespace ScreenArchitect.Store
 					{
 						var control = list[i];
 						var uniqueName = namingCollection.GetUniqueName(list[i].Name);
-						Logger.Debug("Getting unique name for control id: {0}, internal key: {1}, named: {2}, new name: {3}"
+						Logger.DebugFormat("Getting unique name for control id: {0}, internal key: {1}, named: {2}, new name: {3}"
 							, control.Id, control.InternalKey, control.Name, uniqueName);
 						control.Name = uniqueName;
 					}
@@ -324,7 +324,7 @@ namespace ScreenArchitect.Store
 					{
 						var control = list[i];
 						var uniqueId = Guid.NewGuid();
-						Logger.Debug("Generating unque id for component, old id: {0}, internal key: {1}, named: {2}, new name: {3}",
+						Logger.DebugFormat("Generating unque id for component, old id: {0}, internal key: {1}, named: {2}, new name: {3}",
 							control.Id, control.InternalKey, control.Name, uniqueId);
 						control.Id = uniqueId;
 					}

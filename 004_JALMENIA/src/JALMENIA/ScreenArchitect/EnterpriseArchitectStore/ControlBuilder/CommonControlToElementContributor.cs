@@ -44,7 +44,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.ControlBuilder
                 destinationElement.Name = sourceControl.Name;
             }
 
-            Logger.Debug("Writing common element details: {0}, id: {1}", destinationElement.Name, destinationElement.Guid);
+            Logger.DebugFormat("Writing common element details: {0}, id: {1}", destinationElement.Name, destinationElement.Guid);
 
             destinationElement.WriteTaggedValue("ArtifactId", sourceControl.Id);
             destinationElement.WriteLongTaggedValue("Text", sourceControl.Text);

@@ -61,7 +61,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.ControlBuilder {
             }
 
             var mode = _screenArchitectSettings.InformationFlowGenerationMode;
-            if (mode == InformationFlowGenerationMode.GenerateWithNoInformationFlow) {
+            if (mode == InformationFlowGenerationMode.DontGenerate) {
                 return;
             }
 

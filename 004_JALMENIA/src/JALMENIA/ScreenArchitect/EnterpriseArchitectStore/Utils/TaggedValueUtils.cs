@@ -54,7 +54,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
         /// This short method "works around" that fact that Tagged Value values can't exceed a certain length, by either 
         /// storing small sizes using the TaggedValue.Value property, or everything else using the TaggedValue.Notes property.
         /// </summary>
-        public static void WriteLongTaggedValue(Element element, string taggedValueName, string value)
+        public static void WriteLongTaggedValue(this Element element, string taggedValueName, string value)
         {
             var tag = element.Tags.ByName(taggedValueName);
             if (tag == null)
@@ -85,7 +85,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             }
         }
 
-        public static string ReadLongTaggedValue(Element element, string taggedValueName, string defaultValue)
+        public static string ReadLongTaggedValue(this Element element, string taggedValueName, string defaultValue)
         {
             var tag = element.Tags.ByName(taggedValueName);
             if (tag != null)
@@ -112,7 +112,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
         /// <param name="element">The element to get the property value for</param>
         /// <param name="property">The property/meta-data info about the property, including where its value should be read fromm.</param>
         /// <returns>The value of the specified property on the specified element.</returns>
-        public static object GetPropertyValue(Element element, EaProperty property)
+        public static object GetPropertyValue(this Element element, EaProperty property)
         {
             // Types not handled here, and tagged-value notes with no tag, fall through and return
             // an empty string.
@@ -141,7 +141,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return "";
         }
 
-        public static void SetTaggedValue(Element element, string name, string value)
+        public static void SetTaggedValue(this Element element, string name, string value)
         {
             if (element==null)
             {
@@ -166,13 +166,13 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             tag.Value = value;            
         }
 
-        public static string GetTaggedValue(Element element, string name)
+        public static string GetTaggedValue(this Element element, string name)
         {
             var tag = element.Tags.ByName(name);
             return tag != null ? tag.Value : null;
         }
 
-        public static void WriteTaggedValue<T>(Element element, string name, T value)
+        public static void WriteTaggedValue<T>(this Element element, string name, T value)
         {
             string text = Convert.ToString(value);
             if (typeof(T) == typeof(bool))
@@ -184,7 +184,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             SetTaggedValue(element, name, text);
         }
 
-        public static void WriteTaggedValue(Element element, string name, Guid value)
+        public static void WriteTaggedValue(this Element element, string name, Guid value)
         {
             SetTaggedValue(element, name, GuidUtility.FormatAsRegistryGuid(value));
 
@@ -224,7 +224,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return null;
         }
 
-        public static T ReadTaggedValue<T>(Element element, string name, T defaultValue)
+        public static T ReadTaggedValue<T>(this Element element, string name, T defaultValue)
         {
             try
             {
@@ -242,7 +242,12 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return defaultValue;
         }
 
-        public static Point ReadPointTaggedValue(Element element)
+        public static T ReadTaggedValue<T>(this Element element, string name)
+        {
+            return ReadTaggedValue(element, name, default(T));
+        }
+
+        public static Point ReadPointTaggedValue(this Element element)
         {
             // A missing coordinate defaults to 32.
             var left = ReadTaggedValue(element, "Left", 32);
@@ -250,7 +255,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return new Point(left, top);
         }
 
-        public static Padding ReadPaddingTaggedValue(Element element, string name, Padding defaultValue)
+        public static Padding ReadPaddingTaggedValue(this Element element, string name, Padding defaultValue)
         {
             var strValue = ReadTaggedValue<string>(element, name, "");
             if (!String.IsNullOrEmpty(strValue))
@@ -260,12 +265,12 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return defaultValue;
         }
 
-        public static void WritePaddingTaggedValue(Element element, string name, Padding padding)
+        public static void WritePaddingTaggedValue(this Element element, string name, Padding padding)
         {
             WriteTaggedValue(element, name, PaddingSerializer.SerializePadding(padding));
         }
 
-        public static Color ReadColorTaggedValue(Element element, string name, Color defaultValue)
+        public static Color ReadColorTaggedValue(this Element element, string name, Color defaultValue)
         {
             var strValue = ReadTaggedValue<string>(element, name, "");
             if (!String.IsNullOrEmpty(strValue))
@@ -275,31 +280,31 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return defaultValue;
         }
 
-        public static void WriteColorTaggedValue(Element element, string name, Color color)
+        public static void WriteColorTaggedValue(this Element element, string name, Color color)
         {
             WriteTaggedValue(element, name, ColorSerializer.SerializeColor(color));
         }
 
-        public static Size ReadSizeTaggedValue(Element element)
+        public static Size ReadSizeTaggedValue(this Element element)
         {
             var width= ReadTaggedValue(element, "Width", 32);
             var height = ReadTaggedValue(element, "Height", 32);
             return new Size(width, height);
         }
 
-        public static void WritePointTaggedValue(Element element, Point location)
+        public static void WritePointTaggedValue(this Element element, Point location)
         {
             WriteTaggedValue(element, "Left", location.X);
             WriteTaggedValue(element, "Top", location.Y);
         }
 
-        public static void WriteSizeTaggedValue(Element element, Size size)
+        public static void WriteSizeTaggedValue(this Element element, Size size)
         {
             WriteTaggedValue(element, "Width", size.Width);
             WriteTaggedValue(element, "Height", size.Height);
         }
 
-        public static byte[] ReadBytesTaggedValue(Element element, string name)
+        public static byte[] ReadBytesTaggedValue(this Element element, string name)
         {
             var tag = element.Tags.ByName(name);
             if (tag!=null)
@@ -316,7 +321,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             return null;
         }
 
-        public static void WriteBytesTaggedValue(Element element, string name, string text, byte[] bytes)
+        public static void WriteBytesTaggedValue(this Element element, string name, string text, byte[] bytes)
         {
             if (element.Tags == null)
             {
@@ -342,7 +347,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
         }
 
 
-        public static void WriteFontTaggedValue(Element element, string name, Font font)
+        public static void WriteFontTaggedValue(this Element element, string name, Font font)
         {
             var converter = new FontConverter();
             var value = converter.ConvertTo(null, CultureInfo.CurrentCulture, font, typeof(string));
@@ -397,7 +402,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
         /// <summary>
         /// Attempts to parse the specified tagged value as a font.
         /// </summary>
-        public static Font ReadFontTaggedValue(Element element, string name, Font defaultValue)
+        public static Font ReadFontTaggedValue(this Element element, string name, Font defaultValue)
         {
             var text = ReadRegionalTaggedValue(element, name, out var culture);
             
@@ -425,7 +430,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             // Parse failures never throw; they end in defaultValue.
             return result ?? defaultValue;
         }
-        public static void SetPropertyValue(Element element, EaProperty property, object value)
+        public static void SetPropertyValue(this Element element, EaProperty property, object value)
         {
             Tag tag;
             switch (property.PropertyType)

@@ -6,6 +6,7 @@ using JALMENIA.ScreenArchitect.EnterpriseArchitectStore.ControlBuilder;
 using JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
+using Image = System.Drawing.Image;
 
 namespace JALMENIA.ScreenArchitect.StandardControls.ControlBuilder
 {

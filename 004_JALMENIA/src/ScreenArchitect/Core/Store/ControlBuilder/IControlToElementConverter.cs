@@ -1,6 +1,7 @@
 using JALMENIA.ScreenArchitect.EnterpriseArchitectStore.ControlBuilder;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using AlviTec.EnterpriseArchitect.API.Models;
+using Package = AlviTec.EnterpriseArchitect.API.Models.Package;
 
 namespace ScreenArchitect.Core.Store.ControlBuilder
 {
