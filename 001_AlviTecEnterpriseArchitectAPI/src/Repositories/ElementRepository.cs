@@ -79,7 +79,10 @@ namespace AlviTec.EnterpriseArchitect.API.Repositories
         public Element Get(Guid guid)
         {
             Element element = GetEntityByGuid(guid);
-            LoadAllChildren(element);
+            if (element != null)
+            {
+                LoadAllChildren(element);
+            }
             return element;
         }
 

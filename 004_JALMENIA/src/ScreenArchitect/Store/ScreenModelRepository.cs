@@ -75,7 +75,8 @@ namespace ScreenArchitect.Store
 				// The cast assumes InternalKey holds a Guid; a screen that has only a package
 				// reference fails here.
 				element = _elementRepository.Get((Guid)item.InternalKey);
-				_elementRepository.Delete(element);				
+				_elementRepository.Delete(element);
+				unitOfWork.Flush();
 			}
 
 			Screen.OnRemoved(this, item);
@@ -90,7 +91,7 @@ namespace ScreenArchitect.Store
 			using(var unitOfWork = UnitOfWork.Start())
 			{
 				element = _elementRepository.GetElementByArtifactId(id);
-				screen = CreateScreen(element);
+				screen = element == null ? null : CreateScreen(element);
 			}
 
 			return screen;

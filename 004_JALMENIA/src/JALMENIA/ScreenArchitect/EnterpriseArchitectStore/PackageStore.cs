@@ -98,6 +98,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore
                 {
                     throw new ApplicationException(string.Format("failed to rename package \"{0}\" to \"{1}\"", oldName, package.Name));
                 }
+                Package.OnRenamed(this, oldName, package);
             }
 
 

@@ -47,9 +47,8 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore
 
         public ProjectImage FindImage(int imageId)
         {
-            // Unlike the name lookup, this returns no null for a missing image; the result depends
-            // on the repository's Get.
-            return CreateProjectImage(_imageRepository.Get(imageId));
+            Image image = _imageRepository.Get(imageId);
+            return image == null ? null : CreateProjectImage(image);
         }
 
         public void SaveImage(ProjectImage projectImage)

@@ -49,7 +49,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
             finally
             {
                 // Runs in finally, so the time is logged even when the inner call throws.
-                Logger.Debug("Executed GetNodes() - took {0}ms", sw.ElapsedMilliseconds);
+                Logger.DebugFormat("Executed GetNodes() - took {0}ms", sw.ElapsedMilliseconds);
             }
         }
 
@@ -65,7 +65,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
             finally
             {
                 // parentNode is formatted with its ToString, and a null value is logged as-is.
-                Logger.Debug("Executed GetChildren({0}) - took {1}ms", parentNode, sw.ElapsedMilliseconds);
+                Logger.DebugFormat("Executed GetChildren({0}) - took {1}ms", parentNode, sw.ElapsedMilliseconds);
             }
         }
 
@@ -80,7 +80,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
 
             finally
             {
-                Logger.Debug("Executed GetAllNodes() - took {0}ms", sw.ElapsedMilliseconds);
+                Logger.DebugFormat("Executed GetAllNodes() - took {0}ms", sw.ElapsedMilliseconds);
             }
         }
     }

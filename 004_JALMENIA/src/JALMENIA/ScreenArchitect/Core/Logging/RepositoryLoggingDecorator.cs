@@ -48,7 +48,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
 
 			finally
 			{
-				Logger.Debug("Deleting Artifact {0} - took {1}ms", item, sw.ElapsedMilliseconds);
+				Logger.DebugFormat("Deleting Artifact {0} - took {1}ms", item, sw.ElapsedMilliseconds);
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
 			finally
 			{
 				// Logs the type name because the result may be null and cannot name itself.
-				Logger.Debug("Finding Artifact of Type: {0} with ID: {1} - took {2}ms", typeof(T).Name, id, sw.ElapsedMilliseconds);
+				Logger.DebugFormat("Finding Artifact of Type: {0} with ID: {1} - took {2}ms", typeof(T).Name, id, sw.ElapsedMilliseconds);
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
 
 			finally
 			{
-				Logger.Debug("Finding Artifact of Type: {0} with ID: {1} - took {2}ms", typeof(T).Name, id,
+				Logger.DebugFormat("Finding Artifact of Type: {0} with ID: {1} - took {2}ms", typeof(T).Name, id,
 				                 sw.ElapsedMilliseconds);
 			}
 		}
@@ -95,7 +95,7 @@ namespace JALMENIA.ScreenArchitect.Core.Logging
 
 			finally
 			{
-				Logger.Debug("Saving Artifact: {0} - took {1}ms", item, sw.ElapsedMilliseconds);
+				Logger.DebugFormat("Saving Artifact: {0} - took {1}ms", item, sw.ElapsedMilliseconds);
 			}
 		}
 	}

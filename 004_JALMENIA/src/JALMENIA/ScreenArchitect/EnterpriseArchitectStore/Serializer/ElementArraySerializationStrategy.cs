@@ -32,7 +32,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Serializer
 
 			List<Element> elements = GetElementsFromParent(parentElement);
 
-			RemoveOrphans(items, new List<Element>());
+			RemoveOrphans(items, elements);
 			foreach (var item in items)
 			{
 				var element = _itemProvider.FindElementForItem(elements, item);
@@ -108,6 +108,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Serializer
 
 		private void DeleteElement(Element element)
 		{
+			element.Parent.Children.Remove(element);
 			_elementRepository.Delete(element);
 		}
 	}

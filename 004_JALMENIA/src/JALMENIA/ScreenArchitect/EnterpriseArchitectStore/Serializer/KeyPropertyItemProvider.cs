@@ -32,8 +32,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Serializer
 		}
 
 		/// <summary>
-		/// Returns true when some item has the element's key, which means the element has a
-		/// matching item.
+		/// Returns true when no item has the element's key.
 		/// </summary>
 		public override bool IsOrphan(IEnumerable items, Element element)
 		{
@@ -43,10 +42,10 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Serializer
 				string itemKey = GetKeyFromItem(item);
 				if (elementKey == itemKey)
 				{
-					return true;
+					return false;
 				}
 			}
-			return false;
+			return true;
 		}
 
 		public override Element FindElementForItem(List<Element> elements, object item)
