@@ -145,5 +145,127 @@ namespace ScreenArchitect.Tests.Store
                 Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Login' AND package_id = " + package.PackageId));
             }
         }
+
+        [Theory]
+        [MemberData(nameof(Orm.Store.Both), MemberType = typeof(Orm.Store))]
+        public void Packages_are_added_renamed_and_deleted_through_the_host_and_the_node_tree_follows(string repository)
+        {
+            using (var project = new OpenProject(repository))
+            {
+                var nodes = project.Container.Resolve<INodeRepository>();
+                var model = nodes.GetNodes().Single(n => n.Name == "Model");
+                var store = project.Container.Resolve<PackageStore>();
+
+                var package = project.NewPackage();
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = '" + package.Name + "' AND parent_id = " + model.Id));
+                Assert.Contains(nodes.GetChildren(model), n => n.Guid == (Guid)package.InternalKey && n.Name == package.Name);
+
+                var renamed = store.GetPackage((Guid)package.InternalKey);
+                renamed.Name = package.Name + "-renamed";
+                store.Save(renamed);
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = '" + renamed.Name + "'"));
+                Assert.Contains(nodes.GetChildren(model), n => n.Name == renamed.Name);
+
+                store.Delete(renamed);
+                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = '" + renamed.Name + "'"));
+                Assert.DoesNotContain(nodes.GetChildren(model), n => n.Name == renamed.Name);
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Orm.Store.Both), MemberType = typeof(Orm.Store))]
+        public void Node_store_lists_packages_and_screens_and_a_renamed_screen_follows(string repository)
+        {
+            using (var project = new OpenProject(repository))
+            {
+                var nodes = project.Container.Resolve<INodeRepository>();
+                var model = nodes.GetNodes().Single(n => n.Name == "Model");
+                var package = project.NewPackage();
+                var packageNode = nodes.GetChildren(model).Single(n => n.Guid == (Guid)package.InternalKey);
+                Assert.Empty(nodes.GetChildren(packageNode));
+
+                var screen = project.NewScreen(package, "Orders");
+                var screens = project.Container.Resolve<ScreenRepository>();
+                screens.Save(screen);
+                Assert.Equal("Orders", nodes.GetChildren(packageNode).Single().Name);
+
+                var store = project.Container.Resolve<INodeStore>();
+                Assert.Contains(store.GetAllNodes(), n => n.Guid == packageNode.Guid && n.ParentGuid == model.Guid && n.Id == package.PackageId);
+                var screenNode = (ScreenNode)store.GetChildren(packageNode).Single();
+                Assert.Equal(new object[] { "Orders", screen.Id, (Guid)screen.InternalKey, packageNode.Guid },
+                    new object[] { screenNode.Name, screenNode.ArtifactId, screenNode.Guid, screenNode.ParentGuid });
+                Assert.Contains(store.GetNodes(), n => n.Name == "Model");
+
+                screen.Name = "Invoices";
+                screens.Save(screen);
+                Assert.Equal("Invoices", nodes.GetChildren(packageNode).Single().Name);
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Invoices' AND package_id = " + package.PackageId));
+            }
+        }
+
+        [Theory]
+        [InlineData(InformationFlowGenerationMode.DontGenerate, 0, 0)]
+        [InlineData(InformationFlowGenerationMode.GenerateWithFlowFromControl, 1, 0)]
+        [InlineData(InformationFlowGenerationMode.GenerateWithFlowFromScreen, 0, 1)]
+        public void Screen_links_give_information_flows_as_the_setting_says(InformationFlowGenerationMode mode, int fromControl, int fromScreen)
+        {
+            var settings = (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
+                .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["InformationFlowGenerationMode"] = mode.ToString();
+            try
+            {
+                using (var project = new OpenProject(Orm.Store.Postgres))
+                {
+                    var package = project.NewPackage();
+                    var target = project.NewScreen(package, "Target");
+                    var screens = project.Container.Resolve<ScreenRepository>();
+                    screens.Save(target);
+                    var screen = project.NewScreen(package, "Start");
+                    screen.Controls.Add(new ButtonControl { Name = "go", Link = new Link(target) });
+                    screens.Save(screen);
+                    screens.Save(screen);
+
+                    const string flows = "SELECT COUNT(*) FROM t_connector c JOIN t_object s ON s.object_id = c.start_object_id WHERE c.connector_type = 'InformationFlow' AND s.package_id = {0} AND s.name = '{1}'";
+                    Assert.Equal(fromControl, project.Scalar(string.Format(flows, package.PackageId, "go")));
+                    Assert.Equal(fromScreen, project.Scalar(string.Format(flows, package.PackageId, "Start")));
+                }
+            }
+            finally
+            {
+                settings.Reload();
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Orm.Store.Both), MemberType = typeof(Orm.Store))]
+        public void Preview_image_is_stored_found_by_name_and_shown_on_the_screen_diagram(string repository)
+        {
+            using (var project = new OpenProject(repository))
+            {
+                var package = project.NewPackage();
+                var screen = project.NewScreen(package, "Preview");
+                project.Container.Resolve<ScreenRepository>().Save(screen);
+
+                var images = project.Container.Resolve<IImageStore>();
+                var image = new ProjectImage { Name = "preview-" + screen.Id + ".png", Type = "Bitmap", Image = new Bitmap(64, 48) };
+                using (UnitOfWork.Start())
+                {
+                    images.SaveImage(image);
+                }
+                using (UnitOfWork.Start())
+                {
+                    var found = images.FindImage("preview-" + screen.Id);
+                    Assert.Equal(image.ImageId, found.ImageId);
+                    Assert.Equal(new Size(64, 48), found.Image.Size);
+                    Assert.Null(images.FindImage(-1));
+                }
+
+                var diagrams = project.Container.Resolve<DiagramStore>();
+                diagrams.UpdateDiagramForScreen(screen, image.ImageId.Value, 640, 480);
+                diagrams.UpdateDiagramForScreen(screen, image.ImageId.Value, 320, 240);
+                const string objects = "SELECT COUNT(*) FROM t_diagramobjects o JOIN t_diagram d ON d.diagram_id = o.diagram_id WHERE d.name = 'Preview' AND d.package_id = {0} AND o.rectright = 420 AND o.rectbottom = -340 AND o.objectstyle LIKE '%ImageID={1};%'";
+                Assert.Equal(1, project.Scalar(string.Format(objects, package.PackageId, image.ImageId)));
+            }
+        }
     }
 }
