@@ -400,6 +400,13 @@ namespace EA
                     details.UserName = userName;
                     details.Password = password;
                 }
+                foreach (string part in file.Split(';'))
+                {
+                    if (part.StartsWith("Password=", StringComparison.OrdinalIgnoreCase))
+                    {
+                        details.Password = part.Substring("Password=".Length);
+                    }
+                }
 
                 Func<DbConnection> createConnection;
                 if (dbType == DbType.MySql)

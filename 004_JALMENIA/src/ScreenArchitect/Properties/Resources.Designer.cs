@@ -130,6 +130,24 @@ namespace ScreenArchitect.Properties
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The package could not be added: the details of its parent package could not be retrieved..
+        /// </summary>
+        internal static string ProjectExplorerAddPackageAction_FailedToRetrieveParentPackageDetails {
+            get {
+                return ResourceManager.GetString("ProjectExplorerAddPackageAction_FailedToRetrieveParentPackageDetails", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The package could not be deleted: it could not be fetched from the repository..
+        /// </summary>
+        internal static string ProjectExplorerDeletePackageAction_FailedToDeletePackageFetchOfPackageReturnedNull {
+            get {
+                return ResourceManager.GetString("ProjectExplorerDeletePackageAction_FailedToDeletePackageFetchOfPackageReturnedNull", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Uninstallation of technology &quot;{0}&quot; complete..
         /// </summary>
         internal static string UninstallationOfTechnologyComplete {

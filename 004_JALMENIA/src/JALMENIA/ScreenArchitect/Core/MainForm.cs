@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
@@ -6,6 +7,8 @@ using JALMENIA.Commons;
 using JALMENIA.Commons.Controls;
 using JALMENIA.EnterpriseArchitect.Core;
 using JALMENIA.ScreenArchitect.Core.Actions;
+using JALMENIA.ScreenArchitect.Core.Controls;
+using JALMENIA.ScreenArchitect.Core.Services;
 using ScreenArchitect;
 
 namespace JALMENIA.ScreenArchitect.Core
@@ -158,6 +161,19 @@ namespace JALMENIA.ScreenArchitect.Core
         {
             var actions = IoC.Resolve<ActionContainer>();
             var builder = new ActionToolStripMenuItemBuilder();
+            AddActionItem(fileMenu, actions[typeof(FileNewProjectAction)], builder);
+            AddActionItem(fileMenu, actions[typeof(FileOpenProjectAction)], builder);
+            AddActionItem(fileMenu, actions[typeof(FileCloseProjectAction)], builder);
+            AddActionItem(fileMenu, actions[typeof(FileSaveProjectAsAction)], builder);
+            // The hosted add-in's config registers a silent service; the stand-alone designer lists
+            // the recent projects here, in place of a hidden placeholder item.
+            if (!IoC.Container.Kernel.HasComponent(typeof(IMostRecentlyUsedItemsService)))
+            {
+                var recentFilesItem = new ToolStripMenuItem("Recent Files");
+                fileMenu.DropDownItems.Add(recentFilesItem);
+                RegisterIfMissing<IMostRecentlyUsedItemsService>(new MostRecentlyUsedItemsService(fileMenu, recentFilesItem,
+                    new MruFileStore(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ScreenArchitect", "recent.txt"))));
+            }
             AddActionItem(fileMenu, actions[typeof(ApplicationExitAction)], builder);
             AddActionItem(helpMenu, actions[typeof(EnterLicenseKeyAction)], builder);
             AddActionItem(helpMenu, actions[typeof(HelpAboutAction)], builder);

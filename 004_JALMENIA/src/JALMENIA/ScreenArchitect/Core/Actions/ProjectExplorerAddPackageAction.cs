@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using JALMENIA.Commons;
 using JALMENIA.EnterpriseArchitect.Core;
 using JALMENIA.ScreenArchitect.Core;
 using JALMENIA.ScreenArchitect.Core.Dialogs;

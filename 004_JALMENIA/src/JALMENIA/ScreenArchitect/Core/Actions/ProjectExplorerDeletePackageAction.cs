@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
+using JALMENIA.Commons;
 using JALMENIA.EnterpriseArchitect.Core;
 using JALMENIA.ScreenArchitect.Core;
 using JALMENIA.ScreenArchitect.EnterpriseArchitectStore;

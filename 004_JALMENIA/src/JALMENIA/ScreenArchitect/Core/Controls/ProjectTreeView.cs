@@ -266,8 +266,8 @@ namespace JALMENIA.ScreenArchitect.Core.Controls
                 var treeNode = FindTreeNode(Nodes, node.Guid);
                 if(treeNode != null)
                 {
-                    // Update the TreeView node name and tag (we don't re-order)
-                    treeNode.Name = node.Name;
+                    // Update the TreeView node text and tag (we don't re-order)
+                    treeNode.Text = node.Name;
                     treeNode.Tag = node;
                 }
             }

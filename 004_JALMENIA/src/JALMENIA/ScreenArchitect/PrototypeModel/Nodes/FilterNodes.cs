@@ -9,7 +9,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
     /// </summary>
     public static class FilterNodes
     {
-        public static ScreenNode[] ForScreens(IEnumerable<AbstractNode> nodes)
+        public static ScreenNode[] ForScreens(this IEnumerable<AbstractNode> nodes)
         {
             var filteredNodes = new List<ScreenNode>();
             foreach (var node in nodes)
