@@ -81,13 +81,15 @@ namespace ScreenArchitect.Core.Store.ControlBuilder
                 destinationElement.Children.Remove(orphan);
                 _elementRepository.Delete(orphan);
             }
+            var elements = destinationElement.Children.ToList();
             foreach (var control in container.Controls)
             {
-                var element = _itemProvider.FindElementForItem(destinationElement.Children.ToList(), control);
+                var element = _itemProvider.FindElementForItem(elements, control);
                 if (element == null)
                 {
                     element = new Element {Name = control.Name, Package = destinationElement.Package, Parent = destinationElement};
                     destinationElement.Children.Add(element);
+                    elements.Add(element);
                 }
                 BuildElement(element, control);
             }
