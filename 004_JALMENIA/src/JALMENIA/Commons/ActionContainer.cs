@@ -67,29 +67,30 @@ namespace JALMENIA.Commons
 
         /// <summary>
         /// Actions are resolved on first use, not in the constructor, because they may be
-        /// registered after this container is created.
+        /// registered after this container is created. An action whose services are not there
+        /// yet (the window services MainForm registers) is resolved on a later use.
         /// </summary>
         private void EnsureActionsLoaded()
         {
-            if (_actionsByType != null)
+            if (_actionsByType == null)
             {
-                return;
+                _actionsByType = new Dictionary<Type, IAction>();
+                _actionsByName = new Dictionary<string, IAction>();
             }
 
-            var byType = new Dictionary<Type, IAction>();
-            var byName = new Dictionary<string, IAction>();
             // GetAssignableHandlers also finds actions registered only under their own type,
             // which ResolveAll<IAction> would miss.
             foreach (IHandler handler in _kernel.GetAssignableHandlers(typeof(IAction)))
             {
                 ComponentModel model = handler.ComponentModel;
+                if (_actionsByType.ContainsKey(model.Implementation) || handler.CurrentState != HandlerState.Valid)
+                {
+                    continue;
+                }
                 var action = (IAction)_kernel.Resolve(model.Name, model.Services.First());
-                byType[action.GetType()] = action;
-                byName[action.Name] = action;
+                _actionsByType[action.GetType()] = action;
+                _actionsByName[action.Name] = action;
             }
-
-            _actionsByName = byName;
-            _actionsByType = byType;
         }
     }
 }

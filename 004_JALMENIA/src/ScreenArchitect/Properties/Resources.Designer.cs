@@ -182,5 +182,160 @@ namespace ScreenArchitect.Properties
                 return ResourceManager.GetString("UpgradingTechnologyFromVersionToVersion", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   The options icon, made from a placeholder PNG.
+        /// </summary>
+        internal static global::System.Drawing.Icon propertiesORoptions {
+            get {
+                return global::System.Drawing.Icon.FromHandle(GetImage("propertiesORoptions").GetHicon());
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap BringToFrontHS {
+            get {
+                return GetImage("BringToFrontHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap SendToBackHS {
+            get {
+                return GetImage("SendToBackHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap CutHS {
+            get {
+                return GetImage("CutHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap CopyHS {
+            get {
+                return GetImage("CopyHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap PasteHS {
+            get {
+                return GetImage("PasteHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap InsertPictureHS {
+            get {
+                return GetImage("InsertPictureHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap DeleteHS {
+            get {
+                return GetImage("DeleteHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ea2 {
+            get {
+                return GetImage("ea2");
+            }
+        }
+        
+        internal static global::System.Drawing.Icon ToolboxIcon {
+            get {
+                return global::System.Drawing.Icon.FromHandle(GetImage("ToolboxIcon").GetHicon());
+            }
+        }
+        
+        internal static global::System.Drawing.Icon PropertiesIcon {
+            get {
+                return global::System.Drawing.Icon.FromHandle(GetImage("PropertiesIcon").GetHicon());
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap NewFolderHS {
+            get {
+                return GetImage("NewFolderHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap NewDocumentHS {
+            get {
+                return GetImage("NewDocumentHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap GenerateRtfDocumentation {
+            get {
+                return GetImage("GenerateRtfDocumentation");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap GenerateHtmlDocumentation {
+            get {
+                return GetImage("GenerateHtmlDocumentation");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap SaveAsWebPageHS {
+            get {
+                return GetImage("SaveAsWebPageHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap OrgChartHS {
+            get {
+                return GetImage("OrgChartHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Delete {
+            get {
+                return GetImage("Delete");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap PreviewScreen {
+            get {
+                return GetImage("PreviewScreen");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap RefreshDocViewHS {
+            get {
+                return GetImage("RefreshDocViewHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ModelTreeViewIcon {
+            get {
+                return GetImage("ModelTreeViewIcon");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap PackageTreeViewIcon {
+            get {
+                return GetImage("PackageTreeViewIcon");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ScreenTreeView {
+            get {
+                return GetImage("ScreenTreeView");
+            }
+        }
+        
+        internal static global::System.Drawing.Icon ProjectExplorerIcon {
+            get {
+                return global::System.Drawing.Icon.FromHandle(GetImage("ProjectExplorerIcon").GetHicon());
+            }
+        }
+        
+        /// <summary>
+        ///   Images are embedded as PNG files named ScreenArchitect.Properties.&lt;name&gt;.png, not in the
+        ///   resx: binary resx entries are unreliable under Mono.
+        /// </summary>
+        private static global::System.Drawing.Bitmap GetImage(string name) {
+            return new global::System.Drawing.Bitmap(typeof(Resources), name + ".png");
+        }
     }
 }

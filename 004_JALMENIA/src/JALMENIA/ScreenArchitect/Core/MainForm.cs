@@ -1,14 +1,22 @@
 using System;
+using System.ComponentModel.Design;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
 using JALMENIA.Commons;
+using JALMENIA.Commons.Clipboard;
 using JALMENIA.Commons.Controls;
 using JALMENIA.EnterpriseArchitect.Core;
 using JALMENIA.ScreenArchitect.Core.Actions;
+using JALMENIA.ScreenArchitect.Core.Content;
 using JALMENIA.ScreenArchitect.Core.Controls;
 using JALMENIA.ScreenArchitect.Core.Services;
+using JALMENIA.ScreenArchitect.PrototypeDesigner;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox;
+using WeifenLuo.WinFormsUI.Docking;
 using ScreenArchitect;
 
 namespace JALMENIA.ScreenArchitect.Core
@@ -109,6 +117,8 @@ namespace JALMENIA.ScreenArchitect.Core
                 RegisterIfMissing<IWin32Window>(this);
                 RegisterIfMissing<IDockPanel>(new DockPanelWrapper(dockPanel));
                 RegisterIfMissing<IStatusMessageController>(this);
+                RegisterIfMissing<IClipboardMonitorService>(new ClipboardMonitorService());
+                ShowDockWindows();
                 BuildActionMenuItems();
             }
             base.OnLoad(e);
@@ -154,6 +164,36 @@ namespace JALMENIA.ScreenArchitect.Core
         }
 
         /// <summary>
+        /// The explorer is a container component, created here on the form's thread; the
+        /// toolbox, the property grid and the output window are the designers' services.
+        /// </summary>
+        private void ShowDockWindows()
+        {
+            var toolbox = new ToolboxContent();
+            RegisterIfMissing(toolbox.ToolboxService);
+            RegisterIfMissing(toolbox.ToolboxRegister);
+            // The toolbox creates its items on the surface of the active designer.
+            IoC.Resolve<HostSurfaceManager>().ActiveDesignSurfaceChanged += (sender, e) =>
+                ((Toolbox)toolbox.ToolboxService).DesignerHost = e.NewSurface == null ? null : (IDesignerHost)e.NewSurface.GetService(typeof(IDesignerHost));
+            var propertyGrid = new PropertyGridContent();
+            RegisterIfMissing<IPropertyGridService>(new AlternativeSourcesDecorator(propertyGrid, IoC.Resolve<IAlternativePropertiesSourceService>()));
+            var output = new OutputContent();
+            RegisterIfMissing<IOutputService>(output);
+            if (!IoC.Container.Kernel.HasComponent(typeof(IProjectExplorer)))
+            {
+                IoC.Container.Register(Component.For<IProjectExplorer>().ImplementedBy<ProjectExplorer>().Named("MainForm.IProjectExplorer"));
+            }
+            var explorer = IoC.Resolve<IProjectExplorer>() as ProjectExplorer;
+            if (explorer != null)
+            {
+                explorer.Show(dockPanel, DockState.DockLeft);
+            }
+            toolbox.Show(dockPanel, DockState.DockLeft);
+            propertyGrid.Show(dockPanel, DockState.DockRight);
+            output.Show(dockPanel, DockState.DockBottom);
+        }
+
+        /// <summary>
         /// Items take text, image and shortcut from their action; an action the container does
         /// not hold gets no item.
         /// </summary>
@@ -164,6 +204,9 @@ namespace JALMENIA.ScreenArchitect.Core
             AddActionItem(fileMenu, actions[typeof(FileNewProjectAction)], builder);
             AddActionItem(fileMenu, actions[typeof(FileOpenProjectAction)], builder);
             AddActionItem(fileMenu, actions[typeof(FileCloseProjectAction)], builder);
+            AddActionItem(fileMenu, actions[typeof(AddNewScreenAction)], builder);
+            AddActionItem(fileMenu, actions[typeof(SaveAction)], builder);
+            AddActionItem(fileMenu, actions[typeof(FileSaveAllProjectAction)], builder);
             AddActionItem(fileMenu, actions[typeof(FileSaveProjectAsAction)], builder);
             // The hosted add-in's config registers a silent service; the stand-alone designer lists
             // the recent projects here, in place of a hidden placeholder item.
@@ -175,6 +218,30 @@ namespace JALMENIA.ScreenArchitect.Core
                     new MruFileStore(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ScreenArchitect", "recent.txt"))));
             }
             AddActionItem(fileMenu, actions[typeof(ApplicationExitAction)], builder);
+            foreach (var type in new[] { typeof(EditUndoAction), typeof(EditRedoAction), typeof(EditCutAction), typeof(EditCopyAction),
+                typeof(EditPasteAction), typeof(EditPasteImageAction), typeof(EditDeleteAction), typeof(EditSelectAllAction), typeof(EditClearSelectionAction) })
+            {
+                AddActionItem(editMenu, actions[type], builder);
+            }
+            var formatMenu = new ToolStripMenuItem("F&ormat");
+            menuStrip.Items.Insert(menuStrip.Items.IndexOf(toolsMenu), formatMenu);
+            foreach (var type in new[] { typeof(ElementAlignLeft), typeof(ElementAlignHorizontalCenters), typeof(ElementAlignRight),
+                typeof(ElementAlignTop), typeof(ElementAlignVerticalCenters), typeof(ElementAlignBottom), typeof(ElementSizeToControlWidth),
+                typeof(ElementSizeToControlHeight), typeof(ElementSizeToControl), typeof(ElementMakeHorizontalSpaceEqual),
+                typeof(ElementIncreaseHorizontalSpace), typeof(ElementDecreaseHorizontalSpace), typeof(ElementConcatenateHorizontalSpace),
+                typeof(ElementMakeVerticalSpaceEqual), typeof(ElementIncreaseVerticalSpace), typeof(ElementDecreaseVerticalSpace),
+                typeof(ElementConcatenateVerticalSpace), typeof(ElementBringToFront), typeof(ElementSendToBack), typeof(ElementBringForward),
+                typeof(ElementSendBackward), typeof(ElementSnapToGridAction), typeof(ScreenLockControls), typeof(ScreenShowGrid) })
+            {
+                AddActionItem(formatMenu, actions[type], builder);
+            }
+            var generateMenu = new ToolStripMenuItem("&Generate");
+            menuStrip.Items.Insert(menuStrip.Items.IndexOf(toolsMenu), generateMenu);
+            foreach (var type in new[] { typeof(GeneratePrototypeAction), typeof(GenerateRtfDocumentationAction),
+                typeof(GenerateHtmlDocumentationAction), typeof(RegenerateDiagramsAction) })
+            {
+                AddActionItem(generateMenu, actions[type], builder);
+            }
             AddActionItem(helpMenu, actions[typeof(EnterLicenseKeyAction)], builder);
             AddActionItem(helpMenu, actions[typeof(HelpAboutAction)], builder);
         }

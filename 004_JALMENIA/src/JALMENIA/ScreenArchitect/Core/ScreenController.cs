@@ -25,6 +25,7 @@ using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 
 namespace JALMENIA.ScreenArchitect.Core {
     /// <summary>
@@ -359,9 +360,7 @@ namespace JALMENIA.ScreenArchitect.Core {
         }
         
         private static void FixTicket167(HostSurface hostSurface) {
-            // Assumes the view holds at least one control, and that control holds at least one;
-            // otherwise this throws.
-            var designer = hostSurface.View.Controls[0].Controls[0];
+            var designer = (System.Windows.Forms.Control)((System.ComponentModel.Design.IDesignerHost)hostSurface.GetService(typeof(System.ComponentModel.Design.IDesignerHost))).RootComponent;
             if (designer.Location.X != 15
                 || designer.Location.Y != 15
                 || designer.Anchor != (AnchorStyles.Top | AnchorStyles.Left)) {

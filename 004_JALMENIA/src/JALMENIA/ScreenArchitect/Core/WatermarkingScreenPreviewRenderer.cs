@@ -6,6 +6,8 @@ using JALMENIA.Commons.Controls;
 using JALMENIA.Commons.Licensing;
 using JALMENIA.ScreenArchitect.PrototypeDesigner;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using Control = System.Windows.Forms.Control;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 
 namespace JALMENIA.ScreenArchitect.Core
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms.Design;
@@ -100,6 +101,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
             _loader.RequiresSaveChanged += Loader_RequiresSaveChanged;
 
             BeginLoad(_loader);
+            _loader.CompleteLoad();
             // Services are added after BeginLoad, so they are not in place while the loader is
             // running.
             Initialize();
@@ -161,8 +163,13 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
             // attaches itself to this surface's designer services.
             service.AttachToDesignerServices(ServiceContainer);
 
-            _undoEngine = new UndoEngineService(this);
-            ServiceContainer.AddService(typeof (IUndoHandler), _undoEngine);
+            // Mono's UndoEngine breaks editing itself (a delete throws inside it), so there the
+            // designer runs without undo.
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                _undoEngine = new UndoEngineService(this);
+                ServiceContainer.AddService(typeof (IUndoHandler), _undoEngine);
+            }
         }
 
         private void Loader_RequiresSaveChanged(object sender, EventArgs e)
@@ -181,14 +188,35 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
         private void ConfigureDesigner()
         {
             // These options turn off the grid in favour of snap lines and show smart tags
-            // automatically for the selected object.
-            var optionService = new WindowsFormsDesignerOptionService();
-            optionService.CompatibilityOptions.ShowGrid = false;
-            optionService.CompatibilityOptions.UseSnapLines = true;
-            optionService.CompatibilityOptions.ObjectBoundSmartTagAutoShow = true;
-            optionService.CompatibilityOptions.UseSmartTags = true;
+            // automatically for the selected object. Mono implements neither
+            // WindowsFormsDesignerOptionService.CompatibilityOptions nor DesignerOptions, so the
+            // options are published by a service of their own.
+            var optionService = new OptionService();
 
             ServiceContainer.AddService(typeof (DesignerOptionService), optionService);
+            ServiceContainer.AddService(typeof (IDesignerOptionService), optionService);
+        }
+
+        private class OptionService : DesignerOptionService
+        {
+            protected override void PopulateOptionCollection(DesignerOptionCollection options)
+            {
+                if (options.Parent == null)
+                {
+                    CreateOptionCollection(CreateOptionCollection(options, "WindowsFormsDesigner", null), "General", new Options());
+                }
+            }
+        }
+
+        private class Options
+        {
+            public bool ShowGrid { get { return false; } }
+            public bool DrawGrid { get { return false; } }
+            public bool SnapToGrid { get { return false; } }
+            public Size GridSize { get { return new Size(8, 8); } }
+            public bool UseSnapLines { get { return true; } }
+            public bool UseSmartTags { get { return true; } }
+            public bool ObjectBoundSmartTagAutoShow { get { return true; } }
         }
     }
 }

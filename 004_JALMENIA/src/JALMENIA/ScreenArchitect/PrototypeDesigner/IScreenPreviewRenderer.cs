@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 
 namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 {
@@ -9,6 +10,6 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 	/// </summary>
 	public interface IScreenPreviewRenderer
 	{
-		Image RenderScreen(Control hostControl, Screen screen);
+		Image RenderScreen(System.Windows.Forms.Control hostControl, Screen screen);
 	}
 }

@@ -159,7 +159,13 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 			// Change events raised while the load completes are overridden by the state reset that
 			// follows.
 			_host.EndLoad(rootComponentName, succeeded, errors);
+		}
 
+		/// <summary>
+		/// Called once the load has ended: Mono cannot flush while the load is running.
+		/// </summary>
+		public void CompleteLoad()
+		{
 			// ToScreen flushes the freshly loaded designer back into the model, because _isDirty
 			// starts true. Dirty is then set again so the next flush converts, and the screen
 			// requires saving only while it has no InternalKey, i.e. it has not been added to the
@@ -218,7 +224,12 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 			{
 				Control control = (Control)ConvertToDesigner(screen);
 
-				_host.Container.Add((IComponent)control, control.Name);
+				// The component was added when it was created. Adding it again does nothing on
+				// .NET, but Mono gives it a second, non-root designer.
+				if (control.Site == null)
+				{
+					_host.Container.Add((IComponent)control, control.Name);
+				}
 				
 				return control.Name;
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Castle.Core.Logging;
@@ -85,12 +86,30 @@ namespace JALMENIA.ScreenArchitect.PrototypeGenerator
             var progressWindow = new ProgressWindow();
             progressWindow.Text = "Generating prototype...";
             string startFile = null;
-            // Runs on the thread pool while the modal progress window blocks the UI thread.
-            // startFile is read only after ShowDialog returns, so it holds a value only if
-            // Generate finished first.
-            ThreadPool.QueueUserWorkItem((o) => startFile =
-               generator.Generate(settings, progressWindow));
+            ExceptionDispatchInfo error = null;
+            // Runs on the thread pool while the modal progress window blocks the UI thread. End
+            // comes after startFile is set, also when Generate throws; the exception is then
+            // thrown again here on the UI thread.
+            ThreadPool.QueueUserWorkItem((o) =>
+               {
+                  try
+                  {
+                     startFile = generator.Generate(settings, progressWindow);
+                  }
+                  catch (Exception ex)
+                  {
+                     error = ExceptionDispatchInfo.Capture(ex);
+                  }
+                  finally
+                  {
+                     progressWindow.End();
+                  }
+               });
             progressWindow.ShowDialog(_owner);
+            if (error != null)
+            {
+               error.Throw();
+            }
 
             if ( !String.IsNullOrEmpty(startFile) )
             {

@@ -5,7 +5,6 @@ using JALMENIA.Commons;
 using JALMENIA.Commons.Controls;
 using JALMENIA.EnterpriseArchitect.Core;
 using System.Collections.Generic;
-using JALMENIA.EnterpriseArchitect.Controllers;
 
 namespace JALMENIA.ScreenArchitect.Core.Actions
 {

@@ -1,3 +1,4 @@
+using JALMENIA.Commons;
 using System;
 using System.Windows.Forms;
 

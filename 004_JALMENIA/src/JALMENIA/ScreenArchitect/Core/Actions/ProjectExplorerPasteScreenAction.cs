@@ -74,8 +74,8 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
             {
                 // Store and repository are resolved from the kernel at invoke time rather than
                 // injected.
-                var packageStore = (PackageStore)_kernel[typeof(PackageStore)];
-                var modelReposiotry = (IModelRepository<Screen>)_kernel[typeof(IModelRepository<Screen>)];
+                var packageStore = _kernel.Resolve<PackageStore>();
+                var modelReposiotry = _kernel.Resolve<IModelRepository<Screen>>();
 
                 object data = Clipboard.GetData("ScreenReference");
                 // Anything on the clipboard other than a Guid under this format is ignored.

@@ -31,7 +31,6 @@ namespace JALMENIA.ScreenArchitect.Core.Content
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProjectExplorer));
             this.treeViewImages = new System.Windows.Forms.ImageList(this.components);
             this.packageContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.pasteScreenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -79,7 +78,7 @@ namespace JALMENIA.ScreenArchitect.Core.Content
             // 
             // treeViewImages
             // 
-            this.treeViewImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("treeViewImages.ImageStream")));
+            this.treeViewImages.Images.AddRange(new System.Drawing.Image[] { global::ScreenArchitect.Properties.Resources.ModelTreeViewIcon, global::ScreenArchitect.Properties.Resources.PackageTreeViewIcon, global::ScreenArchitect.Properties.Resources.ScreenTreeView });
             this.treeViewImages.TransparentColor = System.Drawing.Color.Magenta;
             this.treeViewImages.Images.SetKeyName(0, "ModelTreeViewIcon.bmp");
             this.treeViewImages.Images.SetKeyName(1, "PackageTreeViewIcon.bmp");
@@ -415,7 +414,7 @@ namespace JALMENIA.ScreenArchitect.Core.Content
             this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.treeView);
             this.HideOnClose = true;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = global::ScreenArchitect.Properties.Resources.ProjectExplorerIcon;
             this.Name = "ProjectExplorer";
             this.TabText = "Project Explorer";
             this.Text = "Project Explorer";

@@ -9,7 +9,8 @@ using JALMENIA.ScreenArchitect.EnterpriseArchitectStore;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 using ToolStrip=System.Windows.Forms.ToolStrip;
 
 namespace JALMENIA.ScreenArchitect.Core.Content

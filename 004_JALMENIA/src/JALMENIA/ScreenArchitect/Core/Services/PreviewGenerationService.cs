@@ -87,7 +87,7 @@ namespace JALMENIA.ScreenArchitect.Core.Services
             if (!Environment.UserInteractive)
             {
                 if (Logger.IsWarnEnabled)
-                    Logger.Warn("Can not render preview image for Screen: {0} (#{1}), not currently executing in a UserInteractive environment.",
+                    Logger.WarnFormat("Can not render preview image for Screen: {0} (#{1}), not currently executing in a UserInteractive environment.",
                         screen.Name, screen.Id);
                 return;
             }
@@ -101,7 +101,7 @@ namespace JALMENIA.ScreenArchitect.Core.Services
             if (!Environment.UserInteractive)
             {
                 if (Logger.IsWarnEnabled)
-                    Logger.Warn("Can not render preview image for Screen: {0} (#{1}), not currently executing in a UserInteractive environment.",
+                    Logger.WarnFormat("Can not render preview image for Screen: {0} (#{1}), not currently executing in a UserInteractive environment.",
                         screen.Name, screen.Id);
                 return;
             }

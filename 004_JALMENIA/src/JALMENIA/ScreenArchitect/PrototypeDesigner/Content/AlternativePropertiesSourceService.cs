@@ -104,7 +104,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
 			{
 				var logger = JALMENIA.Commons.IoC.Resolve<ILoggerFactory>().Create(GetType());
 				if (logger.IsErrorEnabled)
-					logger.Error(format, arguments);
+					logger.ErrorFormat(format, arguments);
 			}
 		}
 	}

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using System.Windows.Forms;
 
 
@@ -54,7 +54,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
 
     private void autoHideToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-      DockState = DockSuiteSkins.VisualStudio2005.DockHelper.ToggleAutoHideState(DockState);
+      DockState = WeifenLuo.WinFormsUI.Docking.DockHelper.ToggleAutoHideState(DockState);
     }
 
     private void tabbedDocumentToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -151,7 +151,6 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
     private void InitializeComponent()
     {
       this.components = new System.ComponentModel.Container();
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PropertyGridContent));
       this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
       this.floatingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.dockableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -225,7 +224,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
       this.ClientSize = new System.Drawing.Size(346, 344);
       this.Controls.Add(this.propertyGrid);
       this.HideOnClose = true;
-      this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+      this.Icon = global::ScreenArchitect.Properties.Resources.PropertiesIcon;
       this.Name = "PropertyGridContent";
       this.TabPageContextMenuStrip = this.contextMenuStrip;
       this.TabText = "Properties";

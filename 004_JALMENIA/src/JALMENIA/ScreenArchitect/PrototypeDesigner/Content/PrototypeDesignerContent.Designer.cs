@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
 using JALMENIA.ScreenArchitect.PrototypeModel;

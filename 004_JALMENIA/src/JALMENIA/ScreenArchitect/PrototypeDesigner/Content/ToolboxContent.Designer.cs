@@ -3,7 +3,7 @@ using JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Design;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
 {
@@ -37,7 +37,6 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
 
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ToolboxContent));
             this.toolbox1 = new JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox.Toolbox();
             this.SuspendLayout();
             // 
@@ -58,7 +57,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
             this.ClientSize = new System.Drawing.Size(475, 380);
             this.Controls.Add(this.toolbox1);
             this.HideOnClose = true;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = global::ScreenArchitect.Properties.Resources.ToolboxIcon;
             this.Name = "ToolboxContent";
             this.TabText = "Toolbox";
             this.Text = "Toolbox";

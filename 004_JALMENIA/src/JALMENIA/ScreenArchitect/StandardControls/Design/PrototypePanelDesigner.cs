@@ -14,7 +14,15 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
     {
         public PrototypePanelDesigner()
         {
-            AutoResizeHandles = true;
+            // Mono's AutoResizeHandles setter throws NotImplementedException; the panel then keeps
+            // the plain resize handles.
+            try
+            {
+                AutoResizeHandles = true;
+            }
+            catch (System.NotImplementedException)
+            {
+            }
         } 
 
         /// <summary>

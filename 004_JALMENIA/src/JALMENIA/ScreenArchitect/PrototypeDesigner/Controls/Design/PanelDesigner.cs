@@ -10,7 +10,12 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design {
     public class PanelDesigner : ScrollableControlDesigner {
 
         public PanelDesigner() {
-            this.AutoResizeHandles = true;
+            // Mono's AutoResizeHandles setter throws NotImplementedException; the panel then keeps
+            // the plain resize handles.
+            try {
+                this.AutoResizeHandles = true;
+            } catch (NotImplementedException) {
+            }
         }
 
         protected Pen BorderPen {

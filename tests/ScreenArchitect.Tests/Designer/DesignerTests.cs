@@ -1,0 +1,54 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing;
+using System.Windows.Forms;
+using Castle.MicroKernel.Registration;
+using Component = Castle.MicroKernel.Registration.Component;
+using JALMENIA.Commons.Clipboard;
+using JALMENIA.ScreenArchitect.PrototypeDesigner;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeModel;
+using ScreenArchitect.Tests.Core;
+using ScreenArchitect.Tests.Store;
+using Xunit;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
+
+namespace ScreenArchitect.Tests.Designer
+{
+    public class DesignerTests
+    {
+        [Fact]
+        public void Screen_opened_in_the_designer_is_changed_and_saved_back_to_the_repository()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var repository = project.Container.Resolve<ScreenRepository>();
+                var screen = project.NewScreen(project.NewPackage(), "Designed");
+                repository.Save(screen);
+
+                UiThread.Run(() =>
+                {
+                    project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
+                                               Component.For<IOutputService>().ImplementedBy<OutputContent>());
+                    var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
+                    var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
+                    content.SetHostControl(host);
+                    content.Show();
+                    var root = (PrototypeScreen)host.DesignerHost.RootComponent;
+                    Assert.Equal("Designed", root.Name);
+                    Assert.False(host.HostSurface.RequiresSave);
+
+                    TypeDescriptor.GetProperties(root)["BackColor"].SetValue(root, Color.Teal);
+                    Assert.True(host.HostSurface.RequiresSave);
+                    Assert.EndsWith("*", content.Text);
+                    content.Save();
+                    Assert.False(host.HostSurface.RequiresSave);
+                    content.Close(true);
+                });
+                Assert.Equal(Color.Teal.ToArgb(), repository.Get(screen.Id).BackColor.ToArgb());
+            }
+        }
+    }
+}

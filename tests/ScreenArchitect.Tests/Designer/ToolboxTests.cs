@@ -1,0 +1,68 @@
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.Linq;
+using System.Windows.Forms;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox;
+using Xunit;
+
+namespace ScreenArchitect.Tests.Designer
+{
+    public class ToolboxTests
+    {
+        [ToolboxCategory(ToolboxCategories.Shapes)]
+        public class ShapeFixture : Control
+        {
+        }
+
+        [Fact]
+        public void ClickOnItemCreatesItOnTheSurfaceAndMarksItUsed()
+        {
+            using (var surface = new DesignSurface(typeof(UserControl)))
+            using (var form = new Form())
+            {
+                var toolbox = new Toolbox();
+                form.Controls.Add(toolbox);
+                form.Show();
+                var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+                host.AddService(typeof(IToolboxService), toolbox);
+                toolbox.DesignerHost = host;
+                toolbox.AddToolboxItem(typeof(Button));
+
+                Entry(toolbox, "Button").PerformClick();
+
+                Assert.Single(((Control)host.RootComponent).Controls.OfType<Button>());
+                Assert.Null(toolbox.GetSelectedToolboxItem());
+            }
+        }
+
+        [Fact]
+        public void ItemsAreListedUnderTheirCategoryAndPointerClearsTheSelection()
+        {
+            using (var form = new Form())
+            {
+                var toolbox = new Toolbox();
+                form.Controls.Add(toolbox);
+                form.Show();
+                toolbox.AddToolboxItem(typeof(Button));
+                toolbox.AddToolboxItem(typeof(ShapeFixture));
+                toolbox.AddToolboxItem(typeof(Label));
+
+                Assert.Equal(new[] { "Pointer", "Controls", "Button", "Label", "Shapes", "ShapeFixture" },
+                             toolbox.Controls.Cast<Control>().OrderBy(c => c.Top).Select(c => c.Text));
+
+                Entry(toolbox, "ShapeFixture").PerformClick();
+                Assert.Equal("ShapeFixture", toolbox.GetSelectedToolboxItem().DisplayName);
+                Assert.Equal(ToolboxCategories.Shapes, toolbox.SelectedCategory);
+
+                Entry(toolbox, "Pointer").PerformClick();
+                Assert.Null(toolbox.GetSelectedToolboxItem());
+            }
+        }
+
+        private static Button Entry(Toolbox toolbox, string text)
+        {
+            return toolbox.Controls.OfType<Button>().Single(b => b.Text == text);
+        }
+    }
+}
