@@ -188,7 +188,7 @@ namespace ScreenArchitect.Properties
         /// </summary>
         internal static global::System.Drawing.Icon propertiesORoptions {
             get {
-                return global::System.Drawing.Icon.FromHandle(GetImage("propertiesORoptions").GetHicon());
+                return GetIcon("propertiesORoptions");
             }
         }
         
@@ -242,13 +242,13 @@ namespace ScreenArchitect.Properties
         
         internal static global::System.Drawing.Icon ToolboxIcon {
             get {
-                return global::System.Drawing.Icon.FromHandle(GetImage("ToolboxIcon").GetHicon());
+                return GetIcon("ToolboxIcon");
             }
         }
         
         internal static global::System.Drawing.Icon PropertiesIcon {
             get {
-                return global::System.Drawing.Icon.FromHandle(GetImage("PropertiesIcon").GetHicon());
+                return GetIcon("PropertiesIcon");
             }
         }
         
@@ -326,7 +326,7 @@ namespace ScreenArchitect.Properties
         
         internal static global::System.Drawing.Icon ProjectExplorerIcon {
             get {
-                return global::System.Drawing.Icon.FromHandle(GetImage("ProjectExplorerIcon").GetHicon());
+                return GetIcon("ProjectExplorerIcon");
             }
         }
         
@@ -336,6 +336,10 @@ namespace ScreenArchitect.Properties
         /// </summary>
         private static global::System.Drawing.Bitmap GetImage(string name) {
             return new global::System.Drawing.Bitmap(typeof(Resources), name + ".png");
+        }
+        
+        private static global::System.Drawing.Icon GetIcon(string name) {
+            return global::System.Drawing.Icon.FromHandle(GetImage(name).GetHicon());
         }
     }
 }

@@ -218,32 +218,31 @@ namespace JALMENIA.ScreenArchitect.Core
                     new MruFileStore(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ScreenArchitect", "recent.txt"))));
             }
             AddActionItem(fileMenu, actions[typeof(ApplicationExitAction)], builder);
-            foreach (var type in new[] { typeof(EditUndoAction), typeof(EditRedoAction), typeof(EditCutAction), typeof(EditCopyAction),
-                typeof(EditPasteAction), typeof(EditPasteImageAction), typeof(EditDeleteAction), typeof(EditSelectAllAction), typeof(EditClearSelectionAction) })
-            {
-                AddActionItem(editMenu, actions[type], builder);
-            }
+            AddActionItems(editMenu, actions, builder, typeof(EditUndoAction), typeof(EditRedoAction), typeof(EditCutAction), typeof(EditCopyAction),
+                typeof(EditPasteAction), typeof(EditPasteImageAction), typeof(EditDeleteAction), typeof(EditSelectAllAction), typeof(EditClearSelectionAction));
             var formatMenu = new ToolStripMenuItem("F&ormat");
             menuStrip.Items.Insert(menuStrip.Items.IndexOf(toolsMenu), formatMenu);
-            foreach (var type in new[] { typeof(ElementAlignLeft), typeof(ElementAlignHorizontalCenters), typeof(ElementAlignRight),
+            AddActionItems(formatMenu, actions, builder, typeof(ElementAlignLeft), typeof(ElementAlignHorizontalCenters), typeof(ElementAlignRight),
                 typeof(ElementAlignTop), typeof(ElementAlignVerticalCenters), typeof(ElementAlignBottom), typeof(ElementSizeToControlWidth),
                 typeof(ElementSizeToControlHeight), typeof(ElementSizeToControl), typeof(ElementMakeHorizontalSpaceEqual),
                 typeof(ElementIncreaseHorizontalSpace), typeof(ElementDecreaseHorizontalSpace), typeof(ElementConcatenateHorizontalSpace),
                 typeof(ElementMakeVerticalSpaceEqual), typeof(ElementIncreaseVerticalSpace), typeof(ElementDecreaseVerticalSpace),
                 typeof(ElementConcatenateVerticalSpace), typeof(ElementBringToFront), typeof(ElementSendToBack), typeof(ElementBringForward),
-                typeof(ElementSendBackward), typeof(ElementSnapToGridAction), typeof(ScreenLockControls), typeof(ScreenShowGrid) })
-            {
-                AddActionItem(formatMenu, actions[type], builder);
-            }
+                typeof(ElementSendBackward), typeof(ElementSnapToGridAction), typeof(ScreenLockControls), typeof(ScreenShowGrid));
             var generateMenu = new ToolStripMenuItem("&Generate");
             menuStrip.Items.Insert(menuStrip.Items.IndexOf(toolsMenu), generateMenu);
-            foreach (var type in new[] { typeof(GeneratePrototypeAction), typeof(GenerateRtfDocumentationAction),
-                typeof(GenerateHtmlDocumentationAction), typeof(RegenerateDiagramsAction) })
-            {
-                AddActionItem(generateMenu, actions[type], builder);
-            }
+            AddActionItems(generateMenu, actions, builder, typeof(GeneratePrototypeAction), typeof(GenerateRtfDocumentationAction),
+                typeof(GenerateHtmlDocumentationAction), typeof(RegenerateDiagramsAction));
             AddActionItem(helpMenu, actions[typeof(EnterLicenseKeyAction)], builder);
             AddActionItem(helpMenu, actions[typeof(HelpAboutAction)], builder);
+        }
+
+        private static void AddActionItems(ToolStripMenuItem menu, ActionContainer actions, ActionToolStripMenuItemBuilder builder, params Type[] actionTypes)
+        {
+            foreach (var type in actionTypes)
+            {
+                AddActionItem(menu, actions[type], builder);
+            }
         }
 
         private static void AddActionItem(ToolStripMenuItem menu, IAction action, ActionToolStripMenuItemBuilder builder)
