@@ -83,9 +83,9 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.Label promptLabel;
-        private JALMENIA.ScreenArchitect.Core.Controls.ProjectTreeView treeView;
-        private System.Windows.Forms.Button okButton;
+        protected System.Windows.Forms.Label promptLabel;
+        protected JALMENIA.ScreenArchitect.Core.Controls.ProjectTreeView treeView;
+        protected System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
     }
 }

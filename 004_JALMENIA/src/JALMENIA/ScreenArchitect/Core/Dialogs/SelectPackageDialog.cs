@@ -38,12 +38,12 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
             treeView.Populate();
         }
 
-        private void treeView_AfterSelect(object sender, TreeViewEventArgs e)
+        protected virtual void treeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             okButton.Enabled = treeView.IsPackageSelected;
         }
 
-        private void okButton_Click(object sender, EventArgs e)
+        protected virtual void okButton_Click(object sender, EventArgs e)
         {
             _selectedPackage = _packageStore.GetPackage(treeView.SelectedPackage.Guid);
         }

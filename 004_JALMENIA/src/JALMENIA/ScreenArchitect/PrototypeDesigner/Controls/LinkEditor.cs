@@ -53,7 +53,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls {
             // case null is passed to the form.
             var list = context.Instance as LinkableDesignerActionList;
             if ( list != null ) {
-                var cntrl = (Control) list.Component;
+                var cntrl = (System.Windows.Forms.Control) list.Component;
                 var screen = cntrl.GetContainerControl() as PrototypeScreen;
                 // The Screen model is read from the PrototypeScreen state under "Screen". It is
                 // null if absent or of another type.

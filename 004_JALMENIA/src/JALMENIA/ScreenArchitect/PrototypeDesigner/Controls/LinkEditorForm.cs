@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 
 namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 
 namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Services
 {
