@@ -235,6 +235,23 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
             _hostControl.HostSurface.Activate();
         }
 
+        /// <summary>
+        /// Mono raises no Activated for a document docked in the panel, so the panel's active
+        /// document is followed as well.
+        /// </summary>
+        private void PrototypeDesignerContent_DockStateChanged(object sender, EventArgs e)
+        {
+            if (DockPanel == null) return;
+            DockPanel.ActiveDocumentChanged -= DockPanel_ActiveDocumentChanged;
+            DockPanel.ActiveDocumentChanged += DockPanel_ActiveDocumentChanged;
+        }
+
+        private void DockPanel_ActiveDocumentChanged(object sender, EventArgs e)
+        {
+            if (((DockPanel)sender).ActiveDocument == this)
+                PrototypeDesignerContent_Activated(sender, e);
+        }
+
         private void PrototypeDesignerContent_Deactivate(object sender, EventArgs e)
         {
             _hostControl.HostSurface.Deactivate();
@@ -296,6 +313,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
             this.ShowInTaskbar = false;
             this.Deactivate += new System.EventHandler(this.PrototypeDesignerContent_Deactivate);
             this.Activated += new System.EventHandler(this.PrototypeDesignerContent_Activated);
+            this.DockStateChanged += new System.EventHandler(this.PrototypeDesignerContent_DockStateChanged);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PrototypeDesignerContent_FormClosing);
             this.ResumeLayout(false);
 
