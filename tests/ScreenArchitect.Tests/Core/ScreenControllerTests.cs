@@ -1,0 +1,114 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Castle.MicroKernel.Registration;
+using JALMENIA.Commons.Clipboard;
+using JALMENIA.ScreenArchitect.Core;
+using JALMENIA.ScreenArchitect.Core.Dialogs;
+using JALMENIA.ScreenArchitect.PrototypeDesigner;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
+using JALMENIA.ScreenArchitect.PrototypeModel;
+using ScreenArchitect.Tests.Store;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+using Component = Castle.MicroKernel.Registration.Component;
+using IDockPanel = ScreenArchitect.IDockPanel;
+using Timer = System.Windows.Forms.Timer;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
+
+namespace ScreenArchitect.Tests.Core
+{
+    public class ScreenControllerTests
+    {
+        /// <summary>
+        /// Opens a changed designer for a new screen in a dock panel, runs act with the screen controller while
+        /// a timer gives answer to the first modal dialog of type TDialog, and returns whether the designer is
+        /// still open and the screen's back colour in the repository.
+        /// </summary>
+        private static Tuple<bool, Color> RunAnswered<TDialog>(DialogResult answer, Action<IScreenController, Screen> act) where TDialog : Form
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var repository = project.Container.Resolve<ScreenRepository>();
+                var screen = project.NewScreen(project.NewPackage(), "Answered");
+                screen.BackColor = Color.White;
+                repository.Save(screen);
+                bool open = false;
+                UiThread.Run(() =>
+                {
+                    var form = new Form();
+                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+                    form.Controls.Add(dockPanel);
+                    form.Show();
+                    project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
+                                               Component.For<IOutputService>().ImplementedBy<OutputContent>(),
+                                               Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
+                                               Component.For<IProjectExplorer>().ImplementedBy<TestProjectExplorer>());
+                    var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
+                    var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
+                    content.SetHostControl(host);
+                    content.Show(dockPanel, DockState.Document);
+                    TypeDescriptor.GetProperties(host.DesignerHost.RootComponent)["BackColor"].SetValue(host.DesignerHost.RootComponent, Color.Teal);
+
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (Form dialog in Application.OpenForms.OfType<TDialog>().Where(f => f.Modal).ToList())
+                                dialog.DialogResult = answer;
+                        };
+                        timer.Start();
+                        act(project.Container.Resolve<IScreenController>(), screen);
+                    }
+                    open = !content.IsDisposed;
+                    content.Close(true);
+                    form.Close();
+                });
+                return Tuple.Create(open, repository.Get(screen.Id).BackColor);
+            }
+        }
+
+        [Theory]
+        [InlineData(DialogResult.Yes, true)]
+        [InlineData(DialogResult.No, true)]
+        [InlineData(DialogResult.Cancel, false)]
+        public void Save_all_saves_the_changed_screens_on_yes_only_and_fails_on_cancel(DialogResult answer, bool goesOn)
+        {
+            bool result = false;
+            var after = RunAnswered<SaveAllDialog>(answer, (controller, screen) => result = controller.SaveAllChanges(false));
+
+            Assert.Equal(goesOn, result);
+            Assert.True(after.Item1);
+            Assert.Equal((answer == DialogResult.Yes ? Color.Teal : Color.White).ToArgb(), after.Item2.ToArgb());
+        }
+
+        [Theory]
+        [InlineData(DialogResult.Yes)]
+        [InlineData(DialogResult.No)]
+        [InlineData(DialogResult.Cancel)]
+        public void Closing_a_changed_screen_asks_to_save_and_cancel_keeps_it_open(DialogResult answer)
+        {
+            var after = RunAnswered<Form>(answer, (controller, screen) => controller.Close(screen, false));
+
+            Assert.Equal(answer == DialogResult.Cancel, after.Item1);
+            Assert.Equal((answer == DialogResult.Yes ? Color.Teal : Color.White).ToArgb(), after.Item2.ToArgb());
+        }
+
+        [Fact]
+        public void Closing_all_with_cancel_answered_keeps_the_screens_open_and_with_no_closes_them_unsaved()
+        {
+            bool cancelled = false;
+            Assert.True(RunAnswered<SaveAllDialog>(DialogResult.Cancel, (controller, screen) => cancelled = controller.CloseAll(CloseBehaviour.WithCancel)).Item1);
+            Assert.True(cancelled);
+
+            var after = RunAnswered<SaveAllDialog>(DialogResult.No, (controller, screen) => cancelled = controller.CloseAll(CloseBehaviour.WithCancel));
+            Assert.False(cancelled);
+            Assert.False(after.Item1);
+            Assert.Equal(Color.White.ToArgb(), after.Item2.ToArgb());
+        }
+    }
+}
