@@ -1,4 +1,4 @@
-using SourceGrid.Grid;
+using static SourceGrid.Grid;
 
 namespace JALMENIA.ScreenArchitect.StandardControls.Design.Grid
 {
