@@ -331,6 +331,21 @@ namespace ScreenArchitect.Properties
         }
         
         /// <summary>
+        ///   The placeholder an image control shows until an image is chosen.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap default_image {
+            get {
+                return GetImage("default_image");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap note {
+            get {
+                return GetImage("note");
+            }
+        }
+        
+        /// <summary>
         ///   Images are embedded as PNG files named ScreenArchitect.Properties.&lt;name&gt;.png, not in the
         ///   resx: binary resx entries are unreliable under Mono.
         /// </summary>

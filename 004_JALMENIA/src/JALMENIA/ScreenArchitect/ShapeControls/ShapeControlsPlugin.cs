@@ -91,7 +91,7 @@ namespace JALMENIA.ScreenArchitect.ShapeControls
                 if (!container.Kernel.HasComponent(type))
                 {
                     // Returning false on the first missing service lets the manager retry later.
-                    Logger.Debug("Can not install Standard Controls plugin yet, awaiting for service: {0}", type.Name);
+                    Logger.DebugFormat("Can not install Standard Controls plugin yet, awaiting for service: {0}", type.Name);
                     return false;
                 }
             }

@@ -17,7 +17,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls {
     [ToolboxName("Image")]
     [ToolboxBitmap(typeof(PictureBox))]
     [Model(typeof(ImageControl))]
-    public class PrototypeImage : Control, ILinkable, IArtifactReference
+    public class PrototypeImage : System.Windows.Forms.Control, ILinkable, IArtifactReference
     {
         private Image _image;
         private Link _link;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
+using JALMENIA.ScreenArchitect.StandardControls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 using ScreenArchitect.Controls.Standard.Design;
 using Label = System.Windows.Forms.Label;

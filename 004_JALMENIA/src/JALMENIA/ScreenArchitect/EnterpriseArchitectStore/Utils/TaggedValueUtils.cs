@@ -372,10 +372,9 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             if (result.Length > 0)
             {
                 int pos = result.IndexOf(":");
-                // Position 0 is excluded, so text starting with ":" is treated as having no
-                // culture prefix; the "culture:" prefix holds no other colon, as the font text
-                // follows it.
-                if (pos>0)
+                // The invariant culture's name is empty, so its prefix is the bare ":"; the
+                // "culture:" prefix holds no other colon, as the font text follows it.
+                if (pos>=0)
                 {
                     var cultureName = result.Substring(0, pos);
                     // Ok, its a a regionalized value.

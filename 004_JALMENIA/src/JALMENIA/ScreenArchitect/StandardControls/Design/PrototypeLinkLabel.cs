@@ -16,7 +16,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
     [Model(typeof(LinkLabelControl))]
     public class PrototypeLinkLabel : LinkLabel, IArtifactReference, ILinkable
     {
-        private Link _link;
+        private JALMENIA.ScreenArchitect.PrototypeModel.Link _link;
         private Guid _artifactId = Guid.NewGuid();
 
         public PrototypeLinkLabel()
@@ -72,11 +72,11 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
         [Category("Interaction")]
         [DesignOnly(true)]
         [Description("Where the prototype will navigate to when this element is clicked")]
-        public Link Link
+        public JALMENIA.ScreenArchitect.PrototypeModel.Link Link
         {
             // Never returns null: the first read creates and stores an empty Link, and assigning
             // null makes the next read create a new one.
-            get { return _link ?? (_link = new Link()); }
+            get { return _link ?? (_link = new JALMENIA.ScreenArchitect.PrototypeModel.Link()); }
             set { _link = value; }
         }
 

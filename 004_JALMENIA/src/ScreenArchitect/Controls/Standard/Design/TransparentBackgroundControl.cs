@@ -35,7 +35,9 @@ namespace ScreenArchitect.Controls.Standard.Design
 
         protected override void OnPaintBackground(PaintEventArgs pevent)
         {
-            if (RenderBackground) {
+            // Mono ignores WS_EX_TRANSPARENT, so nothing shows through there; the base paints the
+            // parent's background behind the transparent back colour instead.
+            if (RenderBackground || System.Type.GetType("Mono.Runtime") != null) {
                 base.OnPaintBackground(pevent);
             }
         }

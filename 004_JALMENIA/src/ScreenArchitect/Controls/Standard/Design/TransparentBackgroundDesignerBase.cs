@@ -80,10 +80,15 @@ namespace ScreenArchitect.Controls.Standard.Design
                 // Re-enables transparency when a selection is made by pressing on a control and
                 // dragging straight away.
                 selectionService.SelectionChanged += (a, b) => SetAllSelectedTransparentLinks(Control.MouseButtons == MouseButtons.Left);
-                // start the drag by setting the transparency - this can happend when the cursor doesn't 'move' back to the outlined control until a small dragby occurs
-                behaviorService.BeginDrag += (a, b) => SetRenderBackground(component, (Control.MouseButtons == MouseButtons.Left));
-                // ends a drag by releaing transparency
-                behaviorService.EndDrag += (a, b) => SetRenderBackground(component, false);
+                // Mono's design surface never creates a BehaviorService; there the message filter
+                // and OnMouseDragBegin alone switch the transparency.
+                if (behaviorService != null)
+                {
+                    // start the drag by setting the transparency - this can happend when the cursor doesn't 'move' back to the outlined control until a small dragby occurs
+                    behaviorService.BeginDrag += (a, b) => SetRenderBackground(component, (Control.MouseButtons == MouseButtons.Left));
+                    // ends a drag by releaing transparency
+                    behaviorService.EndDrag += (a, b) => SetRenderBackground(component, false);
+                }
             }
             base.Initialize(component);
         }

@@ -33,6 +33,9 @@ namespace ScreenArchitect.Controls.Standard.Models.Tree
         [Browsable(false)]
         public TreeModel TreeModel { get; set; }
 
+        // One convention for the editor dialog, TreeControlImageIndexConverter/Editor, PrototypeTree
+        // and TreeControlRenderer: ImageIndex is the index in Icons.ToImageListWithFirstImageWhite(),
+        // so icon n of TreeModel.Icons.Images has ImageIndex n + 1; 0 or less (default -2) is no icon.
         [TypeConverter(typeof(TreeControlImageIndexConverter))]
         [RefreshProperties(RefreshProperties.Repaint)]
         [Editor(typeof(TreeControlImageIndexEditor), typeof(UITypeEditor))]

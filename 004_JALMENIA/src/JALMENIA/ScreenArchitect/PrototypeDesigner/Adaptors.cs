@@ -1,0 +1,4 @@
+// PrototypeTransparentLink imports this namespace but uses no type from it; it only has to exist.
+namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Adaptors
+{
+}

@@ -1,0 +1,35 @@
+using System.Collections;
+using System.ComponentModel.Design;
+using System.Windows.Forms.Design;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
+
+namespace ScreenArchitect.Controls.Shape.Design
+{
+    /// <summary>
+    /// Shows only the properties the box model keeps, and the link action.
+    /// </summary>
+    internal class PrototypeBoxShapeDesigner : ControlDesigner
+    {
+        private DesignerActionListCollection _actions;
+
+        public override DesignerActionListCollection ActionLists
+        {
+            get
+            {
+                if (_actions == null)
+                {
+                    _actions = new DesignerActionListCollection();
+                    _actions.Add(new LinkableDesignerActionList(Component));
+                }
+                return _actions;
+            }
+        }
+
+        protected override void PreFilterProperties(IDictionary properties)
+        {
+            base.PreFilterProperties(properties);
+            PropertyPruner.Prune(properties, "Link", "ForeColor", "BackColor", "TextColor", "Font", "TextAlign", "Padding", "TextPadding");
+        }
+    }
+}
