@@ -63,11 +63,14 @@ namespace SourceGrid.Cells
         }
 
         /// <summary>
-        /// The type only chooses an editor in the real library; cells here are not edited in place.
+        /// A cell given a type can be edited in place as text (the real library picks an editor for the type).
         /// </summary>
         public Cell(object value, Type type) : this(value)
         {
+            Editable = true;
         }
+
+        internal bool Editable { get; private set; }
 
         public object Value { get; set; }
 
