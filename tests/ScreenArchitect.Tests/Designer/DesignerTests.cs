@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Drawing.Design;
+using System.Linq;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
 using Component = Castle.MicroKernel.Registration.Component;
@@ -9,7 +11,9 @@ using JALMENIA.Commons.Clipboard;
 using JALMENIA.ScreenArchitect.PrototypeDesigner;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using JALMENIA.ScreenArchitect.StandardControls.Models;
 using ScreenArchitect.Tests.Core;
 using ScreenArchitect.Tests.Store;
 using Xunit;
@@ -19,6 +23,25 @@ namespace ScreenArchitect.Tests.Designer
 {
     public class DesignerTests
     {
+        /// <summary>
+        /// Opens the saved screen in a designer document as ScreenController does and runs act on it, on the UI thread.
+        /// </summary>
+        private static void Design(OpenProject project, Screen screen, Action<HostControl, PrototypeDesignerContent> act)
+        {
+            var repository = project.Container.Resolve<ScreenRepository>();
+            UiThread.Run(() =>
+            {
+                project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
+                                           Component.For<IOutputService>().ImplementedBy<OutputContent>());
+                var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
+                var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
+                content.SetHostControl(host);
+                content.Show();
+                act(host, content);
+                content.Close(true);
+            });
+        }
+
         [Fact]
         public void Screen_opened_in_the_designer_is_changed_and_saved_back_to_the_repository()
         {
@@ -28,14 +51,8 @@ namespace ScreenArchitect.Tests.Designer
                 var screen = project.NewScreen(project.NewPackage(), "Designed");
                 repository.Save(screen);
 
-                UiThread.Run(() =>
+                Design(project, screen, (host, content) =>
                 {
-                    project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
-                                               Component.For<IOutputService>().ImplementedBy<OutputContent>());
-                    var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
-                    var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
-                    content.SetHostControl(host);
-                    content.Show();
                     var root = (PrototypeScreen)host.DesignerHost.RootComponent;
                     Assert.Equal("Designed", root.Name);
                     Assert.False(host.HostSurface.RequiresSave);
@@ -45,9 +62,34 @@ namespace ScreenArchitect.Tests.Designer
                     Assert.EndsWith("*", content.Text);
                     content.Save();
                     Assert.False(host.HostSurface.RequiresSave);
-                    content.Close(true);
                 });
                 Assert.Equal(Color.Teal.ToArgb(), repository.Get(screen.Id).BackColor.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Control_clicked_in_the_toolbox_is_placed_on_the_screen_and_saved()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var repository = project.Container.Resolve<ScreenRepository>();
+                var screen = project.NewScreen(project.NewPackage(), "Placed");
+                repository.Save(screen);
+
+                Design(project, screen, (host, content) =>
+                {
+                    // Registering the toolbox, as the main window does, lets the plugins install and fill it.
+                    var toolbox = new ToolboxContent();
+                    toolbox.Show();
+                    var items = (Toolbox)toolbox.ToolboxService;
+                    project.Container.Register(Component.For<IToolboxService, IToolboxRegister>().Instance(items));
+                    items.DesignerHost = host.DesignerHost;
+
+                    items.Controls.OfType<Button>().Single(b => b.Text == "Label").PerformClick();
+                    content.Save();
+                    toolbox.Close();
+                });
+                Assert.IsType<LabelControl>(repository.Get(screen.Id).Controls.Single());
             }
         }
     }

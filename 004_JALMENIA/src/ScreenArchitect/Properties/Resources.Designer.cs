@@ -330,6 +330,18 @@ namespace ScreenArchitect.Properties
             }
         }
         
+        internal static global::System.Drawing.Bitmap GoToNextHS {
+            get {
+                return GetImage("GoToNextHS");
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap GoToPrevious {
+            get {
+                return GetImage("GoToPrevious");
+            }
+        }
+        
         /// <summary>
         ///   The placeholder an image control shows until an image is chosen.
         /// </summary>

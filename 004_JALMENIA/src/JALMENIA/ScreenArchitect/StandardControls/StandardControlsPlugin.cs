@@ -84,7 +84,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls
 			foreach (var type in dependencies)
 				if (!container.Kernel.HasComponent(type))
 				{
-					Logger.Debug("Can not install Standard Controls plugin yet, awaiting for service: {0}", type.Name);
+					Logger.DebugFormat("Can not install Standard Controls plugin yet, awaiting for service: {0}", type.Name);
 					return false;
 				}
 

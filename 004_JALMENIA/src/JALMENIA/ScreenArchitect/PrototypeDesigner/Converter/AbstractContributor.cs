@@ -37,5 +37,13 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Converter
 
 		public abstract bool CanContribute(IComponent destinationComponent, Control sourceControl);
 		public abstract void Contribute(IComponent destinationComponent, Control sourceControl);
+
+		/// <summary>
+		/// Whether the control and the component are of this contributor's two types.
+		/// </summary>
+		protected bool Matches(Control control, IComponent component)
+		{
+			return control is TControl && component is TComponent;
+		}
 	}
 }

@@ -73,9 +73,8 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design {
         }
 
         /// <summary>
-        /// Existing styles are updated in place by index and missing ones appended; styles beyond
-        /// the model's count are never removed, so a shorter model leaves the old extra styles in
-        /// the collection.
+        /// Existing styles are updated in place by index, missing ones appended and those beyond
+        /// the model's count removed, so GetModel reads back the same columns and rows.
         /// </summary>
         void SetColumnStyles(TableModel tableModel) {
             int i = 0;
@@ -90,6 +89,9 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design {
                 }
                 i++;
             }
+            while (ColumnStyles.Count > i) {
+                ColumnStyles.RemoveAt(i);
+            }
         }
         void SetRowStyles(TableModel tableModel) {
             int i = 0;
@@ -102,6 +104,9 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design {
                     curRowStyle.Height = (float)rowStyle.Height;        
                 }
                 i++;
+            }
+            while (RowStyles.Count > i) {
+                RowStyles.RemoveAt(i);
             }
         }
     }
