@@ -26,10 +26,18 @@ namespace ScreenArchitect.Controls.Shape.Design
             }
         }
 
+        /// <summary>
+        /// The properties, besides those every control keeps, that stay in the property grid.
+        /// </summary>
+        protected virtual string[] KeptProperties
+        {
+            get { return new[] { "Link", "ForeColor", "BackColor", "TextColor", "Font", "TextAlign", "Padding", "TextPadding" }; }
+        }
+
         protected override void PreFilterProperties(IDictionary properties)
         {
             base.PreFilterProperties(properties);
-            PropertyPruner.Prune(properties, "Link", "ForeColor", "BackColor", "TextColor", "Font", "TextAlign", "Padding", "TextPadding");
+            PropertyPruner.Prune(properties, KeptProperties);
         }
     }
 }
