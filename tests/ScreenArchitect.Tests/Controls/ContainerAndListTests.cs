@@ -63,54 +63,12 @@ namespace ScreenArchitect.Tests.Controls
         }
 
         /// <summary>
-        /// What StandardControlsPlugin.Install registers for these controls; OpenProject has the table, group box
-        /// and panel element contributors already.
-        /// </summary>
-        private static ModelControlConverter Install(OpenProject project)
-        {
-            var toElement = project.Container.Resolve<IControlToElementConverter>();
-            toElement.RegisterContributor(new TabSetToElementContributor());
-            toElement.RegisterContributor(new TabPageToElementContributor());
-            toElement.RegisterContributor(new TextBoxToElementContributor());
-            toElement.RegisterContributor(new CheckBoxToElementContributor());
-            toElement.RegisterContributor(new RadioButtonToElementContributor());
-            toElement.RegisterContributor(new ComboBoxToElementContributor());
-            toElement.RegisterContributor(new ListBoxToElementContributor());
-            toElement.RegisterContributor(new AbstractListToElementContributor());
-            var toControl = project.Container.Resolve<IElementToControlConverter>();
-            toControl.RegisterContributor(new ElementToTabControlContributor());
-            toControl.RegisterContributor(new ElementToTabPageContributor());
-            toControl.RegisterContributor(new ElementToTextBoxContributor());
-            toControl.RegisterContributor(new ElementToCheckBoxContributor());
-            toControl.RegisterContributor(new ElementToRadioButtonContributor());
-            toControl.RegisterContributor(new ElementToComboBoxContributor());
-            toControl.RegisterContributor(new ElementToListBoxContributor());
-            toControl.RegisterContributor(new ElementToAbstractListContributor());
-            var converter = project.Container.Resolve<ModelControlConverter>();
-            converter.AddContributors(new TextBoxContributor(), new CheckBoxContributor(), new RadioButtonContributor(),
-                                      new ComboBoxContributor(), new ListBoxContributor(), new PanelContributor(),
-                                      new TableContributor(), new GroupBoxContributor(), new TabSetContributor(),
-                                      new TabPageContributor());
-            var htmlRenderer = project.Container.Resolve<IHtmlRenderer>();
-            htmlRenderer.RegisterRenderers(new TableControlRenderer());
-            htmlRenderer.RegisterRenderers(new GroupBoxControlRenderer());
-            htmlRenderer.RegisterRenderer(new PanelControlRenderer());
-            htmlRenderer.RegisterRenderer(new TextBoxControlRenderer());
-            htmlRenderer.RegisterRenderer(new CheckBoxControlRenderer());
-            htmlRenderer.RegisterRenderer(new RadioButtonControlRenderer());
-            htmlRenderer.RegisterRenderer(new ComboBoxControlRenderer());
-            htmlRenderer.RegisterRenderer(new ListBoxControlRenderer());
-            htmlRenderer.RegisterRenderer(new TabControlRenderer());
-            return converter;
-        }
-
-        /// <summary>
         /// Design controls to models on a saved screen, the screen loaded again, its page rendered into
         /// <paramref name="output"/> and its models turned back into design controls.
         /// </summary>
         private static Control[] RoundTrip(OpenProject project, string output, out string html, params Control[] designs)
         {
-            var converter = Install(project);
+            var converter = project.Container.Resolve<ModelControlConverter>();
             var screen = project.NewScreen(project.NewPackage(), "Containers");
             foreach (Control design in designs)
                 screen.Controls.Add(converter.ConvertToModel(new ModelControlConverter.Context(), design));
@@ -207,7 +165,6 @@ namespace ScreenArchitect.Tests.Controls
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                Install(project);
                 var repository = project.Container.Resolve<ScreenRepository>();
                 var screen = project.NewScreen(project.NewPackage(), "Pages");
                 var tabs = new Models.TabControl { Name = "tabs", Size = new Size(300, 200) };

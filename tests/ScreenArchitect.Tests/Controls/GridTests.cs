@@ -27,9 +27,6 @@ namespace ScreenArchitect.Tests.Controls
         {
             using (var project = new OpenProject(repository))
             {
-                var elements = project.Container.Resolve<IElementRepository>();
-                project.Container.Resolve<IControlToElementConverter>().RegisterContributor(new GridToElementContributor(elements));
-                project.Container.Resolve<IElementToControlConverter>().RegisterContributor(new ElementToGridContributor(elements));
                 var model = new GridModel();
                 for (int row = 0; row < 2; row++)
                     for (int column = 0; column < 3; column++)

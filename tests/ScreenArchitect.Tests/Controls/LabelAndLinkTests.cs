@@ -48,44 +48,11 @@ namespace ScreenArchitect.Tests.Controls
             public void End() { }
         }
 
-        /// <summary>
-        /// The lines of StandardControlsPlugin.Install for button, label, link label, image, note and
-        /// transparent link (the button's store contributors are already in OpenProject).
-        /// </summary>
-        private static void Install(IWindsorContainer container)
-        {
-            container.Resolve<ModelControlConverter>().AddContributors(new ButtonContributor(), new LabelContributor(),
-                new LinkLabelContributor(), new ImageContributor(), new NavigatorContributor(), new NoteContributor(),
-                new TransparentLinkContributor(), new PreviewExcludableContributor());
-            var toControl = container.Resolve<IElementToControlConverter>();
-            toControl.RegisterContributor(new ElementToLabelContributor());
-            toControl.RegisterContributor(new ElementToLinkLabelContributor());
-            toControl.RegisterContributor(new ElementToImageContributor());
-            toControl.RegisterContributor(new ElementToNoteContributor());
-            toControl.RegisterContributor(new ElementToPreviewExcludableContributor());
-            toControl.RegisterContributor(new ElementToTransparentLinkContributor());
-            var toElement = container.Resolve<IControlToElementConverter>();
-            toElement.RegisterContributor(new LabelToElementContributor());
-            toElement.RegisterContributor(new LinkLabelToElementContributor());
-            toElement.RegisterContributor(new ImageToElementContributor());
-            toElement.RegisterContributor(new NoteToElementContributor());
-            toElement.RegisterContributor(new PreviewExcludableToElementContributor());
-            toElement.RegisterContributor(new TransparentLinkToElementContributor());
-            var html = container.Resolve<IHtmlRenderer>();
-            html.RegisterRenderer(new ButtonControlRenderer());
-            html.RegisterRenderer(new LabelControlRenderer());
-            html.RegisterRenderer(new LinkLabelControlRenderer());
-            html.RegisterRenderer(new ImageControlRenderer());
-            html.RegisterRenderer(new NoteControlRenderer());
-            html.RegisterRenderer(new TransparentLinkControlRenderer());
-        }
-
         [Fact]
         public void Designed_controls_and_a_buttons_link_to_another_screen_survive_save_and_reload()
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                Install(project.Container);
                 var package = project.NewPackage();
                 var screens = project.Container.Resolve<ScreenRepository>();
                 var target = project.NewScreen(package, "Target");
@@ -139,7 +106,6 @@ namespace ScreenArchitect.Tests.Controls
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                Install(project.Container);
                 var package = project.NewPackage();
                 var screens = project.Container.Resolve<ScreenRepository>();
                 var target = project.NewScreen(package, "Target");

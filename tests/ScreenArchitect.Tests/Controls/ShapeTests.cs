@@ -22,28 +22,13 @@ namespace ScreenArchitect.Tests.Controls
 {
     public class ShapeTests
     {
-        /// <summary>
-        /// The shape plugin is declared in the container config; it installs once the toolbox
-        /// (registered by MainForm in the program) is there. The link contributor is the
-        /// standard plugin's.
-        /// </summary>
-        private static Toolbox InstallPlugin(OpenProject project)
-        {
-            var toolbox = new Toolbox();
-            project.Container.Register(Component.For<IToolboxRegister>().Instance(toolbox));
-            project.Container.Resolve<ModelControlConverter>().AddContributors(new NavigatorContributor());
-            return toolbox;
-        }
-
         [Fact]
-        public void Plugin_installs_through_the_plugin_manager_once_the_toolbox_is_registered()
+        public void Plugins_install_through_the_plugin_manager_once_the_toolbox_is_registered()
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
                 var register = project.Container.Resolve<IControlRegister>();
-                Assert.False(register.IsRegistered(typeof(BoxShapeControl)));
-
-                var toolbox = InstallPlugin(project);
+                var toolbox = project.Toolbox;
 
                 Assert.True(register.IsRegistered(typeof(BoxShapeControl)) && register.IsRegistered(typeof(PlaceholderShapeControl)) && register.IsRegistered(typeof(LineShapeControl)));
                 var items = toolbox.GetToolboxItems(ToolboxCategories.Shapes).Cast<ToolboxItem>().ToList();
@@ -57,7 +42,6 @@ namespace ScreenArchitect.Tests.Controls
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                InstallPlugin(project);
                 var converter = project.Container.Resolve<ModelControlConverter>();
                 var box = new PrototypeBoxShape
                 {
@@ -94,7 +78,6 @@ namespace ScreenArchitect.Tests.Controls
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                InstallPlugin(project);
                 var renderer = project.Container.Resolve<IHtmlRenderer>();
                 var output = Path.Combine(Path.GetTempPath(), "sa-shapes-" + Guid.NewGuid().ToString("N"));
                 var box = new BoxShapeControl { Name = "box", Size = new Size(40, 30), Padding = new Padding(2), ForeColor = Color.Red, BackColor = Color.Blue, Font = new Font(FontFamily.GenericSansSerif, 8f), Link = new Link("http://example.org/") };

@@ -49,9 +49,6 @@ namespace ScreenArchitect.Tests.Controls
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                var elements = project.Container.Resolve<IElementRepository>();
-                project.Container.Resolve<IControlToElementConverter>().RegisterContributor(new TreeToElementContributor(elements));
-                project.Container.Resolve<IElementToControlConverter>().RegisterContributor(new ElementToTreeContributor(elements));
                 var package = project.NewPackage();
                 var screens = project.Container.Resolve<ScreenRepository>();
                 var target = project.NewScreen(package, "Target");

@@ -78,16 +78,11 @@ namespace ScreenArchitect.Tests.Designer
 
                 Design(project, screen, (host, content) =>
                 {
-                    // Registering the toolbox, as the main window does, lets the plugins install and fill it.
-                    var toolbox = new ToolboxContent();
-                    toolbox.Show();
-                    var items = (Toolbox)toolbox.ToolboxService;
-                    project.Container.Register(Component.For<IToolboxService, IToolboxRegister>().Instance(items));
+                    var items = project.Toolbox;
                     items.DesignerHost = host.DesignerHost;
 
                     items.Controls.OfType<Button>().Single(b => b.Text == "Label").PerformClick();
                     content.Save();
-                    toolbox.Close();
                 });
                 Assert.IsType<LabelControl>(repository.Get(screen.Id).Controls.Single());
             }

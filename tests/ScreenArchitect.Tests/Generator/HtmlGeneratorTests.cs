@@ -37,7 +37,6 @@ namespace ScreenArchitect.Tests.Generator
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
-                project.Container.Resolve<IHtmlRenderer>().RegisterRenderer(new ButtonControlRenderer());
                 var package = project.NewPackage();
                 var screens = project.Container.Resolve<ScreenRepository>();
                 var other = project.NewScreen(package, "Other");

@@ -4,7 +4,10 @@ using System.Drawing;
 using System.Linq;
 using AlviTec.EnterpriseArchitect.API.Repositories;
 using AlviTec.EnterpriseArchitect.API.Session;
+using System.Drawing.Design;
+using Castle.MicroKernel.Registration;
 using Castle.Windsor;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox;
 using JALMENIA.EnterpriseArchitect.Core;
 using JALMENIA.ScreenArchitect.EnterpriseArchitectStore;
 using JALMENIA.ScreenArchitect.PrototypeModel;
@@ -35,17 +38,9 @@ namespace ScreenArchitect.Tests.Store
             Link.Connect();
             Link.OpenProject(repository);
 
-            var elements = Container.Resolve<IElementRepository>();
-            var toElement = Container.Resolve<IControlToElementConverter>();
-            toElement.RegisterContributor(new TableToElementContributor(elements));
-            toElement.RegisterContributor(new GroupBoxToElementContributor());
-            toElement.RegisterContributor(new PanelToElementContributor());
-            toElement.RegisterContributor(new ButtonToElementContributor());
-            var toControl = Container.Resolve<IElementToControlConverter>();
-            toControl.RegisterContributor(new ElementToTableContributor(elements));
-            toControl.RegisterContributor(new ElementToGroupBoxContributor());
-            toControl.RegisterContributor(new ElementToPanelContributor());
-            toControl.RegisterContributor(new ElementToButtonContributor());
+            // The main window registers its toolbox; with it the plugins install their contributors and renderers.
+            Toolbox = new Toolbox();
+            Container.Register(Component.For<IToolboxService, IToolboxRegister>().Instance(Toolbox));
         }
 
         public IWindsorContainer Container
@@ -54,6 +49,8 @@ namespace ScreenArchitect.Tests.Store
         }
 
         public IEnterpriseArchitectLink Link { get; private set; }
+
+        public Toolbox Toolbox { get; private set; }
 
         /// <summary>
         /// A new package under the root model, added through PackageStore.
