@@ -32,7 +32,9 @@ namespace ScreenArchitect.Tests.Designer
             UiThread.Run(() =>
             {
                 project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
-                                           Component.For<IOutputService>().ImplementedBy<OutputContent>());
+                                           Component.For<IOutputService>().ImplementedBy<OutputContent>(),
+                                           Component.For<IPropertyGridService>().Instance(new AlternativeSourcesDecorator(
+                                               new PropertyGridContent(), project.Container.Resolve<IAlternativePropertiesSourceService>())));
                 var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
                 var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
                 content.SetHostControl(host);

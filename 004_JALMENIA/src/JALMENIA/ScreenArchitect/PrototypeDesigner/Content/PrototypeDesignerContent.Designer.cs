@@ -236,19 +236,12 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
         }
 
         /// <summary>
-        /// Mono raises no Activated for a document docked in the panel, so the panel's active
-        /// document is followed as well.
+        /// Mono raises no Activated for a document docked in the panel; the document the panel
+        /// shows is the one worked on, so becoming visible activates it as well.
         /// </summary>
-        private void PrototypeDesignerContent_DockStateChanged(object sender, EventArgs e)
+        private void PrototypeDesignerContent_VisibleChanged(object sender, EventArgs e)
         {
-            if (DockPanel == null) return;
-            DockPanel.ActiveDocumentChanged -= DockPanel_ActiveDocumentChanged;
-            DockPanel.ActiveDocumentChanged += DockPanel_ActiveDocumentChanged;
-        }
-
-        private void DockPanel_ActiveDocumentChanged(object sender, EventArgs e)
-        {
-            if (((DockPanel)sender).ActiveDocument == this)
+            if (Visible)
                 PrototypeDesignerContent_Activated(sender, e);
         }
 
@@ -313,7 +306,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
             this.ShowInTaskbar = false;
             this.Deactivate += new System.EventHandler(this.PrototypeDesignerContent_Deactivate);
             this.Activated += new System.EventHandler(this.PrototypeDesignerContent_Activated);
-            this.DockStateChanged += new System.EventHandler(this.PrototypeDesignerContent_DockStateChanged);
+            this.VisibleChanged += new System.EventHandler(this.PrototypeDesignerContent_VisibleChanged);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PrototypeDesignerContent_FormClosing);
             this.ResumeLayout(false);
 
