@@ -4,13 +4,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
-using JALMENIA.Commons.Clipboard;
 using JALMENIA.ScreenArchitect.Core;
 using JALMENIA.ScreenArchitect.Core.Dialogs;
-using JALMENIA.ScreenArchitect.PrototypeDesigner;
-using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using ScreenArchitect.Tests.Designer;
 using ScreenArchitect.Tests.Store;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -37,21 +35,9 @@ namespace ScreenArchitect.Tests.Core
                 screen.BackColor = Color.White;
                 repository.Save(screen);
                 bool open = false;
-                UiThread.Run(() =>
+                Form form = null;
+                DesignerTests.Design(project, screen, (host, content) =>
                 {
-                    var form = new Form();
-                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
-                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
-                    form.Controls.Add(dockPanel);
-                    form.Show();
-                    project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
-                                               Component.For<IOutputService>().ImplementedBy<OutputContent>(),
-                                               Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
-                                               Component.For<IProjectExplorer>().ImplementedBy<TestProjectExplorer>());
-                    var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
-                    var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
-                    content.SetHostControl(host);
-                    content.Show(dockPanel, DockState.Document);
                     TypeDescriptor.GetProperties(host.DesignerHost.RootComponent)["BackColor"].SetValue(host.DesignerHost.RootComponent, Color.Teal);
 
                     using (var timer = new Timer { Interval = 200 })
@@ -65,9 +51,18 @@ namespace ScreenArchitect.Tests.Core
                         act(project.Container.Resolve<IScreenController>(), screen);
                     }
                     open = !content.IsDisposed;
-                    content.Close(true);
-                    form.Close();
+                }, content =>
+                {
+                    form = new Form();
+                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+                    form.Controls.Add(dockPanel);
+                    form.Show();
+                    project.Container.Register(Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
+                                               Component.For<IProjectExplorer>().ImplementedBy<TestProjectExplorer>());
+                    content.Show(dockPanel, DockState.Document);
                 });
+                UiThread.Run(() => form.Close());
                 return Tuple.Create(open, repository.Get(screen.Id).BackColor);
             }
         }

@@ -24,9 +24,11 @@ namespace ScreenArchitect.Tests.Designer
     public class DesignerTests
     {
         /// <summary>
-        /// Opens the saved screen in a designer document as ScreenController does and runs act on it, on the UI thread.
+        /// Opens the saved screen in a designer document as ScreenController does, shows it (by default on its own)
+        /// and runs act on it, on the UI thread.
         /// </summary>
-        private static void Design(OpenProject project, Screen screen, Action<HostControl, PrototypeDesignerContent> act)
+        internal static void Design(OpenProject project, Screen screen, Action<HostControl, PrototypeDesignerContent> act,
+                                    Action<PrototypeDesignerContent> show = null)
         {
             var repository = project.Container.Resolve<ScreenRepository>();
             UiThread.Run(() =>
@@ -38,7 +40,7 @@ namespace ScreenArchitect.Tests.Designer
                 var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
                 var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
                 content.SetHostControl(host);
-                content.Show();
+                (show ?? (c => c.Show()))(content);
                 act(host, content);
                 content.Close(true);
             });
