@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace JALMENIA.ScreenArchitect.Core.Dialogs
 {
     /// <summary>
-    /// Shown modally while a project opens; Complete closes it. Complete may come before the
-    /// dialog is shown (from another thread, while it has no handle yet): it is then closed as
-    /// soon as it is shown.
+    /// Shown modally while a project opens; Complete closes it. Complete may come from another
+    /// thread, also while the window is being created: it only posts the close to the dialog's own
+    /// thread, or, before the dialog has a handle, leaves it to be closed as soon as it is shown.
     /// </summary>
     public partial class OpenProjectProgressDialog : Form
     {
@@ -20,9 +20,15 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
         public void Complete()
         {
             _complete = true;
-            if (Visible)
+            if (IsHandleCreated)
             {
-                Close();
+                BeginInvoke(new MethodInvoker(() =>
+                {
+                    if (Visible)
+                    {
+                        Close();
+                    }
+                }));
             }
         }
 
