@@ -116,7 +116,7 @@ namespace ScreenArchitect.Tests.Controls
         }
 
         [Fact]
-        public void Table_with_children_in_cells_and_tab_set_with_two_pages_are_saved_loaded_and_rendered()
+        public void Table_with_children_in_cells_and_tab_sets_are_saved_loaded_and_rendered_with_one_tab_setup_per_page()
         {
             using (var project = new OpenProject(Orm.Store.Postgres))
             {
@@ -139,7 +139,9 @@ namespace ScreenArchitect.Tests.Controls
                 first.BackColor = Color.Honeydew;
 
                 string output = Output(), html;
-                var loaded = RoundTrip(project, output, out html, table, tabs);
+                var more = new PrototypeTabSet { Name = "more", Location = new Point(0, 210) };
+                more.TabPages.Add(new TabPage("Third") { Name = "third" });
+                var loaded = RoundTrip(project, output, out html, table, tabs, more);
 
                 var loadedTable = (PrototypeTable)loaded[0];
                 Assert.Equal(new[] { "Absolute 80", "Percent 100" }, loadedTable.GetModel().Columns.Select(c => c.SizeType + " " + c.Width));
@@ -155,7 +157,7 @@ namespace ScreenArchitect.Tests.Controls
 
                 Assert.Contains("<table style=\"border-collapse:collapse; table-layout:fixed\"><tr style=\"height:30px\"><td style=\"width:80px\"></td><td style=\"width:100px\"></td></tr><tr style=\"height:40px\"><td></td><td><input type=\"checkbox\"", html);
                 Assert.Matches("class=\"tab-pane\"[^>]*><div[^>]*class=\"tab-page\"[^>]*><h2 class=\"tab\">First</h2>", html);
-                Assert.Contains("setupAllTabs();", html);
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, @"setupAllTabs\(\);"));
                 Assert.Contains("setupAllTabs", File.ReadAllText(Path.Combine(output, "js/tabpane.js")));
             }
         }

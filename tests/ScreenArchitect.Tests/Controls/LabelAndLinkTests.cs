@@ -102,6 +102,57 @@ namespace ScreenArchitect.Tests.Controls
         }
 
         [Fact]
+        public void Link_editor_links_to_the_screen_picked_in_the_screen_dialog()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var package = project.NewPackage();
+                var screens = project.Container.Resolve<ScreenRepository>();
+                var from = project.NewScreen(package, "From");
+                var target = project.NewScreen(package, "Target");
+                screens.Save(from);
+                screens.Save(target);
+                Link picked = null;
+                UiThread.Run(() =>
+                {
+                    using (var form = new LinkEditorForm(null, from))
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                    {
+                        // Each click is posted, so the tick returns before the dialog it opens runs its loop.
+                        Func<System.Windows.Forms.Form, string, System.Windows.Forms.Button> button = (f, text) =>
+                            f.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
+                        bool asked = false;
+                        int ticks = 0;
+                        timer.Tick += (s, e) =>
+                        {
+                            var dialog = System.Windows.Forms.Application.OpenForms.OfType<JALMENIA.ScreenArchitect.Core.Dialogs.SelectScreenDialog>().SingleOrDefault();
+                            if (++ticks > 100)
+                                (dialog ?? (System.Windows.Forms.Form)form).Close();
+                            else if (dialog != null)
+                            {
+                                dialog.Controls.OfType<JALMENIA.ScreenArchitect.Core.Controls.ProjectTreeView>().Single().Select(target);
+                                if (button(dialog, "OK").Enabled)
+                                    dialog.BeginInvoke(new System.Windows.Forms.MethodInvoker(button(dialog, "OK").PerformClick));
+                            }
+                            else if (!asked && form.Visible)
+                            {
+                                asked = true;
+                                form.BeginInvoke(new System.Windows.Forms.MethodInvoker(button(form, "...").PerformClick));
+                            }
+                            else if (asked && button(form, "OK").Enabled)
+                                button(form, "OK").PerformClick();
+                        };
+                        timer.Start();
+                        if (((System.Windows.Forms.Form)form).ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                            picked = form.Link;
+                    }
+                });
+                Assert.NotNull(picked);
+                Assert.Equal(new object[] { LinkType.Screen, target.Id, "Target" }, new object[] { picked.Type, picked.ScreenId, picked.ToString() });
+            }
+        }
+
+        [Fact]
         public void Page_has_the_wrapped_aligned_label_links_to_the_target_page_the_image_file_and_the_note()
         {
             using (var project = new OpenProject(Orm.Store.Postgres))

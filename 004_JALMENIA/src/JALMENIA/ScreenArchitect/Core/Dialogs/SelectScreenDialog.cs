@@ -41,7 +41,7 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
 
         protected override void okButton_Click(object sender, EventArgs e)
         {
-            SelectedScreen = _screenRepository.Get(treeView.SelectedScreen.Guid);
+            SelectedScreen = _screenRepository.Get(treeView.SelectedScreen.ArtifactId);
         }
     }
 }

@@ -233,6 +233,11 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
         private void LoadAllNodes()
         {
             var nodes = new List<AbstractNode>(_nodeStore.GetAllNodes());
+            // The store holds every node, also those that additions or FindChildren cached before
+            // this first load, so the cache starts over.
+            _nodesByIdentifier.Clear();
+            _childrenByParentIdentifier.Clear();
+            _topLevelNodes.Clear();
             // Top-level means ParentId <= 0, while the rest of the class tests HasParent and
             // ParentGuid. Both must describe the same parents.
             _topLevelNodes.AddRange(nodes.FindAll(n => n.ParentId <= 0));
