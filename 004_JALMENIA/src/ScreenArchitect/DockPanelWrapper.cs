@@ -64,9 +64,17 @@ namespace ScreenArchitect
             remove { _panel.ActivePaneChanged -= value; }
         }
 
+        /// <summary>
+        /// The document shown in the document pane. Under Mono the panel's focus manager gets no
+        /// window hooks, so DockPanel.ActiveDocument keeps the document that was active first.
+        /// </summary>
         public IDockContent ActiveDocument
         {
-            get { return _panel.ActiveDocument; }
+            get
+            {
+                DockPane pane = _panel.ActiveDocumentPane ?? _panel.Panes.FirstOrDefault(p => p.DockState == DockState.Document);
+                return pane != null ? pane.ActiveContent : _panel.ActiveDocument;
+            }
         }
 
         public IDockContent ActiveContent

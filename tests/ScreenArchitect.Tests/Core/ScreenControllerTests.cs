@@ -105,5 +105,28 @@ namespace ScreenArchitect.Tests.Core
             Assert.False(after.Item1);
             Assert.Equal(Color.White.ToArgb(), after.Item2.ToArgb());
         }
+
+        [Fact]
+        public void Active_document_is_the_document_shown_in_the_document_pane()
+        {
+            UiThread.Run(() =>
+            {
+                using (var form = new Form())
+                {
+                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+                    form.Controls.Add(dockPanel);
+                    form.Show();
+                    IDockPanel panel = new DockPanelWrapper(dockPanel);
+                    var first = new DockContent();
+                    var second = new DockContent();
+                    panel.ShowContentAsDocument(first);
+                    panel.ShowContentAsDocument(second);
+                    Assert.Same(second, panel.ActiveDocument);
+                    panel.Activate(first);
+                    Assert.Same(first, panel.ActiveDocument);
+                }
+            });
+        }
     }
 }
