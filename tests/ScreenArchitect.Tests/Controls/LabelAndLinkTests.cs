@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using JALMENIA.Commons.Clipboard;
@@ -13,6 +14,8 @@ using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Converter;
 using JALMENIA.Commons.Controls;
+using JALMENIA.ScreenArchitect.Core.Controls;
+using JALMENIA.ScreenArchitect.Core.Dialogs;
 using JALMENIA.ScreenArchitect.PrototypeGenerator.Html;
 using JALMENIA.ScreenArchitect.PrototypeGenerator.Html.Rendering;
 using JALMENIA.ScreenArchitect.PrototypeModel;
@@ -34,6 +37,7 @@ using ScreenArchitect.Tests.Core;
 using ScreenArchitect.Tests.Store;
 using Xunit;
 using Component = Castle.MicroKernel.Registration.Component;
+using Timer = System.Windows.Forms.Timer;
 using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 
 namespace ScreenArchitect.Tests.Controls
@@ -116,34 +120,34 @@ namespace ScreenArchitect.Tests.Controls
                 UiThread.Run(() =>
                 {
                     using (var form = new LinkEditorForm(null, from))
-                    using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                    using (var timer = new Timer { Interval = 200 })
                     {
                         // Each click is posted, so the tick returns before the dialog it opens runs its loop.
-                        Func<System.Windows.Forms.Form, string, System.Windows.Forms.Button> button = (f, text) =>
-                            f.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == text);
+                        Func<Form, string, Button> button = (f, text) =>
+                            f.Controls.OfType<Button>().Single(b => b.Text == text);
                         bool asked = false;
                         int ticks = 0;
                         timer.Tick += (s, e) =>
                         {
-                            var dialog = System.Windows.Forms.Application.OpenForms.OfType<JALMENIA.ScreenArchitect.Core.Dialogs.SelectScreenDialog>().SingleOrDefault();
+                            var dialog = Application.OpenForms.OfType<SelectScreenDialog>().SingleOrDefault();
                             if (++ticks > 100)
-                                (dialog ?? (System.Windows.Forms.Form)form).Close();
+                                (dialog ?? (Form)form).Close();
                             else if (dialog != null)
                             {
-                                dialog.Controls.OfType<JALMENIA.ScreenArchitect.Core.Controls.ProjectTreeView>().Single().Select(target);
+                                dialog.Controls.OfType<ProjectTreeView>().Single().Select(target);
                                 if (button(dialog, "OK").Enabled)
-                                    dialog.BeginInvoke(new System.Windows.Forms.MethodInvoker(button(dialog, "OK").PerformClick));
+                                    dialog.BeginInvoke(new MethodInvoker(button(dialog, "OK").PerformClick));
                             }
                             else if (!asked && form.Visible)
                             {
                                 asked = true;
-                                form.BeginInvoke(new System.Windows.Forms.MethodInvoker(button(form, "...").PerformClick));
+                                form.BeginInvoke(new MethodInvoker(button(form, "...").PerformClick));
                             }
                             else if (asked && button(form, "OK").Enabled)
                                 button(form, "OK").PerformClick();
                         };
                         timer.Start();
-                        if (((System.Windows.Forms.Form)form).ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                        if (((Form)form).ShowDialog() == DialogResult.OK)
                             picked = form.Link;
                     }
                 });
