@@ -71,6 +71,14 @@ namespace JALMENIA.Commons.ExceptionHandling
         /// <summary>
         /// Null when not running on Mono.
         /// </summary>
+        /// <summary>
+        /// Environment.UserInteractive, except under Mono, which reports false even on a desktop.
+        /// </summary>
+        public static bool IsUserInteractive
+        {
+            get { return Environment.UserInteractive || GetMonoVersion() != null; }
+        }
+
         private static string GetMonoVersion()
         {
             Type monoRuntime = Type.GetType("Mono.Runtime");

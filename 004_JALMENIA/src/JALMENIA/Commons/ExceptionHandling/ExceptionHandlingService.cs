@@ -105,7 +105,7 @@ namespace JALMENIA.Commons.ExceptionHandling
         {
             Guid exceptionId = CaptureException(e.Exception, true);
 
-            if (Environment.UserInteractive)
+            if (EnvironmentDetails.IsUserInteractive)
             {
                 try
                 {
@@ -150,7 +150,7 @@ namespace JALMENIA.Commons.ExceptionHandling
         {
             try
             {
-                if (Environment.UserInteractive)
+                if (EnvironmentDetails.IsUserInteractive)
                 {
                     TakeScreenShots(exceptionId);
                 }

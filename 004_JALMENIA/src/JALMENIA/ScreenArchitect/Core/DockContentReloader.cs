@@ -1,5 +1,5 @@
 using System;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace JALMENIA.ScreenArchitect.Core
 {

@@ -7,6 +7,7 @@ using Castle.Core;
 using Castle.Core.Logging;
 using Castle.Windsor;
 using JALMENIA.Commons;
+using JALMENIA.Commons.ExceptionHandling;
 using JALMENIA.ScreenArchitect.EnterpriseArchitectStore;
 using JALMENIA.ScreenArchitect.PrototypeDesigner;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
@@ -84,7 +85,7 @@ namespace JALMENIA.ScreenArchitect.Core.Services
         {
             // Rendering needs an interactive desktop session; otherwise the request is only logged
             // and no image is stored.
-            if (!Environment.UserInteractive)
+            if (!EnvironmentDetails.IsUserInteractive)
             {
                 if (Logger.IsWarnEnabled)
                     Logger.WarnFormat("Can not render preview image for Screen: {0} (#{1}), not currently executing in a UserInteractive environment.",
@@ -98,7 +99,7 @@ namespace JALMENIA.ScreenArchitect.Core.Services
 
         public void QueueUpdatePreviewImage(Screen screen)
         {
-            if (!Environment.UserInteractive)
+            if (!EnvironmentDetails.IsUserInteractive)
             {
                 if (Logger.IsWarnEnabled)
                     Logger.WarnFormat("Can not render preview image for Screen: {0} (#{1}), not currently executing in a UserInteractive environment.",
@@ -145,7 +146,7 @@ namespace JALMENIA.ScreenArchitect.Core.Services
 
         public void WaitUntilIdle()
         {
-            if (!Environment.UserInteractive)
+            if (!EnvironmentDetails.IsUserInteractive)
             {
                 return;
             }

@@ -15,7 +15,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design.Behavior {
 
         private Rectangle bounds;
 
-        public TableLayoutPanelResizeGlyph( Rectangle controlBounds, TableLayoutStyle style, Cursor hitTestCursor, Behavior behavior )
+        public TableLayoutPanelResizeGlyph( Rectangle controlBounds, TableLayoutStyle style, Cursor hitTestCursor, System.Windows.Forms.Design.Behavior.Behavior behavior )
             : base( behavior ) {
             bounds = controlBounds;
             this.hitTestCursor = hitTestCursor;
