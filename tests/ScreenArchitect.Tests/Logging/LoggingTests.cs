@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Castle.Core.Logging;
 using Castle.MicroKernel;
 using Ionic.Zip;
+using JALMENIA.Commons.ExceptionHandling;
 using ScreenArchitect.Actions;
 using ScreenArchitect.Logging;
 using Xunit;
@@ -55,6 +56,19 @@ namespace ScreenArchitect.Tests.Logging
         public void With_logging_disabled_the_null_logger_is_used()
         {
             Assert.IsType<NullLogFactory>(Install(false));
+        }
+
+        [Fact]
+        public void A_captured_exception_is_marked_handled_and_a_screenshot_is_saved_under_its_id()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sa-shots-" + Guid.NewGuid().ToString("N"));
+            var error = new InvalidOperationException("failed");
+
+            Guid id = new ExceptionHandlingService(NullLogger.Instance, folder, true, null).CaptureException(error, false);
+
+            Assert.True(ExceptionHandlingService.WasHandled(error));
+            Assert.True(File.Exists(Path.Combine(folder, "ScreenShot_" + id + "_1.png")));
+            Directory.Delete(folder, true);
         }
 
         [Fact]

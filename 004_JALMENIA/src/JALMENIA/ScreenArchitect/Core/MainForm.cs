@@ -233,6 +233,7 @@ namespace JALMENIA.ScreenArchitect.Core
             menuStrip.Items.Insert(menuStrip.Items.IndexOf(toolsMenu), generateMenu);
             AddActionItems(generateMenu, actions, builder, typeof(GeneratePrototypeAction), typeof(GenerateRtfDocumentationAction),
                 typeof(GenerateHtmlDocumentationAction), typeof(RegenerateDiagramsAction));
+            AddActionItem(toolsMenu, actions[typeof(ToolsOptionsAction)], builder);
             AddActionItems(helpMenu, actions, builder, typeof(HelpContentsAction), typeof(HelpIndexAction), typeof(HelpSearchAction));
             AddActionItem(helpMenu, actions[typeof(EnterLicenseKeyAction)], builder);
             AddActionItem(helpMenu, actions[typeof(HelpAboutAction)], builder);

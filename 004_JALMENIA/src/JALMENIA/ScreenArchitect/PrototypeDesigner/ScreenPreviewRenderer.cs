@@ -85,6 +85,11 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 
                     var bitmap = new Bitmap(control.Width, control.Height);
                     control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+                    // Mono's DrawToBitmap draws the control alone, without its children.
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        DrawChildren(control, bitmap, Point.Empty);
+                    }
 
                     using (var g = Graphics.FromImage(bitmap))
                     {
@@ -112,6 +117,27 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
                 // Logged and rethrown, so callers still see the original exception.
                 Console.WriteLine(ex.ToString());
                 throw;
+            }
+        }
+
+        private static void DrawChildren(Control control, Bitmap bitmap, Point origin)
+        {
+            // The last child is the back-most one, so drawing runs from the end.
+            for (int i = control.Controls.Count - 1; i >= 0; i--)
+            {
+                Control child = control.Controls[i];
+                if (!child.Visible || child.Width <= 0 || child.Height <= 0)
+                {
+                    continue;
+                }
+                var location = new Point(origin.X + child.Left, origin.Y + child.Top);
+                using (var childBitmap = new Bitmap(child.Width, child.Height))
+                using (var g = Graphics.FromImage(bitmap))
+                {
+                    child.DrawToBitmap(childBitmap, new Rectangle(0, 0, child.Width, child.Height));
+                    g.DrawImage(childBitmap, location);
+                }
+                DrawChildren(child, bitmap, location);
             }
         }
 
