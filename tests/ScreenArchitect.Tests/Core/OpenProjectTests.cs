@@ -75,16 +75,23 @@ namespace ScreenArchitect.Tests.Core
             link.ProjectOpened += (s, e) => PopulateComplete(this, EventArgs.Empty);
         }
 
-        public event EventHandler SelectionChanged { add { } remove { } }
+        public event EventHandler SelectionChanged;
         public event EventHandler PopulateComplete;
         public object Selection => throw new NotImplementedException();
         public bool HasSelection => throw new NotImplementedException();
-        public PackageNode SelectedPackage => throw new NotImplementedException();
-        public ScreenNode SelectedScreen => throw new NotImplementedException();
+        public PackageNode SelectedPackage { get; private set; }
+
+        public void Select(PackageNode package)
+        {
+            SelectedPackage = package;
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public ScreenNode SelectedScreen => null;
         public bool IsLoaded => throw new NotImplementedException();
         public IList<ScreenNode> GetScreensInSelection() => throw new NotImplementedException();
         public void Reload() => throw new NotImplementedException();
-        public void SelectScreen(JALMENIA.ScreenArchitect.PrototypeModel.Screen screen) => throw new NotImplementedException();
+        public void SelectScreen(JALMENIA.ScreenArchitect.PrototypeModel.Screen screen) { }
         public void ReloadPackageById(Guid guid) => throw new NotImplementedException();
     }
 

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AlviTec.EnterpriseArchitect.API.Session;
+using Castle.MicroKernel.Registration;
+using JALMENIA.Commons;
+using JALMENIA.Commons.Licensing;
+using JALMENIA.ScreenArchitect.Core;
+using JALMENIA.ScreenArchitect.Core.Actions;
+using JALMENIA.ScreenArchitect.Core.Dialogs;
+using JALMENIA.ScreenArchitect.Core.Services;
+using JALMENIA.ScreenArchitect.EnterpriseArchitectStore;
+using JALMENIA.ScreenArchitect.PrototypeDesigner;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
+using JALMENIA.ScreenArchitect.PrototypeModel;
+using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
+using JALMENIA.ScreenArchitect.StandardControls.Models;
+using ScreenArchitect.Tests.Designer;
+using ScreenArchitect.Tests.Licensing;
+using ScreenArchitect.Tests.Store;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+using Component = Castle.MicroKernel.Registration.Component;
+using IDockPanel = ScreenArchitect.IDockPanel;
+using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
+using Timer = System.Windows.Forms.Timer;
+
+namespace ScreenArchitect.Tests.Core
+{
+    public class ExplorerActionTests
+    {
+        /// <summary>
+        /// Registers what the main window gives the actions: its window, a dock panel, the project explorer, a trial
+        /// licence and the preview service on that window. Runs on the UI thread; the window stays open.
+        /// </summary>
+        private static Form RegisterWindowServices(OpenProject project, TestProjectExplorer explorer)
+        {
+            var form = new Form();
+            var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+            form.Controls.Add(dockPanel);
+            form.Show();
+            project.Container.Register(
+                Component.For<IWin32Window>().Instance(form).IsDefault(),
+                Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
+                Component.For<IProjectExplorer>().Instance(explorer),
+                Component.For<ILicensingController>().Instance(new Machine().Start(new ScriptedUiService())).IsDefault(),
+                Component.For<IPreviewGenerationService>().Instance(new PreviewGenerationService(form,
+                    project.Container.Resolve<IImageStore>(), project.Container.Resolve<DiagramStore>(), new OutputContent(),
+                    project.Container.Resolve<IScreenPreviewRenderer>())).IsDefault());
+            return form;
+        }
+
+        private static IAction Action<T>(OpenProject project)
+        {
+            return project.Container.Resolve<ActionContainer>()[typeof(T)];
+        }
+
+        private static T Node<T>(OpenProject project, System.Func<T, bool> match) where T : AbstractNode
+        {
+            return project.Container.Resolve<INodeRepository>().GetAllChildren().OfType<T>().Single(match);
+        }
+
+        [Fact]
+        public void Regenerate_diagrams_stores_the_picked_screen_with_its_controls_as_preview_on_its_diagram()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var screen = project.NewScreen(project.NewPackage(), "Previewed");
+                screen.Controls.Add(new PanelControl { Location = new Point(100, 100), Size = new Size(200, 100), BackColor = Color.Red });
+                project.Container.Resolve<ScreenRepository>().Save(screen);
+                var node = Node<ScreenNode>(project, n => n.ArtifactId == screen.Id);
+
+                UiThread.Run(() =>
+                {
+                    using (RegisterWindowServices(project, new TestProjectExplorer(project.Link)))
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<SelectScreensDialog>().Where(f => f.Modal).ToList())
+                                dialog.DialogResult = DialogResult.OK;
+                        };
+                        timer.Start();
+                        Action<RegenerateDiagramsAction>(project).Invoke(
+                            new Dictionary<string, object> { { RegenerateDiagramsAction.SelectedScreens, new List<ScreenNode> { node } } });
+                    }
+                });
+
+                using (UnitOfWork.Start())
+                {
+                    var image = project.Container.Resolve<IImageStore>().FindImage("preview-" + screen.Id);
+                    Assert.Equal(new Size(640, 480), image.Image.Size);
+                    Color panel = ((Bitmap)image.Image).GetPixel(200, 150);
+                    Assert.True(panel.R > 200 && panel.G < 60 && panel.B < 60, panel.ToString());
+                    const string objects = "SELECT COUNT(*) FROM t_diagramobjects o JOIN t_diagram d ON d.diagram_id = o.diagram_id WHERE d.name = 'Previewed' AND o.objectstyle LIKE '%ImageID={0};%'";
+                    Assert.Equal(1, project.Scalar(string.Format(objects, image.ImageId)));
+                }
+            }
+        }
+
+        [Fact]
+        public void Screen_copied_in_the_designer_is_pasted_as_a_copy_into_its_package_and_under_its_name_into_another()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var package = project.NewPackage();
+                var other = project.NewPackage();
+                var screen = project.NewScreen(package, "Original");
+                screen.Controls.Add(new ButtonControl { Name = "go", Text = "Go", Location = new Point(10, 10), Size = new Size(75, 23) });
+                var repository = project.Container.Resolve<ScreenRepository>();
+                repository.Save(screen);
+                var explorer = new TestProjectExplorer(project.Link);
+
+                Form form = null;
+                UiThread.Run(() => form = RegisterWindowServices(project, explorer));
+                DesignerTests.Design(project, screen, (host, content) =>
+                    Assert.True(((IMenuCommandService)host.DesignerHost.GetService(typeof(IMenuCommandService))).GlobalInvoke(DefaultMenuCommandService.CopyScreenCommand)));
+                UiThread.Run(() =>
+                {
+                    // The action is there before the selection, as in the program, so it follows the selection.
+                    IAction paste = Action<ProjectExplorerPasteScreenAction>(project);
+                    foreach (var target in new[] { package, other })
+                    {
+                        explorer.Select(Node<PackageNode>(project, n => n.Id == target.PackageId));
+                        paste.Invoke(null);
+                    }
+                    form.Dispose();
+                });
+
+                const string screens = "SELECT COUNT(*) FROM t_object s WHERE s.name = '{0}' AND s.package_id = {1} AND s.stereotype = 'ScreenArchitect.Screen' AND EXISTS (SELECT 1 FROM t_object c WHERE c.parentid = s.object_id AND c.name = 'go')";
+                Assert.Equal(1, project.Scalar(string.Format(screens, "Copy of Original", package.PackageId)));
+                Assert.Equal(1, project.Scalar(string.Format(screens, "Original", other.PackageId)));
+            }
+        }
+
+        [Fact]
+        public void Host_dialogs_are_asked_for_with_the_selected_control_the_selected_package_and_the_report_package()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var package = project.NewPackage();
+                var screen = project.NewScreen(package, "Asked");
+                screen.Controls.Add(new ButtonControl { Text = "Go", Size = new Size(75, 23) });
+                project.Container.Resolve<ScreenRepository>().Save(screen);
+                var explorer = new TestProjectExplorer(project.Link);
+                var node = Node<PackageNode>(project, n => n.Id == package.PackageId);
+                var commands = new List<string>();
+                Action<Action> ask = invoke =>
+                {
+                    string before = project.Link.Repository.LastCustomCommand;
+                    invoke();
+                    for (int i = 0; i < 100 && project.Link.Repository.LastCustomCommand == before; i++)
+                        Thread.Sleep(20);
+                    commands.Add(project.Link.Repository.LastCustomCommand.Split(new[] { ";hwnd=" }, StringSplitOptions.None)[0] + " "
+                                 + project.Link.Repository.LastCustomCommand.Split(';')[2]);
+                };
+
+                Form form = null;
+                UiThread.Run(() => form = RegisterWindowServices(project, explorer));
+                DesignerTests.Design(project, screen, (host, content) =>
+                {
+                    var button = host.DesignerHost.Container.Components.OfType<System.Windows.Forms.Button>().Single();
+                    ((ISelectionService)host.DesignerHost.GetService(typeof(ISelectionService))).SetSelectedComponents(new[] { button });
+                    ask(() => ((IMenuCommandService)host.DesignerHost.GetService(typeof(IMenuCommandService))).GlobalInvoke(DefaultMenuCommandService.ViewPropertiesCommand));
+                });
+                UiThread.Run(() =>
+                {
+                    explorer.Select(node);
+                    ask(() => Action<ProjectExplorerViewPackageProperties>(project).Invoke(null));
+                    ask(() => Action<GenerateRtfDocumentationAction>(project).Invoke(new Dictionary<string, object> { { "PackageId", node.Guid } }));
+                    form.Dispose();
+                });
+
+                int buttonId = project.Link.Repository.GetElementByGuid(((Guid)screen.Controls.Single().InternalKey).ToString("B")).ElementID;
+                Assert.Equal(new[] { "CFormCommandHelper.ProcessCommand(Dlg=ELM id=" + buttonId, "CFormCommandHelper.ProcessCommand(Dlg=PKG id=" + package.PackageId,
+                                     "CFormCommandHelper.ProcessCommand(Dlg=RTF pkg=" + package.PackageId }, commands);
+            }
+        }
+    }
+}
