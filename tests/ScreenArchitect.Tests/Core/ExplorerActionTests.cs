@@ -129,6 +129,8 @@ namespace ScreenArchitect.Tests.Core
                         explorer.Select(Node<PackageNode>(project, n => n.Id == target.PackageId));
                         paste.Invoke(null);
                     }
+                    // This thread does not answer clipboard requests, so the clipboard is given up for the other tests.
+                    Clipboard.Clear();
                     form.Dispose();
                 });
 
