@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Drawing;
 using System.Linq;
@@ -85,8 +86,34 @@ namespace ScreenArchitect.Tests.Store
         }
     }
 
+    /// <summary>
+    /// Records the status bar texts, as the main window's status bar shows them.
+    /// </summary>
+    public class RecordingStatusMessageController : IStatusMessageController
+    {
+        public readonly List<string> Messages = new List<string>();
+
+        public void SetStatus(string message) => Messages.Add(message);
+        public void SetStatusAndResetToReadyAfterDelay(string message) => Messages.Add(message + " (then ready)");
+    }
+
     public class ScreenStoreTests
     {
+        [Fact]
+        public void Saving_a_screen_reports_its_progress_in_the_status_bar()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var status = new RecordingStatusMessageController();
+                project.Container.Register(Component.For<IStatusMessageController>().Instance(status));
+
+                project.Container.Resolve<ScreenRepository>().Save(project.NewScreen(project.NewPackage(), "Reported"));
+
+                Assert.Equal(new[] { "Screen Reported - Converting screen to elements...", "Screen Reported - Commiting screen changes...",
+                                     "Screen Reported - Save completed (then ready)" }, status.Messages);
+            }
+        }
+
         [Theory]
         [MemberData(nameof(Orm.Store.Both), MemberType = typeof(Orm.Store))]
         public void Screen_with_nested_containers_attached_properties_and_links_is_saved_loaded_and_deleted(string repository)

@@ -114,7 +114,8 @@ namespace JALMENIA.ScreenArchitect.Core {
 
         /// <summary>
         /// Creates a 640x480 screen at (15, 15), saves it, then opens it. With an empty package
-        /// guid the package is left null, so the first save of the designer asks for one.
+        /// guid the package is left null and the screen is opened unsaved, so the first save of
+        /// the designer asks for one.
         /// </summary>
         public void NewScreen(string name, Guid packageGuid) {
             var screen = new Screen();
@@ -123,6 +124,11 @@ namespace JALMENIA.ScreenArchitect.Core {
             screen.Name = name;
             if (packageGuid != Guid.Empty) {
                 screen.Package = _packageStore.GetPackage(packageGuid);
+            }
+            else {
+                // Not in the project tree yet, so nothing is selected there.
+                MainForm.Instance.Invoke((Proc<Screen>)LoadDesignForScreenCore, screen);
+                return;
             }
 
             _screenRepository.Save(screen);
