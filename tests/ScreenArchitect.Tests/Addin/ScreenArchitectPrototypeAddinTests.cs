@@ -122,7 +122,7 @@ namespace ScreenArchitect.Tests.Addin
         }
 
         [Fact]
-        public void New_and_design_screen_pass_the_licence_gate_open_the_designer_and_reach_the_screen_controller()
+        public void New_design_and_a_double_clicked_screen_pass_the_licence_gate_open_the_designer_and_reach_the_screen_controller()
         {
             // The add-in runs the designer's one MainForm on a thread of its own and closes it for good on disconnect,
             // while other tests keep theirs on their UI thread: this host gets an application domain of its own.
@@ -154,13 +154,24 @@ namespace ScreenArchitect.Tests.Addin
                     repository.SetTreeSelection(repository.GetElementByGuid(((Guid)screen.InternalKey).ToString("B")));
                     host.EA_MenuClick(repository, "TreeView", "-&Screen Architect", "&Design Screen");
                     Assert.True(MainForm.Instance.Visible);
+                    // A double-click on the screen element asks whether to design it; the modal loop ticks this timer.
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<JALMENIA.ScreenArchitect.Core.Dialogs.ScreenContextDialog>().ToList())
+                                dialog.DialogResult = DialogResult.Yes;
+                        };
+                        timer.Start();
+                        Assert.True(host.EA_OnContextItemDoubleClicked(repository, ((Guid)screen.InternalKey).ToString("B"), EA.ObjectType.otElement));
+                    }
                     screens.Delete(screen);
                     packages.Delete(package);
                     host.EA_FileClose(repository);
                     host.EA_Disconnect();
                     Assert.True(SpinWait.SpinUntil(() => MainForm.Instance.IsDisposed, 10000));
 
-                    Assert.Equal(new[] { "NewScreen " + packageGuid, "EditScreen " + screen.Id + " Reload", "CloseAll WithoutCancel" },
+                    Assert.Equal(new[] { "NewScreen " + packageGuid, "EditScreen " + screen.Id + " Reload", "EditScreen " + screen.Id + " Reload", "CloseAll WithoutCancel" },
                                  addin.Screens.Calls);
                     Assert.Equal(new[] { "FirstInstallDialog", "TrialDialog" }, addin.Ui.Shown);
                 }
