@@ -17,6 +17,7 @@ using JALMENIA.ScreenArchitect.StandardControls.Models;
 using ScreenArchitect.Tests.Core;
 using ScreenArchitect.Tests.Store;
 using Xunit;
+using Control = System.Windows.Forms.Control;
 using Screen = JALMENIA.ScreenArchitect.PrototypeModel.Screen;
 
 namespace ScreenArchitect.Tests.Designer
@@ -68,6 +69,32 @@ namespace ScreenArchitect.Tests.Designer
                     Assert.False(host.HostSurface.RequiresSave);
                 });
                 Assert.Equal(Color.Teal.ToArgb(), repository.Get(screen.Id).BackColor.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Arrow_keys_move_the_selected_control_shift_by_ten_and_with_ctrl_resize_it()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var screen = project.NewScreen(project.NewPackage(), "Nudged");
+                screen.Controls.Add(new ButtonControl { Location = new Point(20, 20), Size = new Size(75, 23) });
+                project.Container.Resolve<ScreenRepository>().Save(screen);
+
+                Design(project, screen, (host, content) =>
+                {
+                    var button = host.DesignerHost.Container.Components.OfType<Button>().Single();
+                    ((ISelectionService)host.DesignerHost.GetService(typeof(ISelectionService))).SetSelectedComponents(new[] { button });
+                    // The key as the design surface's view receives it.
+                    var view = (Control)host.HostSurface.View;
+                    var press = typeof(Control).GetMethod("OnPreviewKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    foreach (var keys in new[] { Keys.Right, Keys.Down | Keys.Shift, Keys.Left | Keys.Control })
+                        press.Invoke(view, new object[] { new PreviewKeyDownEventArgs(keys) });
+
+                    Assert.Equal(new Point(21, 30), button.Location);
+                    Assert.Equal(new Size(74, 23), button.Size);
+                    Assert.True(host.HostSurface.RequiresSave);
+                });
             }
         }
 
