@@ -104,6 +104,41 @@ namespace ScreenArchitect.Tests.Core
         }
 
         [Fact]
+        public void Preview_shows_the_selected_screen_rendered_with_its_controls()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var screen = project.NewScreen(project.NewPackage(), "Shown");
+                screen.Controls.Add(new PanelControl { Location = new Point(100, 100), Size = new Size(200, 100), BackColor = Color.Red });
+                project.Container.Resolve<ScreenRepository>().Save(screen);
+                var explorer = new TestProjectExplorer(project.Link);
+                Color shown = Color.Empty;
+
+                UiThread.Run(() =>
+                {
+                    using (RegisterWindowServices(project, explorer))
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        IAction preview = Action<ProjectExplorerPreviewScreenAction>(project);
+                        explorer.Select(null, Node<ScreenNode>(project, n => n.ArtifactId == screen.Id));
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<PreviewScreenDialog>().Where(f => f.Modal).ToList())
+                            {
+                                shown = ((Bitmap)dialog.Controls.OfType<PictureBox>().Single().Image).GetPixel(200, 150);
+                                dialog.Close();
+                            }
+                        };
+                        timer.Start();
+                        preview.Invoke(null);
+                    }
+                });
+
+                Assert.True(shown.R > 200 && shown.G < 60 && shown.B < 60, shown.ToString());
+            }
+        }
+
+        [Fact]
         public void Screen_copied_in_the_designer_is_pasted_as_a_copy_into_its_package_and_under_its_name_into_another()
         {
             using (var project = new OpenProject(Orm.Store.Postgres))

@@ -81,13 +81,14 @@ namespace ScreenArchitect.Tests.Core
         public bool HasSelection => throw new NotImplementedException();
         public PackageNode SelectedPackage { get; private set; }
 
-        public void Select(PackageNode package)
+        public void Select(PackageNode package, ScreenNode screen = null)
         {
             SelectedPackage = package;
+            SelectedScreen = screen;
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public ScreenNode SelectedScreen => null;
+        public ScreenNode SelectedScreen { get; private set; }
         public bool IsLoaded => throw new NotImplementedException();
         public IList<ScreenNode> GetScreensInSelection() => throw new NotImplementedException();
         public void Reload() => throw new NotImplementedException();

@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
 using JALMENIA.ScreenArchitect.Core;
+using JALMENIA.ScreenArchitect.Core.Controls;
 using JALMENIA.ScreenArchitect.Core.Dialogs;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using ScreenArchitect.Tests.Designer;
@@ -104,6 +106,50 @@ namespace ScreenArchitect.Tests.Core
             Assert.False(cancelled);
             Assert.False(after.Item1);
             Assert.Equal(Color.White.ToArgb(), after.Item2.ToArgb());
+        }
+
+        [Fact]
+        public void New_screen_without_a_package_opens_unsaved_and_its_first_save_asks_for_the_package()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var package = project.NewPackage();
+                UiThread.Run(() =>
+                {
+                    using (var form = new Form())
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+                        dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+                        form.Controls.Add(dockPanel);
+                        form.Show();
+                        project.Container.Register(Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
+                                                   Component.For<IProjectExplorer>().ImplementedBy<TestProjectExplorer>());
+                        DesignerTests.Register(project);
+                        // The controller builds the designer on the main window's thread, whose window exists in the program.
+                        Assert.NotEqual(IntPtr.Zero, MainForm.Instance.Handle);
+
+                        const string screens = "SELECT COUNT(*) FROM t_object WHERE name = 'New Screen'";
+                        long before = project.Scalar(screens);
+                        project.Container.Resolve<IScreenController>().NewScreen();
+                        var content = dockPanel.Contents.OfType<PrototypeDesignerContent>().Single();
+                        Assert.Equal(before, project.Scalar(screens));
+
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<SelectPackageDialog>().Where(f => f.Modal).ToList())
+                            {
+                                dialog.Controls.OfType<ProjectTreeView>().Single().Select(package);
+                                dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        content.Save();
+                        content.Close(true);
+                    }
+                });
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'New Screen' AND package_id = " + package.PackageId));
+            }
         }
 
         [Fact]

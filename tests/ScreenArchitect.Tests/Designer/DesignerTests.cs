@@ -25,6 +25,17 @@ namespace ScreenArchitect.Tests.Designer
     public class DesignerTests
     {
         /// <summary>
+        /// The designer's windows that the main window registers, made on the UI thread.
+        /// </summary>
+        internal static void Register(OpenProject project)
+        {
+            project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
+                                       Component.For<IOutputService>().ImplementedBy<OutputContent>(),
+                                       Component.For<IPropertyGridService>().Instance(new AlternativeSourcesDecorator(
+                                           new PropertyGridContent(), project.Container.Resolve<IAlternativePropertiesSourceService>())));
+        }
+
+        /// <summary>
         /// Opens the saved screen in a designer document as ScreenController does, shows it (by default on its own)
         /// and runs act on it, on the UI thread.
         /// </summary>
@@ -34,10 +45,7 @@ namespace ScreenArchitect.Tests.Designer
             var repository = project.Container.Resolve<ScreenRepository>();
             UiThread.Run(() =>
             {
-                project.Container.Register(Component.For<IClipboardMonitorService>().ImplementedBy<ClipboardMonitorService>(),
-                                           Component.For<IOutputService>().ImplementedBy<OutputContent>(),
-                                           Component.For<IPropertyGridService>().Instance(new AlternativeSourcesDecorator(
-                                               new PropertyGridContent(), project.Container.Resolve<IAlternativePropertiesSourceService>())));
+                Register(project);
                 var host = project.Container.Resolve<HostSurfaceManager>().GetHost(repository.Get(screen.Id));
                 var content = new PrototypeDesignerContent(repository, project.Container.Resolve<IAlternativePropertiesSourceService>());
                 content.SetHostControl(host);
