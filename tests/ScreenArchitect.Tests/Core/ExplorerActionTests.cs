@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Configuration;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -20,6 +22,7 @@ using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
+using ScreenArchitect.Config;
 using ScreenArchitect.Tests.Designer;
 using ScreenArchitect.Tests.Licensing;
 using ScreenArchitect.Tests.Store;
@@ -135,6 +138,65 @@ namespace ScreenArchitect.Tests.Core
                 });
 
                 Assert.True(shown.R > 200 && shown.G < 60 && shown.B < 60, shown.ToString());
+            }
+        }
+
+        [Fact]
+        public void Html_report_of_a_package_is_written_into_the_folder_chosen_last_time()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var package = project.NewPackage();
+                project.Container.Resolve<ScreenRepository>().Save(project.NewScreen(package, "Reported"));
+                var node = Node<PackageNode>(project, n => n.Id == package.PackageId);
+                string folder = Path.Combine(Path.GetTempPath(), "sa-report-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                var settings = (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
+                    .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+                object last = settings["LastHtmlDocumentationPath"];
+                settings["LastHtmlDocumentationPath"] = folder;
+                try
+                {
+                    UiThread.Run(() =>
+                    {
+                        using (var timer = new Timer { Interval = 200 })
+                        {
+                            // The folder dialog opens on the folder chosen last; OK takes it, then OK closes the message.
+                            timer.Tick += (s, e) =>
+                            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                                    dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
+                            };
+                            timer.Start();
+                            Action<GenerateHtmlDocumentationAction>(project).Invoke(new Dictionary<string, object> { { "PackageId", node.Guid } });
+                        }
+                    });
+
+                    string report = File.ReadAllText(Path.Combine(folder, "index.htm"));
+                    Assert.Contains(package.Name, report);
+                    Assert.Contains("<td>Reported</td>", report);
+                }
+                finally
+                {
+                    settings["LastHtmlDocumentationPath"] = last;
+                    settings.Save();
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void Help_contents_index_and_search_run_with_the_configured_help_file()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                // Mono's help viewer shows nothing; the actions and their help service come from the container config.
+                UiThread.Run(() =>
+                {
+                    Action<HelpContentsAction>(project).Invoke(null);
+                    Action<HelpIndexAction>(project).Invoke(null);
+                    Action<HelpSearchAction>(project).Invoke(null);
+                });
             }
         }
 
