@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,6 +11,7 @@ using JALMENIA.ScreenArchitect.Core.Dialogs;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
+using JALMENIA.ScreenArchitect.StandardControls.Models;
 using ScreenArchitect.Tests.Designer;
 using ScreenArchitect.Tests.Store;
 using WeifenLuo.WinFormsUI.Docking;
@@ -106,6 +108,40 @@ namespace ScreenArchitect.Tests.Core
             Assert.False(cancelled);
             Assert.False(after.Item1);
             Assert.Equal(Color.White.ToArgb(), after.Item2.ToArgb());
+        }
+
+        [Fact]
+        public void Edit_commands_reach_the_active_designer_select_all_selects_every_control_and_delete_removes_them()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var repository = project.Container.Resolve<ScreenRepository>();
+                var screen = project.NewScreen(project.NewPackage(), "Edited");
+                screen.Controls.Add(new ButtonControl { Name = "first", Size = new Size(75, 23) });
+                screen.Controls.Add(new ButtonControl { Name = "second", Location = new Point(0, 40), Size = new Size(75, 23) });
+                repository.Save(screen);
+                Form form = null;
+                DesignerTests.Design(project, screen, (host, content) =>
+                {
+                    var commands = project.Container.Resolve<ICommandPerformer>();
+                    var selection = (ISelectionService)host.DesignerHost.GetService(typeof(ISelectionService));
+                    commands.PerformCommand(StandardCommands.SelectAll);
+                    Assert.Equal(2, selection.GetSelectedComponents().OfType<Button>().Count());
+                    commands.PerformCommand(StandardCommands.Delete);
+                    content.Save();
+                }, content =>
+                {
+                    form = new Form();
+                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+                    form.Controls.Add(dockPanel);
+                    form.Show();
+                    project.Container.Register(Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)));
+                    content.Show(dockPanel, DockState.Document);
+                });
+                UiThread.Run(() => form.Close());
+                Assert.Empty(repository.Get(screen.Id).Controls);
+            }
         }
 
         [Fact]
