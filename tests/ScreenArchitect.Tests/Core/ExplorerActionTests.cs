@@ -13,6 +13,8 @@ using JALMENIA.Commons;
 using JALMENIA.Commons.Licensing;
 using JALMENIA.ScreenArchitect.Core;
 using JALMENIA.ScreenArchitect.Core.Actions;
+using JALMENIA.ScreenArchitect.Core.Content;
+using JALMENIA.ScreenArchitect.Core.Controls;
 using JALMENIA.ScreenArchitect.Core.Dialogs;
 using JALMENIA.ScreenArchitect.Core.Services;
 using JALMENIA.ScreenArchitect.EnterpriseArchitectStore;
@@ -41,7 +43,7 @@ namespace ScreenArchitect.Tests.Core
         /// Registers what the main window gives the actions: its window, a dock panel, the project explorer, a trial
         /// licence and the preview service on that window. Runs on the UI thread; the window stays open.
         /// </summary>
-        private static Form RegisterWindowServices(OpenProject project, TestProjectExplorer explorer)
+        private static Form RegisterWindowServices(OpenProject project, IProjectExplorer explorer)
         {
             var form = new Form();
             var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
@@ -198,6 +200,47 @@ namespace ScreenArchitect.Tests.Core
                     Action<HelpSearchAction>(project).Invoke(null);
                 });
             }
+        }
+
+        [Fact]
+        public void Refresh_shows_a_screen_renamed_elsewhere_in_the_project_explorer()
+        {
+            // The explorer fills its tree on a worker that invokes this thread, so the whole test runs here, from
+            // opening the project to closing it, and pumps messages while it waits.
+            UiThread.Run(() =>
+            {
+                ProjectExplorer explorer;
+                using (var project = new OpenProject(Orm.Store.Postgres))
+                {
+                    var package = project.NewPackage();
+                    project.Container.Resolve<ScreenRepository>().Save(project.NewScreen(package, "Before"));
+                    explorer = new ProjectExplorer(project.Link, project.Container.Resolve<PackageStore>(),
+                        project.Container.Resolve<ScreenRepository>(), project.Container.Resolve<INodeRepository>());
+                    var tree = explorer.Controls.OfType<ProjectTreeView>().Single();
+                    System.Func<string, bool> shows = name =>
+                    {
+                        for (int i = 0; i < 250 && !tree.Nodes.Cast<TreeNode>().Any(n => n.Nodes.Count > 0); i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        tree.Select(package);
+                        return tree.SelectedNode != null && tree.SelectedNode.Nodes.Cast<TreeNode>().Any(n => n.Text == name);
+                    };
+                    using (RegisterWindowServices(project, explorer))
+                    {
+                        explorer.Show();
+                        Assert.True(shows("Before"));
+                        using (UnitOfWork.Start())
+                        {
+                            UnitOfWork.CurrentSession.CreateSQLQuery("UPDATE t_object SET name = 'After' WHERE name = 'Before' AND package_id = " + package.PackageId).ExecuteUpdate();
+                        }
+                        Action<ProjectExplorerRefreshPackageAction>(project).Invoke(new Dictionary<string, object> { { "PackageId", Node<PackageNode>(project, n => n.Id == package.PackageId).Guid } });
+                        Assert.True(shows("After"));
+                    }
+                }
+                explorer.Close();
+            });
         }
 
         [Fact]
