@@ -47,6 +47,7 @@ namespace ScreenArchitect.Tests.Core
         {
             var form = new Form();
             var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+            dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
             form.Controls.Add(dockPanel);
             form.Show();
             project.Container.Register(
@@ -241,6 +242,49 @@ namespace ScreenArchitect.Tests.Core
                 }
                 explorer.Close();
             });
+        }
+
+        [Fact]
+        public void Add_screen_saves_the_named_screen_in_the_selected_package_and_opens_it_in_the_designer()
+        {
+            using (var project = new OpenProject(Orm.Store.Postgres))
+            {
+                var package = project.NewPackage();
+                var explorer = new TestProjectExplorer(project.Link);
+                UiThread.Run(() =>
+                {
+                    using (var form = RegisterWindowServices(project, explorer))
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        DesignerTests.Register(project);
+                        // The controller builds the designer on the main window's thread, whose window exists in the program.
+                        Assert.NotEqual(IntPtr.Zero, MainForm.Instance.Handle);
+                        IAction add = Action<ProjectExplorerAddScreenAction>(project);
+                        explorer.Select(Node<PackageNode>(project, n => n.Id == package.PackageId));
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (var dialog in Application.OpenForms.OfType<NewNodeNameDialog>().Where(f => f.Modal).ToList())
+                            {
+                                dialog.Controls.OfType<TextBox>().Single().Text = "Added";
+                                dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                            }
+                        };
+                        timer.Start();
+                        add.Invoke(null);
+
+                        var documents = form.Controls.OfType<DockPanel>().Single().Contents;
+                        for (int i = 0; i < 250 && !documents.OfType<PrototypeDesignerContent>().Any(); i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        var content = documents.OfType<PrototypeDesignerContent>().Single();
+                        Assert.EndsWith("Added", content.Text);
+                        content.Close(true);
+                    }
+                });
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Added' AND package_id = " + package.PackageId));
+            }
         }
 
         [Fact]
