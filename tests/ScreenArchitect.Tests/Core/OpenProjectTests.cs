@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -25,30 +24,34 @@ namespace ScreenArchitect.Tests.Core
 {
     /// <summary>
     /// MainForm.Instance, the owner of the open dialogs, is one form per process whose handle is bound to the
-    /// thread that creates it, so every test that shows these dialogs runs on this one thread.
+    /// thread that creates it, so every test that shows these dialogs runs on this one thread. It runs a message
+    /// loop, as the program's UI thread does, so calls invoked onto it from other threads are served between tests.
     /// </summary>
     internal static class UiThread
     {
-        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        private static readonly Control Loop;
 
         static UiThread()
         {
+            var ready = new ManualResetEventSlim();
+            Control loop = null;
             var thread = new Thread(() =>
             {
-                foreach (Action action in Work.GetConsumingEnumerable())
-                {
-                    action();
-                }
+                loop = new Control();
+                loop.CreateControl();
+                ready.Set();
+                Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
+            ready.Wait();
+            Loop = loop;
         }
 
         public static void Run(Action action)
         {
             ExceptionDispatchInfo error = null;
-            var done = new ManualResetEventSlim();
-            Work.Add(() =>
+            Loop.Invoke((MethodInvoker)(() =>
             {
                 try
                 {
@@ -58,9 +61,7 @@ namespace ScreenArchitect.Tests.Core
                 {
                     error = ExceptionDispatchInfo.Capture(e);
                 }
-                done.Set();
-            });
-            done.Wait();
+            }));
             error?.Throw();
         }
     }

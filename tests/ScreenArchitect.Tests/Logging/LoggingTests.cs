@@ -84,7 +84,7 @@ namespace ScreenArchitect.Tests.Logging
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     var controls = form.Controls.Cast<Control>().ToList();
                     var save = controls.FirstOrDefault(c => c is Button && c.Text == "Save");
@@ -100,14 +100,18 @@ namespace ScreenArchitect.Tests.Logging
                     }
                 }
             };
-            timer.Start();
             try
             {
-                new SaveLogFilesToZipFileAction().Invoke(null);
+                // Shown on the tests' UI thread, which runs the message loop.
+                ScreenArchitect.Tests.Core.UiThread.Run(() =>
+                {
+                    timer.Start();
+                    new SaveLogFilesToZipFileAction().Invoke(null);
+                    timer.Dispose();
+                });
             }
             finally
             {
-                timer.Dispose();
                 File.Delete(logPath);
             }
 
