@@ -265,5 +265,48 @@ namespace ScreenArchitect.Tests.Core
             }
             Directory.Delete(Path.GetDirectoryName(storePath), true);
         }
+
+        [Fact]
+        public void Exit_closes_the_stand_alone_main_window_and_ends_its_message_loop()
+        {
+            // In a domain of its own, as the process-wide main window of the other tests must stay open.
+            AppDomain.CreateDomain("stand-alone", null, AppDomain.CurrentDomain.SetupInformation).DoCallBack(Exit);
+        }
+
+        private static void Exit()
+        {
+            string config = Path.Combine(Path.GetTempPath(), "sa-exit-" + Guid.NewGuid().ToString("N") + ".config");
+            try
+            {
+                string folder = AppDomain.CurrentDomain.BaseDirectory;
+                File.WriteAllLines(config, File.ReadAllLines(Path.Combine(folder, BootStrapper.DefaultStandAloneConfigFile))
+                                               .Where(l => !l.Contains("id=\"licensingController\"")));
+                using (var bootStrapper = new BootStrapper(AddinEnvironment.StandAlone, folder, config, false))
+                {
+                    bootStrapper.Container.Register(Component.For<JALMENIA.Commons.Licensing.ILicensingController>()
+                        .Instance(new ScreenArchitect.Tests.Licensing.Machine().Start(new ScreenArchitect.Tests.Licensing.ScriptedUiService())));
+                    bootStrapper.Container.Resolve<IEnterpriseArchitectLink>().Connect();
+                    MainForm form = MainForm.Instance;
+                    form.Shown += (s, e) => bootStrapper.Container.Resolve<ActionContainer>()[typeof(ApplicationExitAction)].Invoke(null);
+                    using (var stop = new Timer { Interval = 20000 })
+                    {
+                        // Ends the loop without closing the window if the exit does not.
+                        stop.Tick += (s, e) => Application.ExitThread();
+                        stop.Start();
+                        Application.Run(form);
+                    }
+                    Assert.True(form.IsDisposed);
+                }
+            }
+            catch (Exception e)
+            {
+                // xunit's assertion exceptions cannot cross into the test's domain.
+                throw new Exception(e.ToString());
+            }
+            finally
+            {
+                File.Delete(config);
+            }
+        }
     }
 }
