@@ -46,10 +46,7 @@ namespace ScreenArchitect.Tests.Core
         private static Form RegisterWindowServices(OpenProject project, IProjectExplorer explorer)
         {
             var form = new Form();
-            var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
-            dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
-            form.Controls.Add(dockPanel);
-            form.Show();
+            var dockPanel = ScreenControllerTests.ShowDockPanel(form);
             project.Container.Register(
                 Component.For<IWin32Window>().Instance(form).IsDefault(),
                 Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),

@@ -306,6 +306,8 @@ namespace ScreenArchitect.Tests.Core
             finally
             {
                 File.Delete(config);
+                // Closes this domain's log file, so the other tests can write to it.
+                log4net.LogManager.ResetConfiguration();
             }
         }
     }

@@ -26,6 +26,18 @@ namespace ScreenArchitect.Tests.Core
     public class ScreenControllerTests
     {
         /// <summary>
+        /// Shows the form with a document dock panel filling it, as the main window has.
+        /// </summary>
+        internal static DockPanel ShowDockPanel(Form form)
+        {
+            var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
+            dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
+            form.Controls.Add(dockPanel);
+            form.Show();
+            return dockPanel;
+        }
+
+        /// <summary>
         /// Opens a changed designer for a new screen in a dock panel, runs act with the screen controller while
         /// a timer gives answer to the first modal dialog of type TDialog, and returns whether the designer is
         /// still open and the screen's back colour in the repository.
@@ -58,10 +70,7 @@ namespace ScreenArchitect.Tests.Core
                 }, content =>
                 {
                     form = new Form();
-                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
-                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
-                    form.Controls.Add(dockPanel);
-                    form.Show();
+                    var dockPanel = ShowDockPanel(form);
                     project.Container.Register(Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
                                                Component.For<IProjectExplorer>().ImplementedBy<TestProjectExplorer>());
                     content.Show(dockPanel, DockState.Document);
@@ -132,10 +141,7 @@ namespace ScreenArchitect.Tests.Core
                 }, content =>
                 {
                     form = new Form();
-                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
-                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
-                    form.Controls.Add(dockPanel);
-                    form.Show();
+                    var dockPanel = ShowDockPanel(form);
                     project.Container.Register(Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)));
                     content.Show(dockPanel, DockState.Document);
                 });
@@ -155,10 +161,7 @@ namespace ScreenArchitect.Tests.Core
                     using (var form = new Form())
                     using (var timer = new Timer { Interval = 200 })
                     {
-                        var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
-                        dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
-                        form.Controls.Add(dockPanel);
-                        form.Show();
+                        var dockPanel = ShowDockPanel(form);
                         project.Container.Register(Component.For<IDockPanel>().Instance(new DockPanelWrapper(dockPanel)),
                                                    Component.For<IProjectExplorer>().ImplementedBy<TestProjectExplorer>());
                         DesignerTests.Register(project);
@@ -195,10 +198,7 @@ namespace ScreenArchitect.Tests.Core
             {
                 using (var form = new Form())
                 {
-                    var dockPanel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow };
-                    dockPanel.Theme = new FlatDockPanelTheme(dockPanel.Theme);
-                    form.Controls.Add(dockPanel);
-                    form.Show();
+                    var dockPanel = ShowDockPanel(form);
                     IDockPanel panel = new DockPanelWrapper(dockPanel);
                     var first = new DockContent();
                     var second = new DockContent();
