@@ -69,16 +69,24 @@ namespace JALMENIA.Commons.ExceptionHandling
         }
 
         /// <summary>
-        /// Null when not running on Mono.
+        /// Whether the process runs on Mono rather than the .NET Framework.
         /// </summary>
+        public static bool IsMono
+        {
+            get { return Type.GetType("Mono.Runtime") != null; }
+        }
+
         /// <summary>
         /// Environment.UserInteractive, except under Mono, which reports false even on a desktop.
         /// </summary>
         public static bool IsUserInteractive
         {
-            get { return Environment.UserInteractive || GetMonoVersion() != null; }
+            get { return Environment.UserInteractive || IsMono; }
         }
 
+        /// <summary>
+        /// Null when not running on Mono.
+        /// </summary>
         private static string GetMonoVersion()
         {
             Type monoRuntime = Type.GetType("Mono.Runtime");

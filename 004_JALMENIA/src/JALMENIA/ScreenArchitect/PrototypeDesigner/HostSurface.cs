@@ -4,6 +4,7 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms.Design;
 using JALMENIA.Commons;
+using JALMENIA.Commons.ExceptionHandling;
 using JALMENIA.Commons.Clipboard;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Converter;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
@@ -165,7 +166,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 
             // Mono's UndoEngine breaks editing itself (a delete throws inside it), so there the
             // designer runs without undo.
-            if (Type.GetType("Mono.Runtime") == null)
+            if (!EnvironmentDetails.IsMono)
             {
                 _undoEngine = new UndoEngineService(this);
                 ServiceContainer.AddService(typeof (IUndoHandler), _undoEngine);

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using JALMENIA.Commons;
+using JALMENIA.Commons.ExceptionHandling;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Converter;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using ScreenArchitect.Controls.Standard.Design;
@@ -86,7 +87,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
                     var bitmap = new Bitmap(control.Width, control.Height);
                     control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
                     // Mono's DrawToBitmap draws the control alone, without its children.
-                    if (Type.GetType("Mono.Runtime") != null)
+                    if (EnvironmentDetails.IsMono)
                     {
                         DrawChildren(control, bitmap, Point.Empty);
                     }

@@ -37,7 +37,7 @@ namespace ScreenArchitect.Controls.Standard.Design
         {
             // Mono ignores WS_EX_TRANSPARENT, so nothing shows through there; the base paints the
             // parent's background behind the transparent back colour instead.
-            if (RenderBackground || System.Type.GetType("Mono.Runtime") != null) {
+            if (RenderBackground || JALMENIA.Commons.ExceptionHandling.EnvironmentDetails.IsMono) {
                 base.OnPaintBackground(pevent);
             }
         }
