@@ -59,8 +59,7 @@ namespace ScreenArchitect.Tests.Addin
         public HostedAddin()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            File.WriteAllLines(_config, File.ReadAllLines(Path.Combine(folder, BootStrapper.DefaultIntegratedConfigFile))
-                                            .Where(l => !l.Contains("id=\"licensingController\"")));
+            Machine.WriteConfigWithoutLicensingController(BootStrapper.DefaultIntegratedConfigFile, _config);
             BootStrapper = new BootStrapper(AddinEnvironment.Integrated, folder, _config, false);
             BootStrapper.Container.Register(
                 Component.For<ILicensingController>().Instance(new Machine().Start(Ui)),

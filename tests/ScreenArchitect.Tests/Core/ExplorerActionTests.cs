@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
-using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -24,7 +23,6 @@ using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
-using ScreenArchitect.Config;
 using ScreenArchitect.Tests.Designer;
 using ScreenArchitect.Tests.Licensing;
 using ScreenArchitect.Tests.Store;
@@ -151,8 +149,7 @@ namespace ScreenArchitect.Tests.Core
                 var node = Node<PackageNode>(project, n => n.Id == package.PackageId);
                 string folder = Path.Combine(Path.GetTempPath(), "sa-report-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(folder);
-                var settings = (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
-                    .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+                var settings = OptionsDialogTests.UserSettings;
                 object last = settings["LastHtmlDocumentationPath"];
                 settings["LastHtmlDocumentationPath"] = folder;
                 try
@@ -217,11 +214,7 @@ namespace ScreenArchitect.Tests.Core
                     var tree = explorer.Controls.OfType<ProjectTreeView>().Single();
                     System.Func<string, bool> shows = name =>
                     {
-                        for (int i = 0; i < 250 && !tree.Nodes.Cast<TreeNode>().Any(n => n.Nodes.Count > 0); i++)
-                        {
-                            Application.DoEvents();
-                            Thread.Sleep(20);
-                        }
+                        UiThread.PumpUntil(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Nodes.Count > 0));
                         tree.Select(package);
                         return tree.SelectedNode != null && tree.SelectedNode.Nodes.Cast<TreeNode>().Any(n => n.Text == name);
                     };
@@ -270,11 +263,7 @@ namespace ScreenArchitect.Tests.Core
                         add.Invoke(null);
 
                         var documents = form.Controls.OfType<DockPanel>().Single().Contents;
-                        for (int i = 0; i < 250 && !documents.OfType<PrototypeDesignerContent>().Any(); i++)
-                        {
-                            Application.DoEvents();
-                            Thread.Sleep(20);
-                        }
+                        UiThread.PumpUntil(() => documents.OfType<PrototypeDesignerContent>().Any());
                         var content = documents.OfType<PrototypeDesignerContent>().Single();
                         Assert.EndsWith("Added", content.Text);
                         content.Close(true);

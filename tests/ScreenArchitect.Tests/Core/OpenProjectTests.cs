@@ -48,6 +48,18 @@ namespace ScreenArchitect.Tests.Core
             Loop = loop;
         }
 
+        /// <summary>
+        /// Handles this thread's messages until done holds, for at most five seconds.
+        /// </summary>
+        public static void PumpUntil(System.Func<bool> done)
+        {
+            for (int i = 0; i < 250 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         public static void Run(Action action)
         {
             ExceptionDispatchInfo error = null;
@@ -279,8 +291,7 @@ namespace ScreenArchitect.Tests.Core
             try
             {
                 string folder = AppDomain.CurrentDomain.BaseDirectory;
-                File.WriteAllLines(config, File.ReadAllLines(Path.Combine(folder, BootStrapper.DefaultStandAloneConfigFile))
-                                               .Where(l => !l.Contains("id=\"licensingController\"")));
+                ScreenArchitect.Tests.Licensing.Machine.WriteConfigWithoutLicensingController(BootStrapper.DefaultStandAloneConfigFile, config);
                 using (var bootStrapper = new BootStrapper(AddinEnvironment.StandAlone, folder, config, false))
                 {
                     bootStrapper.Container.Register(Component.For<JALMENIA.Commons.Licensing.ILicensingController>()

@@ -9,13 +9,19 @@ namespace ScreenArchitect.Tests.Core
 {
     public class OptionsDialogTests
     {
+        /// <summary>
+        /// The program's user settings (Settings.Default, internal to the 004 assembly).
+        /// </summary>
+        internal static ApplicationSettingsBase UserSettings =>
+            (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
+                .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+
         private static readonly string[] Names = { "LogLevel", "IsLoggingEnabled", "TakeScreenShotOnError", "InformationFlowGenerationMode" };
 
         [Fact]
         public void Options_dialog_shows_the_settings_and_saves_the_edited_pages_on_OK()
         {
-            var settings = (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
-                .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+            var settings = UserSettings;
             var saved = Names.Select(n => settings[n]).ToArray();
             settings["LogLevel"] = "WARN";
             settings["InformationFlowGenerationMode"] = InformationFlowGenerationMode.GenerateWithFlowFromScreen.ToString();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -13,7 +12,6 @@ using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
 using JALMENIA.ScreenArchitect.StandardControls.Generator.Html.Rendering;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
-using ScreenArchitect.Config;
 using ScreenArchitect.Tests.Core;
 using ScreenArchitect.Tests.Store;
 using Xunit;
@@ -67,8 +65,7 @@ namespace ScreenArchitect.Tests.Generator
         [Fact]
         public void An_exception_during_generation_still_ends_the_progress_window_and_reaches_the_caller()
         {
-            var userSettings = (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
-                .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+            var userSettings = OptionsDialogTests.UserSettings;
             var savedFolder = userSettings["DefaultOutputFolder"];
             // The output folder is a file, so writing the first page fails.
             userSettings["DefaultOutputFolder"] = Path.GetTempFileName();

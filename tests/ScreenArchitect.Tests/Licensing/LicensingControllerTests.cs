@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using AlviTec.EnterpriseArchitect.API.Orm;
 using JALMENIA.Commons;
@@ -73,6 +74,15 @@ namespace ScreenArchitect.Tests.Licensing
         public TrialManager Trial(int executions = 100, string version = "1.0.0.0")
         {
             return new TrialManager(() => Now, () => version, new TrialUpdater(() => Now, executions, TimeSpan.FromDays(30)), new EncryptedStore(TrialPath));
+        }
+
+        /// <summary>
+        /// Copies a container config to path without its process-wide licence controller, for a machine's in its place.
+        /// </summary>
+        public static void WriteConfigWithoutLicensingController(string configFile, string path)
+        {
+            File.WriteAllLines(path, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, configFile))
+                                         .Where(l => !l.Contains("id=\"licensingController\"")));
         }
 
         public LicensingController Start(IUIService ui)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Drawing;
 using System.Linq;
 using AlviTec.EnterpriseArchitect.API.Repositories;
@@ -15,10 +14,10 @@ using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
 using JALMENIA.ScreenArchitect.StandardControls.ControlBuilder;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
-using ScreenArchitect.Config;
 using ScreenArchitect.Core.Store.ControlBuilder;
 using ScreenArchitect.Dialogs.Options;
 using ScreenArchitect.Store.ControlBuilder;
+using ScreenArchitect.Tests.Core;
 using Xunit;
 using Package = JALMENIA.ScreenArchitect.PrototypeModel.Package;
 
@@ -233,8 +232,7 @@ namespace ScreenArchitect.Tests.Store
         [InlineData(InformationFlowGenerationMode.GenerateWithFlowFromScreen, 0, 1)]
         public void Screen_links_give_information_flows_as_the_setting_says(InformationFlowGenerationMode mode, int fromControl, int fromScreen)
         {
-            var settings = (ApplicationSettingsBase)typeof(ScreenArchitectSettingsConfigAdaptor).Assembly
-                .GetType("ScreenArchitect.Properties.Settings").GetProperty("Default").GetValue(null);
+            var settings = OptionsDialogTests.UserSettings;
             settings["InformationFlowGenerationMode"] = mode.ToString();
             try
             {
