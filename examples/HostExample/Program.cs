@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using JALMENIA.ScreenArchitect.Addin;
 
@@ -6,8 +8,8 @@ namespace HostExample
 {
     /// <summary>
     /// Plays the host: opens the repository named by the first argument in the host stand-in and
-    /// calls the add-in as the host does. With --wait it waits for Enter before the project is
-    /// closed, so the designer can be looked at.
+    /// calls the add-in as the host does. With --wait it serves the add-in's calls until Enter
+    /// is pressed before the project is closed, so the designer can be used.
     /// </summary>
     public static class Program
     {
@@ -25,6 +27,36 @@ namespace HostExample
             PrintMenu(host, repository, "MainMenu", "");
             host.EA_FileOpen(repository);
             PrintMenu(host, repository, "MainMenu", "");
+            if (IsEnabled(host, repository, "MainMenu", "-&Screen Architect", "&Launch Screen Architect"))
+            {
+                UseDesigner(host, repository);
+            }
+            else
+            {
+                // The add-in closes the project itself when its password prompt is cancelled.
+                Console.WriteLine("The add-in closed the project");
+            }
+
+            if (Array.IndexOf(args, "--wait") >= 0)
+            {
+                Console.WriteLine("Press Enter to close the project");
+                // The host's thread goes on serving the add-in's calls (a message loop) until Enter is pressed.
+                var loop = new Control();
+                loop.CreateControl();
+                new Thread(() =>
+                {
+                    Console.ReadLine();
+                    loop.BeginInvoke(new MethodInvoker(Application.ExitThread));
+                }) { IsBackground = true }.Start();
+                Application.Run();
+            }
+            host.EA_FileClose(repository);
+            host.EA_Disconnect();
+            Console.WriteLine("EA_FileClose, EA_Disconnect");
+        }
+
+        private static void UseDesigner(ScreenArchitectPrototypeHost host, EA.Repository repository)
+        {
             Click(host, repository, "MainMenu", "&About");
             Click(host, repository, "MainMenu", "&Launch Screen Architect");
 
@@ -55,24 +87,20 @@ namespace HostExample
                 Console.WriteLine("EA_OnContextItemDoubleClicked {0}: {1}", guid.InnerText,
                     host.EA_OnContextItemDoubleClicked(repository, guid.InnerText, EA.ObjectType.otElement));
             }
+        }
 
-            if (Array.IndexOf(args, "--wait") >= 0)
-            {
-                Console.WriteLine("Press Enter to close the project");
-                Console.ReadLine();
-            }
-            host.EA_FileClose(repository);
-            host.EA_Disconnect();
-            Console.WriteLine("EA_FileClose, EA_Disconnect");
+        private static bool IsEnabled(ScreenArchitectPrototypeHost host, EA.Repository repository, string location, string parent, string item)
+        {
+            bool enabled = false, isChecked = false;
+            host.EA_GetMenuState(repository, location, parent, item, ref enabled, ref isChecked);
+            return enabled;
         }
 
         private static void PrintMenu(ScreenArchitectPrototypeHost host, EA.Repository repository, string location, string parent)
         {
             foreach (string item in (string[])host.EA_GetMenuItems(repository, location, parent))
             {
-                bool enabled = false, isChecked = false;
-                host.EA_GetMenuState(repository, location, parent, item, ref enabled, ref isChecked);
-                Console.WriteLine("{0} {1} > {2}: {3}", location, parent, item, enabled ? "enabled" : "disabled");
+                Console.WriteLine("{0} {1} > {2}: {3}", location, parent, item, IsEnabled(host, repository, location, parent, item) ? "enabled" : "disabled");
                 if (item.StartsWith("-"))
                 {
                     PrintMenu(host, repository, location, item);
