@@ -45,7 +45,7 @@ namespace ScreenArchitect.Tests.Addin
     /// <summary>
     /// The add-in's container from addin_container.config, with the licence controller of a fresh machine (whose
     /// user takes the trial) in place of the process-wide one, and the host class on top of it, as the host
-    /// loads it.
+    /// loads it. A test that launches the designer may register Screens before the designer adds its own.
     /// </summary>
     internal sealed class HostedAddin : IDisposable
     {
@@ -61,9 +61,7 @@ namespace ScreenArchitect.Tests.Addin
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             Machine.WriteConfigWithoutLicensingController(BootStrapper.DefaultIntegratedConfigFile, _config);
             BootStrapper = new BootStrapper(AddinEnvironment.Integrated, folder, _config, false);
-            BootStrapper.Container.Register(
-                Component.For<ILicensingController>().Instance(new Machine().Start(Ui)),
-                Component.For<IScreenController>().Instance(Screens).IsDefault());
+            BootStrapper.Container.Register(Component.For<ILicensingController>().Instance(new Machine().Start(Ui)));
             Host = new ScreenArchitectPrototypeHost();
             Assert.True(Repository.OpenFile(Orm.Store.Postgres), Repository.GetLastError());
         }
@@ -86,7 +84,7 @@ namespace ScreenArchitect.Tests.Addin
     public class ScreenArchitectPrototypeAddinTests
     {
         [Fact]
-        public void Menus_are_offered_and_enabled_by_the_open_project_and_the_tree_selection()
+        public void Menus_are_offered_and_enabled_by_the_open_project_and_the_tree_selection_and_a_project_closes_before_launch()
         {
             using (var addin = new HostedAddin())
             {
@@ -136,6 +134,7 @@ namespace ScreenArchitect.Tests.Addin
                 {
                     var host = addin.Host;
                     var repository = addin.Repository;
+                    addin.BootStrapper.Container.Register(Component.For<IScreenController>().Instance(addin.Screens));
                     host.EA_Connect(repository);
                     host.EA_FileOpen(repository);
                     var packages = addin.BootStrapper.Container.Resolve<PackageStore>();

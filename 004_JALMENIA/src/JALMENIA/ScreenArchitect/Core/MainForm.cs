@@ -116,6 +116,12 @@ namespace JALMENIA.ScreenArchitect.Core
             {
                 RegisterIfMissing<IWin32Window>(this);
                 RegisterIfMissing<IDockPanel>(new DockPanelWrapper(dockPanel));
+                // The screen controller opens its designers in this dock panel, so the add-in holds
+                // one only once the designer runs.
+                if (!IoC.Container.Kernel.HasComponent(typeof(IScreenController)))
+                {
+                    IoC.Container.Register(Component.For<IScreenController>().ImplementedBy<ScreenController>().Named("MainForm.IScreenController"));
+                }
                 RegisterIfMissing<IStatusMessageController>(this);
                 RegisterIfMissing<IClipboardMonitorService>(new ClipboardMonitorService());
                 ShowDockWindows();
