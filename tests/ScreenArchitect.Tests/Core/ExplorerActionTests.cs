@@ -98,8 +98,8 @@ namespace ScreenArchitect.Tests.Core
                     Assert.Equal(new Size(640, 480), image.Image.Size);
                     Color panel = ((Bitmap)image.Image).GetPixel(200, 150);
                     Assert.True(panel.R > 200 && panel.G < 60 && panel.B < 60, panel.ToString());
-                    const string objects = "SELECT COUNT(*) FROM t_diagramobjects o JOIN t_diagram d ON d.diagram_id = o.diagram_id WHERE d.name = 'Previewed' AND o.objectstyle LIKE '%ImageID={0};%'";
-                    Assert.Equal(1, project.Scalar(string.Format(objects, image.ImageId)));
+                    const string objects = "SELECT COUNT(*) FROM t_diagramobjects o JOIN t_diagram d ON d.diagram_id = o.diagram_id WHERE d.name = 'Previewed' AND o.objectstyle LIKE ?";
+                    Assert.Equal(1, project.Scalar(objects, "%ImageID=" + image.ImageId + ";%"));
                 }
             }
         }
@@ -224,7 +224,7 @@ namespace ScreenArchitect.Tests.Core
                         Assert.True(shows("Before"));
                         using (UnitOfWork.Start())
                         {
-                            UnitOfWork.CurrentSession.CreateSQLQuery("UPDATE t_object SET name = 'After' WHERE name = 'Before' AND package_id = " + package.PackageId).ExecuteUpdate();
+                            UnitOfWork.CurrentSession.CreateSQLQuery("UPDATE t_object SET name = 'After' WHERE name = 'Before' AND package_id = ?").SetParameter(0, package.PackageId).ExecuteUpdate();
                         }
                         Action<ProjectExplorerRefreshPackageAction>(project).Invoke(new Dictionary<string, object> { { "PackageId", Node<PackageNode>(project, n => n.Id == package.PackageId).Guid } });
                         Assert.True(shows("After"));
@@ -269,7 +269,7 @@ namespace ScreenArchitect.Tests.Core
                         content.Close(true);
                     }
                 });
-                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Added' AND package_id = " + package.PackageId));
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Added' AND package_id = ?", package.PackageId));
             }
         }
 
@@ -304,9 +304,9 @@ namespace ScreenArchitect.Tests.Core
                     form.Dispose();
                 });
 
-                const string screens = "SELECT COUNT(*) FROM t_object s WHERE s.name = '{0}' AND s.package_id = {1} AND s.stereotype = 'ScreenArchitect.Screen' AND EXISTS (SELECT 1 FROM t_object c WHERE c.parentid = s.object_id AND c.name = 'go')";
-                Assert.Equal(1, project.Scalar(string.Format(screens, "Copy of Original", package.PackageId)));
-                Assert.Equal(1, project.Scalar(string.Format(screens, "Original", other.PackageId)));
+                const string screens = "SELECT COUNT(*) FROM t_object s WHERE s.name = ? AND s.package_id = ? AND s.stereotype = 'ScreenArchitect.Screen' AND EXISTS (SELECT 1 FROM t_object c WHERE c.parentid = s.object_id AND c.name = 'go')";
+                Assert.Equal(1, project.Scalar(screens, "Copy of Original", package.PackageId));
+                Assert.Equal(1, project.Scalar(screens, "Original", other.PackageId));
             }
         }
 

@@ -187,7 +187,7 @@ namespace ScreenArchitect.Tests.Core
                         content.Close(true);
                     }
                 });
-                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'New Screen' AND package_id = " + package.PackageId));
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'New Screen' AND package_id = ?", package.PackageId));
             }
         }
 

@@ -16,7 +16,7 @@ namespace ScreenArchitect.Tests.Designer
         }
 
         [Fact]
-        public void ClickOnItemCreatesItOnTheSurfaceAndMarksItUsed()
+        public void Click_on_item_creates_it_on_the_surface_and_marks_it_used()
         {
             using (var surface = new DesignSurface(typeof(UserControl)))
             using (var form = new Form())
@@ -37,7 +37,7 @@ namespace ScreenArchitect.Tests.Designer
         }
 
         [Fact]
-        public void ItemsAreListedUnderTheirCategoryAndPointerClearsTheSelection()
+        public void Items_are_listed_under_their_category_and_pointer_clears_the_selection()
         {
             using (var form = new Form())
             {

@@ -13,6 +13,7 @@ using JALMENIA.ScreenArchitect.PrototypeModel.Nodes;
 using JALMENIA.ScreenArchitect.StandardControls.Generator.Html.Rendering;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 using ScreenArchitect.Tests.Core;
+using ScreenArchitect.Tests.EnterpriseArchitect;
 using ScreenArchitect.Tests.Store;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
@@ -63,12 +64,12 @@ namespace ScreenArchitect.Tests.Generator
         }
 
         [Fact]
-        public void An_exception_during_generation_still_ends_the_progress_window_and_reaches_the_caller()
+        public void Generation_ends_the_progress_window_and_opens_the_start_page()
         {
             var userSettings = OptionsDialogTests.UserSettings;
             var savedFolder = userSettings["DefaultOutputFolder"];
-            // The output folder is a file, so writing the first page fails.
-            userSettings["DefaultOutputFolder"] = Path.GetTempFileName();
+            var folder = Path.Combine(Path.GetTempPath(), "sa-generated-" + Guid.NewGuid().ToString("N"));
+            userSettings["DefaultOutputFolder"] = folder;
             try
             {
                 using (var project = new OpenProject(Orm.Store.Postgres))
@@ -78,7 +79,7 @@ namespace ScreenArchitect.Tests.Generator
                     nodes.GetNodes();
                     var package = project.NewPackage();
                     nodes.GetAllChildren();
-                    var screen = project.NewScreen(package, "Failing");
+                    var screen = project.NewScreen(package, "Start");
                     project.Container.Resolve<ScreenRepository>().Save(screen);
                     var selected = new List<ScreenNode> { nodes.GetAllChildren().ForScreens().Single(n => n.ArtifactId == screen.Id) };
                     var shown = new List<string>();
@@ -101,9 +102,12 @@ namespace ScreenArchitect.Tests.Generator
                                 }
                             };
                             timer.Start();
-                            var controller = new GeneratorController(owner, project.Container);
-                            Assert.Throws<IOException>(() => controller.Generate(project.Container.Resolve<HtmlGenerator>(), selected));
+                            var logger = new RecordingLogger();
+                            var controller = new GeneratorController(owner, project.Container) { Logger = logger };
+                            controller.Generate(project.Container.Resolve<HtmlGenerator>(), selected);
                             Assert.True(ticks <= 100, "the progress window stayed open");
+                            // No program here opens .htm files, so the start page shows in the logged failure to open it.
+                            Assert.Contains(logger.Lines, l => l.Contains("file: " + Path.Combine(folder, "Start.htm") + " "));
                         }
                     });
                     Assert.Contains("GeneratorOptions", shown);

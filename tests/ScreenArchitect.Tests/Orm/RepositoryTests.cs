@@ -88,9 +88,9 @@ namespace ScreenArchitect.Tests.Orm
 
                 using (UnitOfWork.Start())
                 {
-                    Assert.Equal(0, Store.Scalar("SELECT Parent_ID FROM t_package WHERE Package_ID = " + root.Id));
-                    Assert.Equal(0, Store.Scalar("SELECT ParentID FROM t_object WHERE Object_ID = " + element.Id));
-                    Assert.Equal(0, Store.Scalar("SELECT COUNT(*) FROM t_object WHERE Object_Type = 'Package' AND PDATA1 = '" + root.Id + "'"));
+                    Assert.Equal(0, Store.Scalar("SELECT Parent_ID FROM t_package WHERE Package_ID = ?", root.Id));
+                    Assert.Equal(0, Store.Scalar("SELECT ParentID FROM t_object WHERE Object_ID = ?", element.Id));
+                    Assert.Equal(0, Store.Scalar("SELECT COUNT(*) FROM t_object WHERE Object_Type = 'Package' AND PDATA1 = ?", root.Id.ToString()));
                     Assert.True(new PackageRepository().Get(root.Id).IsModel);
                 }
 

@@ -51,9 +51,14 @@ namespace ScreenArchitect.Tests.Orm
             return package;
         }
 
-        public static long Scalar(string sql)
+        public static long Scalar(string sql, params object[] values)
         {
-            return Convert.ToInt64(UnitOfWork.CurrentSession.CreateSQLQuery(sql).UniqueResult());
+            var query = UnitOfWork.CurrentSession.CreateSQLQuery(sql);
+            for (var i = 0; i < values.Length; i++)
+            {
+                query.SetParameter(i, values[i]);
+            }
+            return Convert.ToInt64(query.UniqueResult());
         }
     }
 }

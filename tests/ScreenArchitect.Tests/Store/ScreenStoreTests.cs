@@ -70,11 +70,11 @@ namespace ScreenArchitect.Tests.Store
             return new Screen { Name = name, Size = new Size(640, 480), Package = package };
         }
 
-        public long Scalar(string sql)
+        public long Scalar(string sql, params object[] values)
         {
             using (UnitOfWork.Start())
             {
-                return Orm.Store.Scalar(sql);
+                return Orm.Store.Scalar(sql, values);
             }
         }
 
@@ -160,12 +160,12 @@ namespace ScreenArchitect.Tests.Store
 
                 group.Controls.Remove(help);
                 screens.Save(screen);
-                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'help' AND package_id = " + package.PackageId));
+                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'help' AND package_id = ?", package.PackageId));
                 Assert.Single(((GroupBoxControl)((PanelControl)project.Container.Resolve<IModelRepository<Screen>>().Get(screen.Id).Controls[0]).Controls[1]).Controls);
 
                 screens.Delete(screen);
                 Assert.Null(project.Container.Resolve<IModelRepository<Screen>>().Get(screen.Id));
-                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Login' AND package_id = " + package.PackageId));
+                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Login' AND package_id = ?", package.PackageId));
             }
         }
 
@@ -180,17 +180,17 @@ namespace ScreenArchitect.Tests.Store
                 var store = project.Container.Resolve<PackageStore>();
 
                 var package = project.NewPackage();
-                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = '" + package.Name + "' AND parent_id = " + model.Id));
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = ? AND parent_id = ?", package.Name, model.Id));
                 Assert.Contains(nodes.GetChildren(model), n => n.Guid == (Guid)package.InternalKey && n.Name == package.Name);
 
                 var renamed = store.GetPackage((Guid)package.InternalKey);
                 renamed.Name = package.Name + "-renamed";
                 store.Save(renamed);
-                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = '" + renamed.Name + "'"));
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = ?", renamed.Name));
                 Assert.Contains(nodes.GetChildren(model), n => n.Name == renamed.Name);
 
                 store.Delete(renamed);
-                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = '" + renamed.Name + "'"));
+                Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_package WHERE name = ?", renamed.Name));
                 Assert.DoesNotContain(nodes.GetChildren(model), n => n.Name == renamed.Name);
             }
         }
@@ -222,7 +222,7 @@ namespace ScreenArchitect.Tests.Store
                 screen.Name = "Invoices";
                 screens.Save(screen);
                 Assert.Equal("Invoices", nodes.GetChildren(packageNode).Single().Name);
-                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Invoices' AND package_id = " + package.PackageId));
+                Assert.Equal(1, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Invoices' AND package_id = ?", package.PackageId));
             }
         }
 
@@ -247,9 +247,9 @@ namespace ScreenArchitect.Tests.Store
                     screens.Save(screen);
                     screens.Save(screen);
 
-                    const string flows = "SELECT COUNT(*) FROM t_connector c JOIN t_object s ON s.object_id = c.start_object_id WHERE c.connector_type = 'InformationFlow' AND s.package_id = {0} AND s.name = '{1}'";
-                    Assert.Equal(fromControl, project.Scalar(string.Format(flows, package.PackageId, "go")));
-                    Assert.Equal(fromScreen, project.Scalar(string.Format(flows, package.PackageId, "Start")));
+                    const string flows = "SELECT COUNT(*) FROM t_connector c JOIN t_object s ON s.object_id = c.start_object_id WHERE c.connector_type = 'InformationFlow' AND s.package_id = ? AND s.name = ?";
+                    Assert.Equal(fromControl, project.Scalar(flows, package.PackageId, "go"));
+                    Assert.Equal(fromScreen, project.Scalar(flows, package.PackageId, "Start"));
                 }
             }
             finally
@@ -285,8 +285,8 @@ namespace ScreenArchitect.Tests.Store
                 var diagrams = project.Container.Resolve<DiagramStore>();
                 diagrams.UpdateDiagramForScreen(screen, image.ImageId.Value, 640, 480);
                 diagrams.UpdateDiagramForScreen(screen, image.ImageId.Value, 320, 240);
-                const string objects = "SELECT COUNT(*) FROM t_diagramobjects o JOIN t_diagram d ON d.diagram_id = o.diagram_id WHERE d.name = 'Preview' AND d.package_id = {0} AND o.rectright = 420 AND o.rectbottom = -340 AND o.objectstyle LIKE '%ImageID={1};%'";
-                Assert.Equal(1, project.Scalar(string.Format(objects, package.PackageId, image.ImageId)));
+                const string objects = "SELECT COUNT(*) FROM t_diagramobjects o JOIN t_diagram d ON d.diagram_id = o.diagram_id WHERE d.name = 'Preview' AND d.package_id = ? AND o.rectright = 420 AND o.rectbottom = -340 AND o.objectstyle LIKE ?";
+                Assert.Equal(1, project.Scalar(objects, package.PackageId, "%ImageID=" + image.ImageId + ";%"));
             }
         }
     }

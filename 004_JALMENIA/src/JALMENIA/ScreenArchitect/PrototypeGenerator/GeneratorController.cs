@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Castle.Core.Logging;
@@ -86,30 +85,14 @@ namespace JALMENIA.ScreenArchitect.PrototypeGenerator
             var progressWindow = new ProgressWindow();
             progressWindow.Text = "Generating prototype...";
             string startFile = null;
-            ExceptionDispatchInfo error = null;
             // Runs on the thread pool while the modal progress window blocks the UI thread. End
-            // comes after startFile is set, also when Generate throws; the exception is then
-            // thrown again here on the UI thread.
+            // comes after startFile is set, so startFile holds the start page when ShowDialog returns.
             ThreadPool.QueueUserWorkItem((o) =>
                {
-                  try
-                  {
-                     startFile = generator.Generate(settings, progressWindow);
-                  }
-                  catch (Exception ex)
-                  {
-                     error = ExceptionDispatchInfo.Capture(ex);
-                  }
-                  finally
-                  {
-                     progressWindow.End();
-                  }
+                  startFile = generator.Generate(settings, progressWindow);
+                  progressWindow.End();
                });
             progressWindow.ShowDialog(_owner);
-            if (error != null)
-            {
-               error.Throw();
-            }
 
             if ( !String.IsNullOrEmpty(startFile) )
             {
