@@ -184,8 +184,10 @@ namespace JALMENIA.ScreenArchitect.Addin
                 var dialog = new Core.Dialogs.ScreenContextDialog();
                 // Yes opens the designer if licensing allows and suppresses the host's own dialogs
                 // even when the check fails. Cancel only suppresses them. Any other result leaves
-                // the host's default behaviour in place.
-                switch (dialog.ShowDialog())
+                // the host's default behaviour in place. Once the designer thread runs, the dialog
+                // is shown on it, owned by the designer form: Mono's modal loop walks the
+                // process's list of open forms, which the designer thread changes meanwhile.
+                switch (_messageLoop == null ? dialog.ShowDialog() : Commons.Controls.DlgBox.ShowDialog(dialog, MainForm.Instance))
                 {
                     case DialogResult.Yes:
                         if (_licensingController.CheckExecutionConditions())

@@ -152,7 +152,8 @@ namespace ScreenArchitect.Tests.Addin
                     repository.SetTreeSelection(repository.GetElementByGuid(((Guid)screen.InternalKey).ToString("B")));
                     host.EA_MenuClick(repository, "TreeView", "-&Screen Architect", "&Design Screen");
                     Assert.True(MainForm.Instance.Visible);
-                    // A double-click on the screen element asks whether to design it; the modal loop ticks this timer.
+                    // A double-click on the screen element asks whether to design it, on the designer's thread, whose
+                    // modal loop ticks this timer.
                     using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
                     {
                         timer.Tick += (s, e) =>
@@ -160,8 +161,9 @@ namespace ScreenArchitect.Tests.Addin
                             foreach (var dialog in Application.OpenForms.OfType<JALMENIA.ScreenArchitect.Core.Dialogs.ScreenContextDialog>().ToList())
                                 dialog.DialogResult = DialogResult.Yes;
                         };
-                        timer.Start();
+                        MainForm.Instance.Invoke(new Action(timer.Start));
                         Assert.True(host.EA_OnContextItemDoubleClicked(repository, ((Guid)screen.InternalKey).ToString("B"), EA.ObjectType.otElement));
+                        MainForm.Instance.Invoke(new Action(timer.Stop));
                     }
                     screens.Delete(screen);
                     packages.Delete(package);
