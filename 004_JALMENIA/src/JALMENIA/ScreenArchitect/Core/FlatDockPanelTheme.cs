@@ -158,6 +158,28 @@ namespace JALMENIA.ScreenArchitect.Core
             }
 
             /// <summary>
+            /// The library closes a tab on the middle button's press, which removes this strip
+            /// before the release; Mono then takes the middle button as still held, and menu items
+            /// no longer take clicks. So the tab closes on the release.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                if (e.Button != MouseButtons.Middle)
+                {
+                    base.OnMouseDown(e);
+                }
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
+                if (e.Button == MouseButtons.Middle && HitTest(e.Location) != -1)
+                {
+                    TryCloseTab(HitTest(e.Location));
+                }
+            }
+
+            /// <summary>
             /// Only used to outline a tab while it is dragged, which the panel does not allow
             /// under Mono.
             /// </summary>
