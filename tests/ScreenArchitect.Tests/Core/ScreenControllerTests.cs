@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
 using JALMENIA.ScreenArchitect.Core;
@@ -207,6 +208,30 @@ namespace ScreenArchitect.Tests.Core
                     Assert.Same(second, panel.ActiveDocument);
                     panel.Activate(first);
                     Assert.Same(first, panel.ActiveDocument);
+                }
+            });
+        }
+
+        [Fact]
+        public void Close_button_on_the_active_document_tab_closes_that_document()
+        {
+            UiThread.Run(() =>
+            {
+                using (var form = new Form())
+                {
+                    var dockPanel = ShowDockPanel(form);
+                    var first = new DockContent { Text = "First" };
+                    var second = new DockContent { Text = "Second" };
+                    first.Show(dockPanel, DockState.Document);
+                    second.Show(dockPanel, DockState.Document);
+                    var strip = dockPanel.ActiveDocumentPane.Controls.OfType<DockPaneStripBase>().Single();
+                    strip.Refresh();
+                    // The close button ends the active (second) tab, to the left of its padding.
+                    Rectangle tab = strip.RectangleToClient(strip.AccessibilityObject.GetChild(1).Bounds);
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, tab.Right - strip.Font.Height, tab.Height / 2, 0);
+                    strip.GetType().GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(strip, new object[] { click });
+
+                    Assert.Same(first, dockPanel.Contents.Single());
                 }
             });
         }

@@ -85,12 +85,13 @@ namespace JALMENIA.ScreenArchitect.Core
         }
 
         /// <summary>
-        /// One tab per content, left to right; the active one is drawn light. The tab bounds are
-        /// worked out while painting.
+        /// One tab per content, left to right; the active one is drawn light, and as a document it
+        /// has a close button. The tab bounds are worked out while painting.
         /// </summary>
         private class FlatDockPaneStrip : DockPaneStripBase
         {
             private const int TabPadding = 6;
+            private Rectangle _closeButton;
 
             public FlatDockPaneStrip(DockPane pane)
                 : base(pane)
@@ -113,20 +114,35 @@ namespace JALMENIA.ScreenArchitect.Core
             protected override void OnPaint(PaintEventArgs e)
             {
                 e.Graphics.Clear(SystemColors.Control);
+                _closeButton = Rectangle.Empty;
                 int x = 0;
                 for (int i = 0; i < Tabs.Count; i++)
                 {
                     Tab tab = Tabs[i];
                     string text = tab.Content.DockHandler.TabText;
-                    var bounds = new Rectangle(x, 0, TextRenderer.MeasureText(text, Font).Width + 2 * TabPadding, Height - 1);
+                    var textBounds = new Rectangle(x, 0, TextRenderer.MeasureText(text, Font).Width + 2 * TabPadding, Height - 1);
+                    var bounds = textBounds;
+                    bool active = tab.Content == DockPane.ActiveContent;
+                    bool closable = active && Appearance == DockPane.AppearanceStyle.Document;
+                    if (closable)
+                    {
+                        _closeButton = new Rectangle(textBounds.Right, (Height - Font.Height) / 2, Font.Height, Font.Height);
+                        bounds.Width += Font.Height + TabPadding;
+                    }
                     tab.Rectangle = bounds;
-                    if (tab.Content == DockPane.ActiveContent)
+                    if (active)
                     {
                         e.Graphics.FillRectangle(SystemBrushes.Window, bounds);
                     }
                     e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds);
-                    TextRenderer.DrawText(e.Graphics, text, Font, bounds, SystemColors.ControlText,
+                    TextRenderer.DrawText(e.Graphics, text, Font, textBounds, SystemColors.ControlText,
                         TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+                    if (closable)
+                    {
+                        Rectangle cross = Rectangle.Inflate(_closeButton, -3, -3);
+                        e.Graphics.DrawLine(SystemPens.ControlText, cross.Left, cross.Top, cross.Right, cross.Bottom);
+                        e.Graphics.DrawLine(SystemPens.ControlText, cross.Left, cross.Bottom, cross.Right, cross.Top);
+                    }
                     x = bounds.Right;
                 }
             }
@@ -134,6 +150,18 @@ namespace JALMENIA.ScreenArchitect.Core
             protected override void OnRefreshChanges()
             {
                 Invalidate();
+            }
+
+            /// <summary>
+            /// The close button closes the active document as a middle click on its tab does.
+            /// </summary>
+            protected override void OnMouseClick(MouseEventArgs e)
+            {
+                base.OnMouseClick(e);
+                if (e.Button == MouseButtons.Left && _closeButton.Contains(e.Location))
+                {
+                    TryCloseTab(HitTest(e.Location));
+                }
             }
 
             protected override int HitTest(Point point)
