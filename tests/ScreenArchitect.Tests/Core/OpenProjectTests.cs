@@ -279,6 +279,24 @@ namespace ScreenArchitect.Tests.Core
         }
 
         [Fact]
+        public void A_failed_open_shows_the_error_and_closes_the_progress_dialog()
+        {
+            using (new OpenFixture())
+            {
+                IAction open = IoC.Resolve<ActionContainer>()[typeof(FileOpenProjectAction)];
+
+                List<string> answered = RunAnswering(() =>
+                {
+                    // The error is passed to the main window's thread, whose window exists in the program.
+                    Assert.NotEqual(IntPtr.Zero, MainForm.Instance.Handle);
+                    open.Invoke(new Dictionary<string, object> { { FileOpenProjectAction.FileName, "" } });
+                }, null);
+
+                Assert.Equal(new[] { "Error" }, answered.Select(a => a.Split(':')[0]));
+            }
+        }
+
+        [Fact]
         public void Exit_closes_the_stand_alone_main_window_and_ends_its_message_loop()
         {
             // In a domain of its own, as the process-wide main window of the other tests must stay open.

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Castle.MicroKernel.Registration;
 using JALMENIA.ScreenArchitect.Core;
+using JALMENIA.ScreenArchitect.Core.Actions;
 using JALMENIA.ScreenArchitect.Core.Controls;
 using JALMENIA.ScreenArchitect.Core.Dialogs;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
@@ -118,6 +119,30 @@ namespace ScreenArchitect.Tests.Core
             Assert.False(cancelled);
             Assert.False(after.Item1);
             Assert.Equal(Color.White.ToArgb(), after.Item2.ToArgb());
+        }
+
+        [Fact]
+        public void Stand_alone_exit_with_a_changed_screen_asks_to_save_and_cancel_keeps_the_program_running()
+        {
+            bool cancelled = false;
+            // The main window is the process's one, so it stays open whatever the exit decides.
+            FormClosingEventHandler keepOpen = (s, e) => { cancelled = e.Cancel; e.Cancel = true; };
+            var after = RunAnswered<SaveAllDialog>(DialogResult.Cancel, (controller, screen) =>
+            {
+                Assert.NotEqual(IntPtr.Zero, MainForm.Instance.Handle);
+                MainForm.Instance.FormClosing += keepOpen;
+                try
+                {
+                    new ApplicationExitAction().Invoke(null);
+                }
+                finally
+                {
+                    MainForm.Instance.FormClosing -= keepOpen;
+                }
+            });
+
+            Assert.True(cancelled);
+            Assert.True(after.Item1);
         }
 
         [Fact]

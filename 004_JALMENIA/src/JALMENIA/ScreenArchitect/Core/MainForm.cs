@@ -139,6 +139,8 @@ namespace JALMENIA.ScreenArchitect.Core
         /// <summary>
         /// When hosted, the add-in shows the form again later on the same thread, so closing it
         /// (by the user or the exit action) only hides it. Close(true) really closes it.
+        /// Stand-alone, changed screens are offered for saving first, as on File > Close; Cancel
+        /// keeps the form open.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -146,6 +148,11 @@ namespace JALMENIA.ScreenArchitect.Core
             {
                 e.Cancel = true;
                 Hide();
+            }
+            else if (e.CloseReason == CloseReason.UserClosing && !IsHosted() && IoC.IsInitialized
+                     && IoC.Container.Kernel.HasComponent(typeof(IScreenController)))
+            {
+                e.Cancel = IoC.Resolve<IScreenController>().CloseAll(CloseBehaviour.WithCancel);
             }
             base.OnFormClosing(e);
         }

@@ -7,6 +7,8 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
     /// Shown modally while a project opens; Complete closes it. Complete may come from another
     /// thread, also while the window is being created: it only posts the close to the dialog's own
     /// thread, or, before the dialog has a handle, leaves it to be closed as soon as it is shown.
+    /// The close sets DialogResult, which ends the dialog also while the error dialog of a failed
+    /// open disables it; Mono ignores Close on a disabled form.
     /// </summary>
     public partial class OpenProjectProgressDialog : Form
     {
@@ -26,7 +28,7 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
                 {
                     if (Visible)
                     {
-                        Close();
+                        DialogResult = DialogResult.OK;
                     }
                 }));
             }
@@ -37,7 +39,7 @@ namespace JALMENIA.ScreenArchitect.Core.Dialogs
             base.OnShown(e);
             if (_complete)
             {
-                Close();
+                DialogResult = DialogResult.OK;
             }
         }
     }

@@ -290,7 +290,17 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Toolbox
 				Tag = item
 			};
 			button.FlatAppearance.BorderSize = 0;
-			button.Click += (s, e) => Pick(category, item);
+			// The second press of a double-click ends in a Click as well; it places no second item.
+			int clicks = 1;
+			button.MouseDown += (s, e) => clicks = e.Clicks;
+			button.Click += (s, e) =>
+			{
+				if (clicks < 2)
+				{
+					Pick(category, item);
+				}
+				clicks = 1;
+			};
 			return button;
 		}
 	}
