@@ -18,7 +18,7 @@ namespace ScreenArchitect.Tests.Designer
         }
 
         [Fact]
-        public void Click_on_item_creates_it_on_the_surface_and_marks_it_used()
+        public void Click_on_item_creates_it_on_the_surface_and_marks_it_used_and_a_double_click_creates_it_once()
         {
             using (var surface = new DesignSurface(typeof(UserControl)))
             using (var form = new Form())
@@ -31,36 +31,20 @@ namespace ScreenArchitect.Tests.Designer
                 toolbox.DesignerHost = host;
                 toolbox.AddToolboxItem(typeof(Button));
 
-                Entry(toolbox, "Button").PerformClick();
+                Button entry = Entry(toolbox, "Button");
+                entry.PerformClick();
 
                 Assert.Single(((Control)host.RootComponent).Controls.OfType<Button>());
                 Assert.Null(toolbox.GetSelectedToolboxItem());
-            }
-        }
-
-        [Fact]
-        public void Double_click_on_an_item_creates_it_once()
-        {
-            using (var surface = new DesignSurface(typeof(UserControl)))
-            using (var form = new Form())
-            {
-                var toolbox = new Toolbox();
-                form.Controls.Add(toolbox);
-                form.Show();
-                var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-                host.AddService(typeof(IToolboxService), toolbox);
-                toolbox.DesignerHost = host;
-                toolbox.AddToolboxItem(typeof(Button));
 
                 // A double-click as the window system delivers it: press, release, second press as a double-click, release.
-                Button entry = Entry(toolbox, "Button");
                 foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
                 {
                     typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(entry, new object[] { Message.Create(entry.Handle, message, (IntPtr)1, (IntPtr)0x50005) });
                 }
 
-                Assert.Single(((Control)host.RootComponent).Controls.OfType<Button>());
+                Assert.Equal(2, ((Control)host.RootComponent).Controls.OfType<Button>().Count());
             }
         }
 
