@@ -201,9 +201,10 @@ namespace JALMENIA.ScreenArchitect.Core
             protected override void OnMouseUp(MouseEventArgs e)
             {
                 base.OnMouseUp(e);
-                if (e.Button == MouseButtons.Middle && HitTest(e.Location) != -1)
+                int index = HitTest(e.Location);
+                if (e.Button == MouseButtons.Middle && index != -1)
                 {
-                    TryCloseTab(HitTest(e.Location));
+                    TryCloseTab(index);
                 }
             }
 

@@ -118,10 +118,7 @@ namespace JALMENIA.ScreenArchitect.Core
                 RegisterIfMissing<IDockPanel>(new DockPanelWrapper(dockPanel));
                 // The screen controller opens its designers in this dock panel, so the add-in holds
                 // one only once the designer runs.
-                if (!IoC.Container.Kernel.HasComponent(typeof(IScreenController)))
-                {
-                    IoC.Container.Register(Component.For<IScreenController>().ImplementedBy<ScreenController>().Named("MainForm.IScreenController"));
-                }
+                RegisterIfMissing<IScreenController, ScreenController>();
                 RegisterIfMissing<IStatusMessageController>(this);
                 RegisterIfMissing<IClipboardMonitorService>(new ClipboardMonitorService());
                 ShowDockWindows();
@@ -177,6 +174,17 @@ namespace JALMENIA.ScreenArchitect.Core
         }
 
         /// <summary>
+        /// As above, for a component the container builds.
+        /// </summary>
+        private static void RegisterIfMissing<TService, TImplementation>() where TService : class where TImplementation : TService
+        {
+            if (!IoC.Container.Kernel.HasComponent(typeof(TService)))
+            {
+                IoC.Container.Register(Component.For<TService>().ImplementedBy<TImplementation>().Named("MainForm." + typeof(TService).Name));
+            }
+        }
+
+        /// <summary>
         /// The explorer is a container component, created here on the form's thread; the
         /// toolbox, the property grid and the output window are the designers' services.
         /// </summary>
@@ -192,10 +200,7 @@ namespace JALMENIA.ScreenArchitect.Core
             RegisterIfMissing<IPropertyGridService>(new AlternativeSourcesDecorator(propertyGrid, IoC.Resolve<IAlternativePropertiesSourceService>()));
             var output = new OutputContent();
             RegisterIfMissing<IOutputService>(output);
-            if (!IoC.Container.Kernel.HasComponent(typeof(IProjectExplorer)))
-            {
-                IoC.Container.Register(Component.For<IProjectExplorer>().ImplementedBy<ProjectExplorer>().Named("MainForm.IProjectExplorer"));
-            }
+            RegisterIfMissing<IProjectExplorer, ProjectExplorer>();
             var explorer = IoC.Resolve<IProjectExplorer>() as ProjectExplorer;
             if (explorer != null)
             {
