@@ -188,8 +188,8 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
     /// <returns>the value to be merged</returns>
     public Object Replace(Object original, Object target, Object owner)
     {
-      // Returns target, so merging a detached entity leaves the managed entity's value as it was.
-      return target;
+      // Returns original, so merging a detached entity takes the detached entity's value.
+      return original;
     }
 
     /// <summary>
