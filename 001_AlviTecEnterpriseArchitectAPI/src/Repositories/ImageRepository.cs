@@ -13,12 +13,13 @@ namespace AlviTec.EnterpriseArchitect.API.Repositories
 
         /// <summary>
         /// Matches names starting with the given text. This gives null when none match, and
-        /// UniqueResult throws when several do.
+        /// the first row returned when several do.
         /// </summary>
         public Image TryFindFirstWithName(string name)
         {
             return Session.CreateCriteria(typeof(Image))
                 .Add(Restrictions.Like("Name", name, MatchMode.Start))
+                .SetMaxResults(1)
                 .UniqueResult<Image>();
         }
         #endregion
