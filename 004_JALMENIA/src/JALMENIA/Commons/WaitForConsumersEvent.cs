@@ -55,6 +55,10 @@ namespace JALMENIA.Commons
 			{
 				_doneWaitingEvent.Reset();
 			}
+			else
+			{
+				_doneWaitingEvent.Set();
+			}
 		}
 
 		bool SetConsumers(int numberOfConsumers)
