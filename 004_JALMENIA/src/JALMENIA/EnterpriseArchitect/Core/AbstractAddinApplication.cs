@@ -264,7 +264,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 		/// </value>
 		public bool CanCloseProject
 		{
-			get { return true; }
+			get { return false; }
 		}
 
 		/// <summary>
