@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace JALMENIA.EnterpriseArchitect.Core
 {
@@ -78,16 +79,16 @@ namespace JALMENIA.EnterpriseArchitect.Core
 			}
 			if (value is DateTime)
 			{
-				// The format string wraps the date in quotes, giving for example '2020-01-31
+				// The date is wrapped in quotes, giving for example '2020-01-31
 				// 13:05:00'; the 24-hour clock is used.
-				return ((DateTime)value).ToString("'yyyy-MM-dd HH:mm:ss'");
+				return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 			}
 			if (value is int || value is short || value is int? || value is short? || value is double || value is double? ||
 				value is float || value is float? || value is byte || value is byte?)
 			{
-				// These numbers are written in the current culture, so a double can carry a comma
+				// These numbers are written in the invariant culture, so a double always uses a dot
 				// decimal separator.
-				return value.ToString();
+				return Convert.ToString(value, CultureInfo.InvariantCulture);
 			}
 
 			// Single quotes are doubled so that O'Brien becomes 'O''Brien'; null text becomes ''.
