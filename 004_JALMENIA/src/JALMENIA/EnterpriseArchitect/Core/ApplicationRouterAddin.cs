@@ -38,8 +38,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
         /// <summary>
         /// Null when the application does not derive from AbstractAddinApplication; connect,
-        /// disconnect and element clicks are then skipped, but file open and close still
-        /// dereference it.
+        /// disconnect, element clicks, file open and file close are then skipped.
         /// </summary>
         private AbstractAddinApplication BaseApplication
         {
@@ -148,12 +147,14 @@ namespace JALMENIA.EnterpriseArchitect.Core
 
         public void EA_FileOpen(Repository repository)
         {
-            BaseApplication.Open();
+            if (BaseApplication != null)
+                BaseApplication.Open();
         }
 
         public void EA_FileClose(Repository repository)
         {
-            BaseApplication.Close();
+            if (BaseApplication != null)
+                BaseApplication.Close();
         }
 
         /// <summary>
