@@ -159,6 +159,8 @@ namespace JALMENIA.EnterpriseArchitect.Core
         {
             var name = new AssemblyName(args.Name);
             var assemblyPath = Path.Combine(_currentPath, String.Format("{0}.dll", name.Name));
+            if (!File.Exists(assemblyPath))
+                return null;
             try
             {
                 return Assembly.LoadFile(assemblyPath);
