@@ -156,6 +156,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 			{
 				_repository.Exit();
 				_repository = null;
+				_isProjectOpen = false;
 				if (Disconnected != null) Disconnected(this, EventArgs.Empty);
 				// ReSharper disable RedundantCast
 				System.GC.Collect();
