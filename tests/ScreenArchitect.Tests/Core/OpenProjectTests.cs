@@ -240,9 +240,8 @@ namespace ScreenArchitect.Tests.Core
                     Assert.True(unexpected.Count == 0, string.Join(Environment.NewLine, unexpected));
 
                     Assert.True(fixture.Mru.Added.WaitOne(10000));
-                    string opened = OleDbHelper.InjectPassword(source, pg.Password);
-                    Assert.Equal(new[] { opened }, fixture.Mru.Files);
-                    Assert.Equal(opened, fixture.Link.Repository.ConnectionString);
+                    Assert.Equal(new[] { source }, fixture.Mru.Files);
+                    Assert.Equal(OleDbHelper.InjectPassword(source, pg.Password), fixture.Link.Repository.ConnectionString);
                 }
             }
             finally

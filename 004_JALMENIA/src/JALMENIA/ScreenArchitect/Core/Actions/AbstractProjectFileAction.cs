@@ -70,20 +70,21 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
                 _link.Connect();
             }
 
+            string projectName = fileName;
             if (OleDbHelper.IsEaConnectionString(fileName))
             {
                 if (OleDbHelper.RequiresPassword(fileName))
                 {
-                    fileName = OleDbHelper.InjectPassword(fileName, password);
+                    projectName = OleDbHelper.InjectPassword(fileName, password);
                 }
             }
 
             // The file is added to the recent list only after OpenProject returns, so a failed
             // open leaves the list unchanged.
-            _link.OpenProject(fileName);
+            _link.OpenProject(projectName);
 
             IMostRecentlyUsedItemsService mru = _bootStrapper.Container.Resolve<IMostRecentlyUsedItemsService>();
-            // The stored name is the one with the password injected, when one was needed.
+            // The stored name is the one as given, without any injected password.
             mru.AddFile(fileName);
         }
 
