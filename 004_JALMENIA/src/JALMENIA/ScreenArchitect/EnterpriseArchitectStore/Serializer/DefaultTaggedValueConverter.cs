@@ -37,6 +37,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Serializer
 			if (_converter != null)
 			{
 				var valueString = element.ReadTaggedValue<string>(tagName, null);
+				if (valueString == null && _type.IsValueType) return Activator.CreateInstance(_type);
 				return _converter.ConvertFromString(valueString);
 			}
 			return TaggedValueUtils.ReadTaggedValue(_type, element, tagName);
