@@ -102,6 +102,16 @@ namespace ScreenArchitect.Tests.Controls
                         Assert.Equal(new object[] { new Size(50, 40), target.Id, true }, new object[] { hot.Size, hot.Link.ScreenId, hot.ExcludeFromPreview });
                     }
                 });
+
+                // A long text, then one as long as the tagged value's short form, reads back as last saved.
+                foreach (string text in new[] { new string('a', 200), new string('b', 126) })
+                {
+                    var saved = screens.Get(screen.Id);
+                    saved.Controls.Single(c => c.Name == "caption").Text = text;
+                    screens.Save(saved);
+                }
+                var loaded = project.Container.Resolve<IModelRepository<Screen>>().Get(screen.Id);
+                Assert.Equal(new string('b', 126), loaded.Controls.Single(c => c.Name == "caption").Text);
             }
         }
 

@@ -79,9 +79,10 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
             }
             else
             {
-                // Notes is not cleared here, so a stale long value may remain in Notes after a
+                // Notes is cleared here, so no earlier long value remains in Notes after a
                 // short write.
                 tag.Value = value;
+                tag.Notes = "";
             }
         }
 
@@ -94,8 +95,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Utils
                 if (tagValue != null)
                 {
                     // Notes is returned only if Value is at least 126 characters and Notes is
-                    // longer; otherwise Value wins, and this is what guards against the stale
-                    // Notes text left by a short write.
+                    // longer; otherwise Value wins.
                     if (tagValue.Length >= MaxStringLength && tag.Notes != null && tag.Notes.Length > MaxStringLength)
                     {
                         return tag.Notes;
