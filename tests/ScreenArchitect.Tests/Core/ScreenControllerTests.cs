@@ -10,6 +10,7 @@ using JALMENIA.ScreenArchitect.Core;
 using JALMENIA.ScreenArchitect.Core.Actions;
 using JALMENIA.ScreenArchitect.Core.Controls;
 using JALMENIA.ScreenArchitect.Core.Dialogs;
+using JALMENIA.ScreenArchitect.PrototypeDesigner;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Content;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Services;
 using JALMENIA.ScreenArchitect.PrototypeModel;
@@ -200,15 +201,29 @@ namespace ScreenArchitect.Tests.Core
                         var content = dockPanel.Contents.OfType<PrototypeDesignerContent>().Single();
                         Assert.Equal(before, project.Scalar(screens));
 
+                        bool choosePackage = false;
                         timer.Tick += (s, e) =>
                         {
-                            foreach (var dialog in Application.OpenForms.OfType<SelectPackageDialog>().Where(f => f.Modal).ToList())
+                            foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                             {
-                                dialog.Controls.OfType<ProjectTreeView>().Single().Select(package);
-                                dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                                if (!(dialog is SelectPackageDialog))
+                                    dialog.DialogResult = DialogResult.Yes;
+                                else if (!choosePackage)
+                                    dialog.DialogResult = DialogResult.Cancel;
+                                else
+                                {
+                                    dialog.Controls.OfType<ProjectTreeView>().Single().Select(package);
+                                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                                }
                             }
                         };
                         timer.Start();
+                        // Closing with Yes to saving, then no package chosen, keeps the screen open.
+                        var root = content.Controls.OfType<HostControl>().Single().DesignerHost.RootComponent;
+                        TypeDescriptor.GetProperties(root)["BackColor"].SetValue(root, Color.Teal);
+                        content.Close();
+                        Assert.False(content.IsDisposed);
+                        choosePackage = true;
                         content.Save();
                         content.Close(true);
                     }

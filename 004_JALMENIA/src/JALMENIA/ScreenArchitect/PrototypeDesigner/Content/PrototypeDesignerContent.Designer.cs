@@ -269,6 +269,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
                 {
                     case DialogResult.Yes:
                         Save();
+                        e.Cancel = _hostControl.HostSurface.RequiresSave;
                         break;
                     case DialogResult.Cancel:
                         e.Cancel = true;
@@ -290,6 +291,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
 			{
 				components.Dispose();
 			}
+			Screen.Renamed -= Screen_Renamed;
 			base.Dispose(disposing);
 		}
 
