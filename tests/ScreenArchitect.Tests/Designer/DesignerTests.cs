@@ -70,6 +70,11 @@ namespace ScreenArchitect.Tests.Designer
                     Assert.Equal("Designed", root.Name);
                     Assert.False(host.HostSurface.RequiresSave);
 
+                    // Moving controls between containers is reported without old and new values.
+                    var changes = (IComponentChangeService)host.DesignerHost.GetService(typeof(IComponentChangeService));
+                    changes.OnComponentChanged(root, TypeDescriptor.GetProperties(root)["Controls"], null, null);
+                    Assert.True(host.HostSurface.RequiresSave);
+
                     TypeDescriptor.GetProperties(root)["BackColor"].SetValue(root, Color.Teal);
                     Assert.True(host.HostSurface.RequiresSave);
                     Assert.EndsWith("*", content.Text);

@@ -241,8 +241,9 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 
 		private void ChangeService_OnComponentChanged(object sender, ComponentChangedEventArgs ce)
 		{
-			// A property set to its existing value does not mark the screen unsaved.
-			if (!Equals(ce.OldValue, ce.NewValue))
+			// A property set to its existing value does not mark the screen unsaved; a change
+			// reported without old and new values always does.
+			if ((ce.OldValue == null && ce.NewValue == null) || !Equals(ce.OldValue, ce.NewValue))
 			{
 				SetDirtyAndUnsaved(true, true);
 			}
