@@ -68,6 +68,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
                 }
                 catch (Exception)
                 {
+                    control.Dispose();
                     throw;
                 }
 
@@ -111,6 +112,8 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
                     {
                         hostControl.Controls.Remove(control);
                     }
+
+                    control.Dispose();
                 }
             }
             catch (Exception ex)
