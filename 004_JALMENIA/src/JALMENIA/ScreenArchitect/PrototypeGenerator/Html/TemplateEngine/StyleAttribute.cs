@@ -94,7 +94,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeGenerator.Html.TemplateEngine
 
         public StyleAttribute FontSizeAttr(float sizeInPoints)
         {
-            return Attr("font-size", String.Format("{0}pt", sizeInPoints));
+            return Attr("font-size", String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}pt", sizeInPoints));
         }
 
         public StyleAttribute FontWeightAttr(bool bold)
