@@ -100,10 +100,10 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
 
             foreach (Guid identifier in identifiers)
             {
-                // This lookup and the one in ProcessUpdates run without the reader lock.
-                if (_nodesByIdentifier.ContainsKey(identifier))
+                // This lookup and the one in ProcessUpdates take the reader lock.
+                AbstractNode node;
+                if (TryGetCachedNode(identifier, out node))
                 {
-                    AbstractNode node = _nodesByIdentifier[identifier];
                     ProcessRemoval(node);
                     removed.Add(node);
                 }
@@ -128,9 +128,9 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
 
             foreach (AbstractNode updatedNode in nodes)
             {
-                if (_nodesByIdentifier.ContainsKey(updatedNode.Guid))
+                AbstractNode existingNode;
+                if (TryGetCachedNode(updatedNode.Guid, out existingNode))
                 {
-                    AbstractNode existingNode = _nodesByIdentifier[updatedNode.Guid];
                     if (existingNode.ParentGuid != updatedNode.ParentGuid)
                     {
                         ProcessRemoval(existingNode);
@@ -333,7 +333,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
 
         private IEnumerable<AbstractNode> FindChildren(AbstractNode parentNode, bool fromSource)
         {
-            // Returns the live cached list, not a copy. Callers enumerate it after the lock has
+            // Returns a copy of the cached list, since callers enumerate it after the lock has
             // been released.
             _rwLock.AcquireReaderLock(-1);
             try
@@ -381,7 +381,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
                         _rwLock.DowngradeFromWriterLock(ref lockCookie);
                     }
                 }
-                return _childrenByParentIdentifier[parentNode.Guid];
+                return new List<AbstractNode>(_childrenByParentIdentifier[parentNode.Guid]);
             }
             finally
             {
@@ -414,15 +414,15 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
                 {
                     _topLevelNodes.Remove(node);
                 }
-                // Detaches the node from its parent's list. Its own child list is dropped below,
-                // but its descendants stay in _nodesByIdentifier.
+                // Detaches the node from its parent's list. Its own child list and its cached
+                // descendants are dropped below.
                 if (node.HasParent && _childrenByParentIdentifier.ContainsKey(node.ParentGuid))
                 {
                     _childrenByParentIdentifier[node.ParentGuid].Remove(node);
                 }
                 if (_childrenByParentIdentifier.ContainsKey(node.Guid))
                 {
-                    _childrenByParentIdentifier.Remove(node.Guid);
+                    RemoveNodeAndChildren(node);
                 }
             }
             finally
@@ -452,6 +452,19 @@ namespace JALMENIA.ScreenArchitect.PrototypeModel.Nodes
             finally
             {
                 _rwLock.ReleaseWriterLock();
+            }
+        }
+
+        private bool TryGetCachedNode(Guid identifier, out AbstractNode node)
+        {
+            _rwLock.AcquireReaderLock(-1);
+            try
+            {
+                return _nodesByIdentifier.TryGetValue(identifier, out node);
+            }
+            finally
+            {
+                _rwLock.ReleaseReaderLock();
             }
         }
 
