@@ -84,6 +84,9 @@ namespace JALMENIA.ScreenArchitect.StandardControls {
             if (image != null) {
                 graphics.DrawImage(image, r);
             }
+            if (image != null && image != _image) {
+                image.Dispose();
+            }
             
             base.OnPaint(e);
         }
@@ -109,6 +112,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls {
                 int y = (size.Height - magnifier.Height)/2;
                 graphics.DrawImage
                 (magnifier, x, y, magnifier.Width, magnifier.Height);
+                magnifier.Dispose();
             }
             return image;
         }
