@@ -78,6 +78,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls
 					typeof(IHtmlRenderer),
 					typeof(IToolboxRegister),
 					typeof(FileNameGenerator),
+					typeof(IElementRepository),
 				};
 
 			// Stops at the first missing service and logs only that one.
@@ -183,7 +184,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls
 		private void RegisterElementToControlContributors(IWindsorContainer container)
 		{
 			var converter = container.Resolve<IElementToControlConverter>();
-			// IElementRepository is resolved but is not in the CanInstall dependency list.
+			// IElementRepository is resolved here and is in the CanInstall dependency list.
 			var repository = container.Resolve<IElementRepository>();
 
 			converter.RegisterContributor(new ElementToTabControlContributor());
