@@ -16,7 +16,7 @@ namespace ScreenArchitect.Actions
       public const string ActionName = "Logging.SaveLogFilesToZipFile";
 
       public SaveLogFilesToZipFileAction()
-         : base(ActionName, "E&xit", ActionStatus.Enabled)
+         : base(ActionName, "&Save Log Files to Zip File...", ActionStatus.Enabled)
       {
       }
 
