@@ -79,6 +79,7 @@ namespace ScreenArchitect.Controls.Standard.Models.Tree
         public void ReadXml(XmlReader reader)
         {
             TypeConverter tc = TypeDescriptor.GetConverter(typeof (Size));
+            int depth = reader.Depth;
             reader.ReadToFollowing("IconCollection");
             // The Size attribute is parsed with the Size type converter, the same one WriteXml
             // uses to write it.
@@ -86,28 +87,36 @@ namespace ScreenArchitect.Controls.Standard.Models.Tree
             // Existing entries are dropped without being disposed before the read entries replace
             // them.
             Images.Clear();
-            while (reader.ReadToFollowing("Image"))
+            using (XmlReader subtree = reader.ReadSubtree())
             {
-                ImageEntry entry = new ImageEntry { Name = reader["Name"] };
-                // An Image with no Bitmap child is still added, with no image set.
-                if (reader.ReadToFollowing("Bitmap"))
+                while (subtree.ReadToFollowing("Image"))
                 {
-                    // The Size attribute gives the decoded byte count, so the buffer is sized
-                    // before the BinHex content is read into it.
-                    int size = Convert.ToInt32(reader["Size"]);
-                    byte[] bytes = new byte[size];
-                    reader.ReadElementContentAsBinHex(bytes, 0, size);
-                    // The stream is disposed once SetImage has run, while the image made from it
-                    // stays in use.
-                    using (MemoryStream stream = new MemoryStream(bytes))
+                    ImageEntry entry = new ImageEntry { Name = subtree["Name"] };
+                    // An Image with no Bitmap child is still added, with no image set.
+                    if (subtree.ReadToFollowing("Bitmap"))
                     {
-                        Image i = Image.FromStream(stream);
-                        entry.SetImage(i);
+                        // The Size attribute gives the decoded byte count, so the buffer is sized
+                        // before the BinHex content is read into it.
+                        int size = Convert.ToInt32(subtree["Size"]);
+                        byte[] bytes = new byte[size];
+                        subtree.ReadElementContentAsBinHex(bytes, 0, size);
+                        // The decoded image is copied, so the stored image does not depend on the
+                        // stream, which is disposed once SetImage has run.
+                        using (MemoryStream stream = new MemoryStream(bytes))
+                        using (Image decoded = Image.FromStream(stream))
+                        {
+                            Image i = new Bitmap(decoded);
+                            entry.SetImage(i);
+                        }
                     }
-                }
-                Images.Add(entry);
+                    Images.Add(entry);
 
+                }
             }
+            reader.Read();
+            while (reader.Depth > depth && reader.Read()) { }
+            if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+                reader.Read();
         }
 
         /// <summary>
