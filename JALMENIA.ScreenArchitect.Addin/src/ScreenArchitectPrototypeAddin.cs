@@ -26,7 +26,7 @@ namespace JALMENIA.ScreenArchitect.Addin
         private MenuItem _aboutMenu;
         private MenuItem _designScreenMenu;
         private MenuItem _diagramMenu;
-        private MenuItem _launchScreenArchitectMenuName;
+        private MenuItem _launchScreenArchitectMenu;
         private MenuItem _mainMenu;
         private System.Threading.Thread _messageLoop;
         private MenuItem _newScreenMenu;
@@ -75,7 +75,7 @@ namespace JALMENIA.ScreenArchitect.Addin
         private void InitializeHandlers()
         {
             base.ElementClicked += ScreenArchitectPrototypeAddin_ElementClicked;
-            base.ProjectClosing += ScrenArchitectPrototypeAddin_ProjectClosing;
+            base.ProjectClosing += ScreenArchitectPrototypeAddin_ProjectClosing;
             base.ProjectOpened += ScreenArchitectPrototypeAddin_ProjectOpened;
         }
 
@@ -144,7 +144,7 @@ namespace JALMENIA.ScreenArchitect.Addin
             return true;
         }
 
-        private void ScrenArchitectPrototypeAddin_ProjectClosing(object sender, CancelEventArgs e)
+        private void ScreenArchitectPrototypeAddin_ProjectClosing(object sender, CancelEventArgs e)
         {
             if (Commons.IoC.IsInitialized)
             {
@@ -233,7 +233,7 @@ namespace JALMENIA.ScreenArchitect.Addin
 
         private void ScreenArchitectPrototypeAddin_ToggleProjectState(object sender, EventArgs e)
         {
-            _launchScreenArchitectMenuName.IsEnabled = IsProjectOpen;
+            _launchScreenArchitectMenu.IsEnabled = IsProjectOpen;
         }
 
         private void InitializeTreeViewMenu()
@@ -357,22 +357,22 @@ namespace JALMENIA.ScreenArchitect.Addin
         {
             _mainMenu = base.MainMenu.Add(MainMenuName);
             _aboutMenu = _mainMenu.Add(AboutMenuName);
-            _launchScreenArchitectMenuName = _mainMenu.Add(LaunchScreenArchitectMenuName);
+            _launchScreenArchitectMenu = _mainMenu.Add(LaunchScreenArchitectMenuName);
 
             _aboutMenu.Clicked += AboutMenu_Clicked;
             // Set here as a starting state. The project open/close handlers and PreparingState
             // keep it in step afterwards.
-            _launchScreenArchitectMenuName.IsEnabled = IsProjectOpen;
-            _launchScreenArchitectMenuName.Clicked += WrapHandler<MenuItemEventArgs>(LaunchScreenArchitectMenuName_Clicked);
-            _launchScreenArchitectMenuName.PreparingState += LaunchScreenArchitectMenuName_PreparingState;
+            _launchScreenArchitectMenu.IsEnabled = IsProjectOpen;
+            _launchScreenArchitectMenu.Clicked += WrapHandler<MenuItemEventArgs>(LaunchScreenArchitectMenu_Clicked);
+            _launchScreenArchitectMenu.PreparingState += LaunchScreenArchitectMenu_PreparingState;
         }
 
-        private void LaunchScreenArchitectMenuName_PreparingState(object sender, MenuItemEventArgs e)
+        private void LaunchScreenArchitectMenu_PreparingState(object sender, MenuItemEventArgs e)
         {
-            _launchScreenArchitectMenuName.IsEnabled = IsProjectOpen;
+            _launchScreenArchitectMenu.IsEnabled = IsProjectOpen;
         }
 
-        private void LaunchScreenArchitectMenuName_Clicked(object sender, MenuItemEventArgs e)
+        private void LaunchScreenArchitectMenu_Clicked(object sender, MenuItemEventArgs e)
         {
             // The click only has to start or show the designer, so the using block is empty.
             using (ShowFormAndKeepVisible())

@@ -23,12 +23,12 @@ namespace JALMENIA.ScreenArchitect.Addin
         /// </summary>
         private static IWindsorContainer CreateContainer(AbstractHostingAddinDecorator host)
         {
-            var gold = (ScreenArchitectPrototypeHost)host;
-            if (gold._bootStrapper == null)
+            var prototypeHost = (ScreenArchitectPrototypeHost)host;
+            if (prototypeHost._bootStrapper == null)
             {
-                gold._bootStrapper = new BootStrapper(EnterpriseArchitect.Core.AddinEnvironment.Integrated);
+                prototypeHost._bootStrapper = new BootStrapper(EnterpriseArchitect.Core.AddinEnvironment.Integrated);
             }
-            return gold._bootStrapper.Container;
+            return prototypeHost._bootStrapper.Container;
         }
     }
 }

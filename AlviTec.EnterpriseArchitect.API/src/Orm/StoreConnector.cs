@@ -180,10 +180,10 @@ namespace AlviTec.EnterpriseArchitect.API.Orm
       }
       catch (Exception e)
       {
-        Exception ee;
-        if (FriendlyExceptionFormatter.MakeExceptionFriendly(e, out ee))
+        Exception friendlyException;
+        if (FriendlyExceptionFormatter.MakeExceptionFriendly(e, out friendlyException))
         {
-          throw ee;
+          throw friendlyException;
         }
 
         throw;

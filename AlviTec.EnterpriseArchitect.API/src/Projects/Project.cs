@@ -313,21 +313,21 @@ namespace AlviTec.EnterpriseArchitect.API.Projects {
             Transactional(() => {
                 // Reads three sources: the RequirementType names, stereotypes of Requirement
                 // elements, and Requirement.Type values.
-                var statusTypeNames = RequirementTypes.Select(s => s.Name).ToList();
+                var requirementTypeNames = RequirementTypes.Select(s => s.Name).ToList();
 
                 // Requirement types are also held as the stereotype of requirement elements.
                 var elementReqTypes = Elements.Where(e => (e.Stereotype != null) && (e.Type == "Requirement")).Select(e => e.Stereotype).Distinct().ToList();
 
                 // Requirements has the Type property, so need to combine all the requirement types
-                var requirementTypeStatus = Session.CreateCriteria<Requirement>()
+                var requirementTypeValues = Session.CreateCriteria<Requirement>()
                     .Add(Restrictions.IsNotNull("Type"))
                     .SetProjection(Projections.Distinct(Projections.Property("Type"))).List<String>();
 
 
                 // Same merge as status names: empty values dropped, distinct, sorted.
-                requirementTypes = statusTypeNames
+                requirementTypes = requirementTypeNames
                     .Concat(elementReqTypes)
-                    .Concat(requirementTypeStatus)
+                    .Concat(requirementTypeValues)
                     .Where(val => (!string.IsNullOrEmpty(val)))
                     .Distinct()
                     .OrderBy(key => key).ToList();
@@ -376,15 +376,15 @@ namespace AlviTec.EnterpriseArchitect.API.Projects {
                 var difficultyList = GetHighLowMediumList();
 
                 // Requirements has the Difficulty property, and elements may also contain the Difficulty, so need to combine all the names
-                var requirementPriorities = Session.CreateCriteria<Requirement>()
+                var requirementDifficulties = Session.CreateCriteria<Requirement>()
                     .Add(Restrictions.IsNotNull("Difficulty"))
                     .SetProjection(Projections.Distinct(Projections.Property("Difficulty"))).List<String>();
                 // On Requirement elements PrivateData3 is read as the difficulty.
-                var elementPriorities = Elements.Where(e => (e.PrivateData3 != null) && (e.Type == "Requirement")).Select(e => e.PrivateData3).ToList().Distinct();
+                var elementDifficulties = Elements.Where(e => (e.PrivateData3 != null) && (e.Type == "Requirement")).Select(e => e.PrivateData3).ToList().Distinct();
 
                 difficultyNames = difficultyList
-                    .Concat(requirementPriorities)
-                    .Concat(elementPriorities)
+                    .Concat(requirementDifficulties)
+                    .Concat(elementDifficulties)
                     .Where(val => (!string.IsNullOrEmpty(val)))
                     .Distinct()
                     .OrderBy(key => key).ToList();

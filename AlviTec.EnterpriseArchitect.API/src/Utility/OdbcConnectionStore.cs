@@ -19,7 +19,7 @@ namespace AlviTec.EnterpriseArchitect.API.Utility
             {
                 // An alternate value name is tried only when the first is absent. Each cast
                 // expects a string value, so any other registry type throws InvalidCastException.
-                var c = new OdbcConnectionDetails
+                return new OdbcConnectionDetails
                         {
                             DatabaseName = (string) key.GetValue("DATABASE"),
                             Driver = (string) key.GetValue("Driver"),
@@ -28,7 +28,6 @@ namespace AlviTec.EnterpriseArchitect.API.Utility
                             Server = (string) key.GetValue("SERVER") ?? (string) key.GetValue("Servername"),
                             UserName = (string) key.GetValue("UID") ?? (string) key.GetValue("Username")
                         };
-                return c;
             }
             // The DSN exists in neither hive.
             return null;

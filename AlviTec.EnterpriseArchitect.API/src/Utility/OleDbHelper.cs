@@ -70,8 +70,7 @@ namespace AlviTec.EnterpriseArchitect.API.Utility
             {
                 // The constructor only parses the string and opens nothing, so a wrong password
                 // shows up later on Open.
-                OleDbConnection connection = new OleDbConnection(connectionString);
-                return connection;
+                return new OleDbConnection(connectionString);
             }
             catch (Exception ex)
             {
@@ -100,9 +99,9 @@ namespace AlviTec.EnterpriseArchitect.API.Utility
         /// </summary>
         public static void AddParameter(OleDbCommand command, string parameterName, OleDbType dbType, int size, object value)
         {
-            OleDbParameter categoryId = new OleDbParameter(parameterName, dbType, size);
-            categoryId.Value = value;
-            command.Parameters.Add(categoryId);
+            OleDbParameter parameter = new OleDbParameter(parameterName, dbType, size);
+            parameter.Value = value;
+            command.Parameters.Add(parameter);
         }
 
         public static void AddParameter(OleDbCommand command, string parameterName, int value)
