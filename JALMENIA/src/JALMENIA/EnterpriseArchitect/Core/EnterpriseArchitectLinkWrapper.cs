@@ -8,15 +8,8 @@ using JALMENIA.Commons;
 namespace JALMENIA.EnterpriseArchitect.Core
 {
     /// <summary>
-    /// <para>
-    /// This is the first deliverable step in moving towards fully decoupling the Enterprise 
-    /// Architect APIs from my plugin. This class wraps the IAddInApplication which abstracts
-    /// current management of the EA instance and provides an object oriented method for actioning
-    /// any events that we need.
-    /// </para>
-    /// <para>
-    /// https://sparxsystems.com.au/bug_tracker/view.php?id=493
-    /// </para>
+    /// This class wraps the IAddInApplication which abstracts current management of the EA
+    /// instance and provides an object oriented method for actioning any events that we need.
     /// </summary>
     public class EnterpriseArchitectLinkWrapper : IEnterpriseArchitectLink, IDisposable
     {

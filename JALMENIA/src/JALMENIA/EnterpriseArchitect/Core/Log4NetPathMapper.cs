@@ -19,12 +19,12 @@ namespace JALMENIA.EnterpriseArchitect.Core
             XmlNodeList allFileAppendersToUpdate = doc.SelectNodes("//file");
             foreach (XmlNode node in allFileAppendersToUpdate)
             {
-                XmlAttribute e = node.Attributes["value"];
-                if (e != null)
+                XmlAttribute valueAttribute = node.Attributes["value"];
+                if (valueAttribute != null)
                 {
-                    if (!String.IsNullOrEmpty(e.Value) && !String.IsNullOrEmpty(e.Value) && !Path.IsPathRooted(e.Value))
+                    if (!String.IsNullOrEmpty(valueAttribute.Value) && !String.IsNullOrEmpty(valueAttribute.Value) && !Path.IsPathRooted(valueAttribute.Value))
                     {
-                        e.Value = Path.Combine(parentPath, e.Value);
+                        valueAttribute.Value = Path.Combine(parentPath, valueAttribute.Value);
                     }
                 }
             }

@@ -308,16 +308,16 @@ namespace JALMENIA.EnterpriseArchitect.Core
 		{
 			get
 			{
-				bool basTakenByDisposeMethod;
+				bool disposed;
 
 				// Must syncrhonize just to get the value from memory, otherwise can
 				// get a caching issue.
 				//
 				lock (_disposalLock)
 				{
-					basTakenByDisposeMethod = _disposed;
+					disposed = _disposed;
 				}
-				return basTakenByDisposeMethod;
+				return disposed;
 			}
 		}
 		#endregion

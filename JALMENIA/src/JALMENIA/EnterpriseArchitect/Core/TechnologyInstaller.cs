@@ -87,9 +87,7 @@ namespace JALMENIA.EnterpriseArchitect.Core
 			get
 			{
 				EA.Repository repo = _link.Repository;
-				string version;
-				version = repo.GetTechnologyVersion(Name);
-				return version;
+				return repo.GetTechnologyVersion(Name);
 			}
 		}
 
