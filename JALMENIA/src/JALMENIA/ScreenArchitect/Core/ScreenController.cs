@@ -355,8 +355,8 @@ namespace JALMENIA.ScreenArchitect.Core {
                 hc.HostSurface.SetSaved();
                 // Runs again on every resize, since resizing can move the root control away from
                 // (15, 15) or change its anchor.
-                FixTicket167(hc.HostSurface);
-                content.SizeChanged += (a, b) => FixTicket167(hc.HostSurface);
+                ResetRootControlLocationAndAnchor(hc.HostSurface);
+                content.SizeChanged += (a, b) => ResetRootControlLocationAndAnchor(hc.HostSurface);
 
             } catch (Exception e) {
                 // Failures are logged rather than thrown, because this runs inside a UI-thread
@@ -365,10 +365,10 @@ namespace JALMENIA.ScreenArchitect.Core {
             }
         }
         
-        private static void FixTicket167(HostSurface hostSurface) {
+        private static void ResetRootControlLocationAndAnchor(HostSurface hostSurface) {
             var designer = (System.Windows.Forms.Control)((System.ComponentModel.Design.IDesignerHost)hostSurface.GetService(typeof(System.ComponentModel.Design.IDesignerHost))).RootComponent;
-            if (designer.Location.X != 15
-                || designer.Location.Y != 15
+            if (designer.Location.X != DesignerDefaults.ScreenOffsetLeft
+                || designer.Location.Y != DesignerDefaults.ScreenOffsetTop
                 || designer.Anchor != (AnchorStyles.Top | AnchorStyles.Left)) {
                 // This holds true when the surface had no pending changes. In that case the
                 // surface is marked saved again after the correction, so the correction alone does
@@ -378,8 +378,8 @@ namespace JALMENIA.ScreenArchitect.Core {
                 // Set through property descriptors so the designer registers the change like an
                 // edit.
                 propertyDescriptorCollection["Anchor"].SetValue(designer, AnchorStyles.Top | AnchorStyles.Left);
-                propertyDescriptorCollection["Top"].SetValue(designer, 15);
-                propertyDescriptorCollection["Left"].SetValue(designer, 15);
+                propertyDescriptorCollection["Top"].SetValue(designer, DesignerDefaults.ScreenOffsetTop);
+                propertyDescriptorCollection["Left"].SetValue(designer, DesignerDefaults.ScreenOffsetLeft);
                 if (initialDirty) {
                     hostSurface.SetSaved();
                 }

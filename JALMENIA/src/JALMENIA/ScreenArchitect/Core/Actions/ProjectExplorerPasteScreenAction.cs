@@ -75,7 +75,7 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
                 // Store and repository are resolved from the kernel at invoke time rather than
                 // injected.
                 var packageStore = _kernel.Resolve<PackageStore>();
-                var modelReposiotry = _kernel.Resolve<IModelRepository<Screen>>();
+                var modelRepository = _kernel.Resolve<IModelRepository<Screen>>();
 
                 object data = Clipboard.GetData("ScreenReference");
                 // Anything on the clipboard other than a Guid under this format is ignored.
@@ -83,7 +83,7 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
                 {
                     Package targetPackage = packageStore.GetPackage(_projectExplorer.SelectedPackage.Id);
                     var screenReference = (Guid)data;
-                    Screen original = modelReposiotry.Get(screenReference);
+                    Screen original = modelRepository.Get(screenReference);
                     Package originalPackage = original.Package;
                     var copy = (Screen)original.Clone();
                     // The clone gets new ids for itself and every nested control, so saving it
@@ -100,11 +100,11 @@ namespace JALMENIA.ScreenArchitect.Core.Actions
                         copy.Name = "Copy of " + (copy.Name ?? "screen");
                     }
 
-                    modelReposiotry.Save(copy);
+                    modelRepository.Save(copy);
 
                     // The screen is reloaded after saving so the explorer selects the stored
                     // version.
-                    Screen saved = modelReposiotry.Get(copy.Id);
+                    Screen saved = modelRepository.Get(copy.Id);
                     _projectExplorer.SelectScreen(saved);
 
                     // Waits for pending preview work before generating the preview for the new

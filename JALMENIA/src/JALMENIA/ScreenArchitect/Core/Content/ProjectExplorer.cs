@@ -338,7 +338,7 @@ namespace JALMENIA.ScreenArchitect.Core.Content
 
         private void Link_ProjectOpened(object sender, EventArgs e)
         {
-            //In case this is not executing on recently created thread, required to marshal to UI thread (bugfix)
+            //In case this is not executing on recently created thread, required to marshal to UI thread
             if (InvokeRequired)
                 Invoke(new Proc(Populate));
             else

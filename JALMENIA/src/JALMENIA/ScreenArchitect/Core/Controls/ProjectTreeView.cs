@@ -461,9 +461,9 @@ namespace JALMENIA.ScreenArchitect.Core.Controls
 
             while(packageStack.Count > 0)
             {
-                var package2 = packageStack.Pop();
+                var currentPackage = packageStack.Pop();
 
-                foundNode = FindTreeNode(currentNodes, package2);
+                foundNode = FindTreeNode(currentNodes, currentPackage);
                 if(foundNode == null) return;    // Exit early...
                 ExpandNode(foundNode);
                 currentNodes = foundNode.Nodes;
