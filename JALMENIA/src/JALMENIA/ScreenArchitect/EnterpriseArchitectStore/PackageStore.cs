@@ -165,8 +165,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore
             package.InternalKey = new Guid(eaPackage.PackageGUID);
             package.SortOrder = eaPackage.TreePos;
 
-            var eaPackageId = eaPackage.PackageID;
-            package.PackageId = eaPackageId;
+            package.PackageId = eaPackage.PackageID;
 
             // A root or a known parent is set directly; otherwise the parent is loaded lazily by
             // ID when first read.

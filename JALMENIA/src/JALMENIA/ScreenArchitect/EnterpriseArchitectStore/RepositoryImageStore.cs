@@ -94,8 +94,7 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore
             // Decoding is put off until the Image is first read, so listing images does not decode
             // them all.
             var lazyImage = new LazyLoader<System.Drawing.Image>(() => System.Drawing.Image.FromStream(new MemoryStream(image.Contents)));
-            var result = new ProjectImage(image.Id, image.Name, image.Type, lazyImage);
-            return result;
+            return new ProjectImage(image.Id, image.Name, image.Type, lazyImage);
         }
 
         private void UpdateImage(ProjectImage projectImage, byte[] imageContents)

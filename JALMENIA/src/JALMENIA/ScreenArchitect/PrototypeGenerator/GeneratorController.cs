@@ -66,9 +66,9 @@ namespace JALMENIA.ScreenArchitect.PrototypeGenerator
       {
 			var options = new List<AbstractGeneratorOption>();
 
-			var nodes = _container.Resolve<INodeRepository>();
+			var nodeRepository = _container.Resolve<INodeRepository>();
 
-			options.Add(new ScreensSelectionOption(nodes, selectedScreens));
+			options.Add(new ScreensSelectionOption(nodeRepository, selectedScreens));
 	      generator.ContributeOptions(options);
 
 	      var dialog = new GeneratorOptions(options);

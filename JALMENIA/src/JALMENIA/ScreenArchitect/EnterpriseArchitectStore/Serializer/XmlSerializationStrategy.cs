@@ -93,14 +93,14 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.Serializer
             // This function worked for me in the .NET v2 runtime.
             // Just beware that most other solutions seem to work SOME of the time, but then break when you change your .Net version
             // or the data contract you are working with.
-            var root2 = new XmlRootAttribute {Namespace = string.Empty, ElementName = root};
+            var rootAttribute = new XmlRootAttribute {Namespace = string.Empty, ElementName = root};
             // The root element is named after the root argument and has an empty namespace, so
             // stored text starts with that element name and no namespace.
-            var serializer = new XmlSerializer(type, root2);
+            var serializer = new XmlSerializer(type, rootAttribute);
             // The namespaces object built here is never passed to the serializer, so it has no
             // effect on the output.
-            var res = new XmlSerializerNamespaces();
-            res.Add("", "");
+            var namespaces = new XmlSerializerNamespaces();
+            namespaces.Add("", "");
             return serializer;
         }
 
