@@ -92,7 +92,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
                 Control winView = _hostSurface.View as Control;
                 winView.Parent = this;
                 winView.Dock = DockStyle.Fill;
-                winView.Padding = new Padding(15, 15, 0, 0);
+                winView.Padding = new Padding(DesignerDefaults.ScreenOffsetLeft, DesignerDefaults.ScreenOffsetTop, 0, 0);
                 winView.Visible = true;
                 winView.BackColor = Color.White;
 
@@ -125,7 +125,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
             // serialization see the rename as one change with old and new values.
             changeService.OnComponentChanging(control, nameProperty);
 
-            Action resize = () =>
+            Action rename = () =>
             {
                 nameProperty.SetValue(control, newName);
                 control.Name = newName;
@@ -135,9 +135,9 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
             // Marshals the rename onto the root control's UI thread when called from another
             // thread.
             if (control.InvokeRequired)
-                control.Invoke(resize);
+                control.Invoke(rename);
             else
-                resize();
+                rename();
         }
         
         private void UpdatePropertyGridForScreen()

@@ -208,8 +208,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Content
 
         private LoadedScreen ToScreen()
         {
-            var loadedScreen = _hostControl.HostSurface.ToScreen();
-            return loadedScreen;
+            return _hostControl.HostSurface.ToScreen();
         }
 
         private void WriteOutput(string output, params object[] args)

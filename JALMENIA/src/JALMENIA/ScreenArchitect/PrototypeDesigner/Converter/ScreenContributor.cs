@@ -35,11 +35,11 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Converter
 
             // This assumes the designer screen was itself created from a Screen model, which
             // stored it under StateKey; a screen with no stored model fails here.
-            var prototypeScreen = (Screen) sourceScreen.State[StateKey];
+            var storedScreen = (Screen) sourceScreen.State[StateKey];
             // Package and InternalKey are not shown on the designer surface, so they are copied
             // from the stored model instead of from the component.
-            destinationScreen.Package = prototypeScreen.Package;
-            destinationScreen.InternalKey = prototypeScreen.InternalKey;
+            destinationScreen.Package = storedScreen.Package;
+            destinationScreen.InternalKey = storedScreen.InternalKey;
         }
 
         /// <inheritdoc/>

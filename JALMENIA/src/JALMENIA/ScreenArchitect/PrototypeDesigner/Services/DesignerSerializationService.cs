@@ -141,13 +141,13 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Services
             // component itself.
             foreach (IComponent aComponent in host.Container.Components)
             {
-                var refx = aComponent as IArtifactReference;
-                if (refx != null)
+                var otherArtifactRef = aComponent as IArtifactReference;
+                if (otherArtifactRef != null)
                 {
-                    if (!ReferenceEquals(refx, artifactRef))
+                    if (!ReferenceEquals(otherArtifactRef, artifactRef))
                     {
                         // compare with this component            
-                        if (artifactRef.ArtifactId == refx.ArtifactId)
+                        if (artifactRef.ArtifactId == otherArtifactRef.ArtifactId)
                         {
                             return false;
                         }

@@ -30,10 +30,10 @@ namespace JALMENIA.ScreenArchitect.ShapeControls.ControlBuilder
 			destinationBoxShape.TextPadding = sourceElement.ReadPaddingTaggedValue("TextPadding", new Padding(2));
 			destinationBoxShape.TextColor = sourceElement.ReadColorTaggedValue("TextColor", Fonts.DefaultBoxTextColor);
 			destinationBoxShape.TextAlign = sourceElement.ReadTaggedValue("TextAlign", ContentAlignment.MiddleCenter);
-			destinationBoxShape.Font = (Font)sourceElement.ReadFontTaggedValue("Font", Fonts.DefaultBoxShapeFont);
+			destinationBoxShape.Font = sourceElement.ReadFontTaggedValue("Font", Fonts.DefaultBoxShapeFont);
 
 			// we read the font a second time here as its known that it will be disposed in GraphicsInvalidate operations
-			destinationBoxShape.Font = (Font)sourceElement.ReadFontTaggedValue("Font", Fonts.DefaultBoxShapeFont);
+			destinationBoxShape.Font = sourceElement.ReadFontTaggedValue("Font", Fonts.DefaultBoxShapeFont);
 		}
 
 		public override bool CanActivate(Element element)

@@ -41,31 +41,31 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design
 				// children of an inherited owner.
 				foreach (object current in valuesToSerialize)
 				{
-					bool inherited = !(current is IComponent);
-					if (!inherited)
+					bool shouldSerialize = !(current is IComponent);
+					if (!shouldSerialize)
 					{
 						InheritanceAttribute attrib = (InheritanceAttribute)TypeDescriptor.GetAttributes(current)[typeof(InheritanceAttribute)];
 						if (attrib != null)
 						{
 							if (attrib.InheritanceLevel == InheritanceLevel.InheritedReadOnly)
 							{
-								inherited = false;
+								shouldSerialize = false;
 							}
 							else if (attrib.InheritanceLevel == InheritanceLevel.Inherited && isInherited != false)
 							{
-								inherited = false;
+								shouldSerialize = false;
 							}
 							else
 							{
-								inherited = true;
+								shouldSerialize = true;
 							}
 						}
 						else
 						{
-							inherited = true;
+							shouldSerialize = true;
 						}
 					}
-					if (inherited)
+					if (shouldSerialize)
 					{
 						CodeMethodInvokeExpression em = new CodeMethodInvokeExpression();
 						em.Method = method;

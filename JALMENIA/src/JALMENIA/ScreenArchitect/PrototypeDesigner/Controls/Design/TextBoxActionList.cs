@@ -22,10 +22,9 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design {
         #endregion
 
         public override DesignerActionItemCollection GetSortedActionItems() {
-            var actions = new DesignerActionItemCollection {
+            return new DesignerActionItemCollection {
                 new DesignerActionPropertyItem("Multiline", "Multiline", "Properties","Toggle Multi-line mode")
             };
-            return actions;
         }
     }
 }
