@@ -23,7 +23,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             BackColor = Color.Transparent;
             // Only the width is fixed, at 120; the height keeps the check box default.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
 
             // This runs last, so the adoptor receives the control with its size and colors already
             // applied.

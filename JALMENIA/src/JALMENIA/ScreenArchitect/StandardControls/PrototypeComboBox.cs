@@ -24,7 +24,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls {
             DropDownStyle = ComboBoxStyle.DropDown;
             // Only the width changes; the height stays at the default the combo box derives from
             // its font.
-            Size = new System.Drawing.Size(120, Size.Height);
+            Size = new System.Drawing.Size(ControlDefaults.Width, Size.Height);
 
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Design;
 
 namespace JALMENIA.ScreenArchitect.StandardControls{
@@ -16,7 +17,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls{
         private Guid _artifactId = Guid.NewGuid();
         public PrototypeGroupBox() {
             // Only the width is fixed, at 120; the height keeps the group box default.
-            Size = new System.Drawing.Size(120, Size.Height);
+            Size = new System.Drawing.Size(ControlDefaults.Width, Size.Height);
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }
 

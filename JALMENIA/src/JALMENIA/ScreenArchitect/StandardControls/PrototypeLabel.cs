@@ -32,7 +32,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls{
         private Guid _artifactId = Guid.NewGuid();
         public PrototypeLabel() {
             ForeColor = Fonts.DefaultLabelColor;
-            Size = new System.Drawing.Size(120, Size.Height);
+            Size = new System.Drawing.Size(ControlDefaults.Width, Size.Height);
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }
 

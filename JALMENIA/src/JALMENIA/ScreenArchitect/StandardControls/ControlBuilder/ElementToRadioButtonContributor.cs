@@ -19,13 +19,13 @@ namespace JALMENIA.ScreenArchitect.StandardControls.ControlBuilder
         public override void Contribute(Control destinationControl, Element sourceElement)
         {
             // A soft cast, so a control of another type is left unchanged.
-            var element = destinationControl as RadioButtonControl;
-            if(element == null)
+            var radioButton = destinationControl as RadioButtonControl;
+            if(radioButton == null)
             {
                 return;
             }
             // A missing value gives the bool default that ReadTaggedValue returns.
-            element.Checked = sourceElement.ReadTaggedValue<bool>("Checked");
+            radioButton.Checked = sourceElement.ReadTaggedValue<bool>("Checked");
         }
 
         public override bool CanActivate(Element sourceElement)

@@ -19,9 +19,9 @@ namespace JALMENIA.ScreenArchitect.StandardControls.ControlBuilder
         public override void Contribute(Control destinationControl, Element sourceElement)
         {
             // A direct cast, so a control of another type throws InvalidCastException.
-            var label = (TextBoxControl) destinationControl;
+            var textBox = (TextBoxControl) destinationControl;
             // A missing value gives the bool default, which is single line.
-            label.IsMultiline = sourceElement.ReadTaggedValue<bool>("IsMultiline");
+            textBox.IsMultiline = sourceElement.ReadTaggedValue<bool>("IsMultiline");
         }
 
         public override bool CanActivate(Element sourceElement)

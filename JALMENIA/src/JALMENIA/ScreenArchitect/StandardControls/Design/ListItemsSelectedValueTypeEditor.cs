@@ -49,11 +49,11 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
             list.Items.Add("");
             for (int i = 0; i < listItems.Count; i++)
             {
-                string szString = listItems[i];
-                list.Items.Add(szString);
+                string item = listItems[i];
+                list.Items.Add(item);
                 // The list index is offset by one because of the empty entry at index 0; item i of
                 // the list is shown at row i + 1.
-                list.SetSelected(i + 1, szString.Equals(currentVal));
+                list.SetSelected(i + 1, item.Equals(currentVal));
             }
 
             editorService.DropDownControl(list);

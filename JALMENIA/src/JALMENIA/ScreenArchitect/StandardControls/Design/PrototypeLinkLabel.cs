@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.PrototypeModel;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 
@@ -30,7 +31,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
             Color = Fonts.DefaultLinkLabelColor;
 
             // Width 120; the default height is kept.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
 
         }
 

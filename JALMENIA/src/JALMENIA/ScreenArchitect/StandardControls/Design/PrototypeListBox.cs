@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.Commons.Controls;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 
 namespace JALMENIA.ScreenArchitect.StandardControls.Design
@@ -21,7 +22,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
         {
             SetDrawMode();
             
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }
 

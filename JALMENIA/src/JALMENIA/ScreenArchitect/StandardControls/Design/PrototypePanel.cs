@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 
 namespace JALMENIA.ScreenArchitect.StandardControls.Design
@@ -24,7 +25,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
         {
 
             // Width 120; the default height is kept.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
             // Done last, so the panel is adopted with its final size.
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 
 namespace JALMENIA.ScreenArchitect.StandardControls.Design
@@ -23,7 +24,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             BackColor = Color.Transparent;
             // Width 120; the default height is kept.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
             // Done last, so the button is adopted with its final colour and size.
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }

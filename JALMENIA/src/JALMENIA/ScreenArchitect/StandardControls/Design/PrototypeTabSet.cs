@@ -25,7 +25,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
         public PrototypeTabSet()
         {
             // Sets the default width to 120 and keeps the current height.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
 
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
             ControlAdded += PrototypeTabSet_ControlAdded;

@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Design.Table;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 using ColumnStyle = System.Windows.Forms.ColumnStyle;
@@ -21,7 +22,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design {
         /// Starts 120 pixels wide and keeps the default height before the control is adopted.
         /// </summary>
         public PrototypeTable() {
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }
 
@@ -57,7 +58,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design {
                 tableModel.Columns.Add(StandardControls.Models.ColumnStyle.FromWinformsColumnStyle(column));
             }
             foreach (RowStyle row in RowStyles) {
-                tableModel.Rows.Add(StandardControls.Models.RowStyle.FromWinformsColumnStyle(row));
+                tableModel.Rows.Add(StandardControls.Models.RowStyle.FromWinformsRowStyle(row));
             }
             return tableModel;
         }

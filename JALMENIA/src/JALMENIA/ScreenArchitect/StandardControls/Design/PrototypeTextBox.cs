@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Models;
 namespace JALMENIA.ScreenArchitect.StandardControls.Design
 {
@@ -21,7 +22,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design
         public PrototypeTextBox()
         {
             // Sets the default width to 120 and keeps the current height.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
 
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);
         }

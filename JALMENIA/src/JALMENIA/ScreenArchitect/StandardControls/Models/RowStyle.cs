@@ -16,7 +16,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Models
 		/// <summary>
 		/// The fractional height is truncated to whole pixels, e.g. 33.7 becomes 33.
 		/// </summary>
-		public static RowStyle FromWinformsColumnStyle(System.Windows.Forms.RowStyle style)
+		public static RowStyle FromWinformsRowStyle(System.Windows.Forms.RowStyle style)
 		{
 			return new RowStyle { SizeType = style.SizeType, Height = (int)style.Height };
 		}

@@ -53,8 +53,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design.Converter
 
       public override IComponent Activate(ActivatorDelegate activator, Control control)
       {
-          PrototypeComboBox comboBox = (PrototypeComboBox)base.Activate(activator, control);
-          return comboBox;
+          return (PrototypeComboBox)base.Activate(activator, control);
       }
   }
 }

@@ -34,8 +34,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design.Converter
 
         public override IComponent Activate(ActivatorDelegate activator, Control control)
         {
-            PrototypeListBox listBox = (PrototypeListBox)base.Activate(activator, control);
-            return listBox;
+            return (PrototypeListBox)base.Activate(activator, control);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using JALMENIA.Commons;
 using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls;
+using JALMENIA.ScreenArchitect.PrototypeDesigner.Controls.Design;
 using JALMENIA.ScreenArchitect.StandardControls.Models.Grid;
 
 namespace JALMENIA.ScreenArchitect.StandardControls.Design.Grid
@@ -28,7 +29,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design.Grid
         {
             // Only the width is set here; once a model is present, RegenerateGrid replaces the
             // whole size with the model's size.
-            Size = new Size(120, Size.Height);
+            Size = new Size(ControlDefaults.Width, Size.Height);
             // The control registers with the designer through the IoC container, so a resolvable
             // IControlAdoptor must be registered before the control is built.
             IoC.Resolve<IControlAdoptor>().AdoptControl(this);

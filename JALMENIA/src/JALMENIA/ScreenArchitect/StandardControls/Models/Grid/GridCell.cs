@@ -162,8 +162,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Models.Grid
 		/// </summary>
 		public GridCell DeepClone()
 		{
-			var clone = (GridCell) MemberwiseClone();
-			return clone;
+			return (GridCell) MemberwiseClone();
 		}
 	}
 }

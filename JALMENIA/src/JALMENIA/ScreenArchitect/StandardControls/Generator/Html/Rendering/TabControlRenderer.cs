@@ -47,8 +47,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Generator.Html.Rendering
 				        if (string.IsNullOrEmpty(content))
 				            throw new System.Exception("Resource \"" + resourceName + "\" is null or empty");
 				        byte[] buffer = Encoding.UTF8.GetBytes(content);
-				        var stream = new MemoryStream(buffer);
-				        return stream;
+				        return new MemoryStream(buffer);
 			       	};
 		}
 
