@@ -26,7 +26,7 @@ namespace ScreenArchitect
 
         public IEnumerable<IDockContent> Contents
         {
-            get { return _panel.Contents.Cast<IDockContent>(); }
+            get { return _panel.Contents; }
         }
 
         /// <summary>

@@ -266,11 +266,11 @@ namespace ScreenArchitect.Store
 			};
 			// Parent is resolved lazily in its own unit of work, so walking up the package chain
 			// happens only when asked for.
-			value.SetProperty<Package>("Parent", () => GetPackage(package));
+			value.SetProperty<Package>("Parent", () => GetParentPackage(package));
 			return value;
 		}
 
-		private Package GetPackage(AlviTec.EnterpriseArchitect.API.Models.Package package)
+		private Package GetParentPackage(AlviTec.EnterpriseArchitect.API.Models.Package package)
 		{
 			using (UnitOfWork.Start())
 			{

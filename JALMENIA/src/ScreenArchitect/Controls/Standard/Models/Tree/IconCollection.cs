@@ -36,8 +36,7 @@ namespace ScreenArchitect.Controls.Standard.Models.Tree
         public ImageList ToImageListWithFirstImageWhite()
         {
             ImageList imageList = new ImageList { ImageSize = Size };
-            Image i = CreateWhiteImage();
-            imageList.Images.Add(i);
+            imageList.Images.Add(CreateWhiteImage());
             imageList.Images.AddRange(Images.Select(entry => entry.GetImage()).ToArray());
             return imageList;
         }
@@ -105,8 +104,7 @@ namespace ScreenArchitect.Controls.Standard.Models.Tree
                         using (MemoryStream stream = new MemoryStream(bytes))
                         using (Image decoded = Image.FromStream(stream))
                         {
-                            Image i = new Bitmap(decoded);
-                            entry.SetImage(i);
+                            entry.SetImage(new Bitmap(decoded));
                         }
                     }
                     Images.Add(entry);
