@@ -115,7 +115,6 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 						// Changing and Changed notifications bracket each edit so the designer
 						// records it for undo and marks the screen modified.
 						componentChangeService.OnComponentChanging(control, null);
-						Rectangle oldBounds = control.Bounds;
 
 						control.Location = Point.Add(control.Location, locationOffset);
 
@@ -123,7 +122,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner
 						Size requestedSizeOffset = AdjustForIntegralHeight(control, sizeOffset);
 						control.Size = Size.Add(control.Size, requestedSizeOffset);
 
-						componentChangeService.OnComponentChanged(control, null, oldBounds, control.Bounds);
+						componentChangeService.OnComponentChanged(control, null, null, null);
 					}
 				}
 
