@@ -84,8 +84,12 @@ namespace AlviTec.EnterpriseArchitect.API.Session
 
         public void DisposeUnitOfWork(IUnitOfWorkImplementor adapter)
         {
-            // The current session is cleared before UnitOfWork is told about the disposal.
-            _currentSession = null;
+            // The current session is cleared before UnitOfWork is told about the disposal, and only
+            // when it is this unit of work's, so a local unit of work leaves a global one's session.
+            if (_currentSession == adapter.Session)
+            {
+                _currentSession = null;
+            }
             UnitOfWork.DisposeUnitOfWork(adapter);
         }
 

@@ -45,7 +45,7 @@ namespace ScreenArchitect.Tests.Orm
         [Fact]
         public void Nested_units_of_work_share_a_session_and_each_thread_has_its_own()
         {
-            using (Store.Connect(Store.Postgres))
+            using (var connector = Store.Connect(Store.Postgres))
             {
                 using (var outer = UnitOfWork.Start())
                 {
@@ -55,6 +55,10 @@ namespace ScreenArchitect.Tests.Orm
                     }
                     Assert.True(outer.Session.IsOpen);
                     Assert.Same(outer, UnitOfWork.Current);
+
+                    // A local unit of work, as a Project creates one, leaves the global one's session current.
+                    connector.UnitOfWorkFactory.CreateLocal(null).Dispose();
+                    Assert.Same(outer.Session, connector.UnitOfWorkFactory.CurrentSession);
 
                     NHibernate.ISession otherThreadsSession = null;
                     var thread = new Thread(() =>
