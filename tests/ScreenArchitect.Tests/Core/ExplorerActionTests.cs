@@ -204,12 +204,12 @@ namespace ScreenArchitect.Tests.Core
             // opening the project to closing it, and pumps messages while it waits.
             UiThread.Run(() =>
             {
-                ProjectExplorer explorer;
                 using (var project = new OpenProject(Orm.Store.Postgres))
                 {
                     var package = project.NewPackage();
-                    project.Container.Resolve<ScreenRepository>().Save(project.NewScreen(package, "Before"));
-                    explorer = new ProjectExplorer(project.Link, project.Container.Resolve<PackageStore>(),
+                    var screen = project.NewScreen(package, "Before");
+                    project.Container.Resolve<ScreenRepository>().Save(screen);
+                    var explorer = new ProjectExplorer(project.Link, project.Container.Resolve<PackageStore>(),
                         project.Container.Resolve<ScreenRepository>(), project.Container.Resolve<INodeRepository>());
                     var tree = explorer.Controls.OfType<ProjectTreeView>().Single();
                     System.Func<string, bool> shows = name =>
@@ -229,8 +229,14 @@ namespace ScreenArchitect.Tests.Core
                         Action<ProjectExplorerRefreshPackageAction>(project).Invoke(new Dictionary<string, object> { { "PackageId", Node<PackageNode>(project, n => n.Id == package.PackageId).Guid } });
                         Assert.True(shows("After"));
                     }
+
+                    // A disposed explorer's tree no longer follows the repository.
+                    var shown = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "After");
+                    explorer.Dispose();
+                    screen.Name = "Later";
+                    project.Container.Resolve<ScreenRepository>().Save(screen);
+                    Assert.Equal("After", shown.Text);
                 }
-                explorer.Close();
             });
         }
 

@@ -144,9 +144,9 @@ namespace JALMENIA.ScreenArchitect.Core.Controls
                 if(SelectedNode == null) return false;
                 var packageNode = SelectedNode.Tag as PackageNode;
                 if(packageNode == null) return false;
-                // A package node that has a parent reports as a model here, so IsModelSelected and
-                // IsPackageSelected can both be true at once.
-                return packageNode.HasParent;
+                // A package node without a parent is a model; a model is a package too, so
+                // IsPackageSelected is also true then.
+                return !packageNode.HasParent;
             }
         }
 
@@ -330,7 +330,7 @@ namespace JALMENIA.ScreenArchitect.Core.Controls
                         Nodes.Insert(0, CreateNodeForPackage(packageNode));
                     }
                 }
-                else if(screenNode != null)
+                else if(screenNode != null && _options.IncludeScreens)
                 {
                     if(parentTreeNode == null)
                         throw new InvalidOperationException("parentTreeNode can not be null");
@@ -743,6 +743,8 @@ namespace JALMENIA.ScreenArchitect.Core.Controls
         {
             if(disposing && components != null)
                 components.Dispose();
+            if(disposing)
+                _defaultHandler.Dispose();
 
             base.Dispose(disposing);
         }
