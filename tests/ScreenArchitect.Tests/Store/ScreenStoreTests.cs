@@ -163,6 +163,11 @@ namespace ScreenArchitect.Tests.Store
                 Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'help' AND package_id = ?", package.PackageId));
                 Assert.Single(((GroupBoxControl)((PanelControl)project.Container.Resolve<IModelRepository<Screen>>().Get(screen.Id).Controls[0]).Controls[1]).Controls);
 
+                cancel.AttachedProperties.Sets.Clear();
+                screens.Save(screen);
+                var reloadedTable = (TableControl)((PanelControl)project.Container.Resolve<IModelRepository<Screen>>().Get(screen.Id).Controls[0]).Controls[0];
+                Assert.True(reloadedTable.Controls.Single().AttachedProperties.IsEmpty);
+
                 screens.Delete(screen);
                 Assert.Null(project.Container.Resolve<IModelRepository<Screen>>().Get(screen.Id));
                 Assert.Equal(0, project.Scalar("SELECT COUNT(*) FROM t_object WHERE name = 'Login' AND package_id = ?", package.PackageId));

@@ -55,14 +55,17 @@ namespace JALMENIA.ScreenArchitect.EnterpriseArchitectStore.ControlBuilder
             destinationElement.WriteTaggedValue("Anchor", sourceControl.Anchor);
             destinationElement.WriteTaggedValue("Enabled", sourceControl.Enabled);
 
-            // Nothing is written when there are no attached properties, so an earlier stored value
-            // stays on the element.
+            // Stored as XML in tagged value notes, the form CommonElementToControlContributor reads
+            // back. Without attached properties an earlier stored value is emptied, which reads
+            // back as none.
+            var attachedProperty = new global::ScreenArchitect.Store.Utils.EaProperty("AttachedProperties", EaPropertyType.TaggedValueNotes);
             if (!sourceControl.AttachedProperties.IsEmpty)
             {
-                // Stored as XML in tagged value notes, the form CommonElementToControlContributor
-                // reads back.
-                var attachedProperty = new global::ScreenArchitect.Store.Utils.EaProperty("AttachedProperties", EaPropertyType.TaggedValueNotes);
                 destinationElement.SetPropertyValue(attachedProperty, SerializeAttachedProperties(sourceControl));
+            }
+            else if (!string.IsNullOrEmpty((string) destinationElement.GetPropertyValue(attachedProperty)))
+            {
+                destinationElement.SetPropertyValue(attachedProperty, string.Empty);
             }
         }
 
