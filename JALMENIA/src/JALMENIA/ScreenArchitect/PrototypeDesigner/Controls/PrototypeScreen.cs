@@ -15,7 +15,7 @@ namespace JALMENIA.ScreenArchitect.PrototypeDesigner.Controls
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	[DesignerCategory("UserControl")]
-    [Model(typeof(System.Windows.Forms.Screen))]
+    [Model(typeof(PrototypeModel.Screen))]
     public class PrototypeScreen : UserControl, IAlternativePropertiesSource, IArtifactReference
     {
 	    private readonly Dictionary<string, object> _state = new Dictionary<string, object>();

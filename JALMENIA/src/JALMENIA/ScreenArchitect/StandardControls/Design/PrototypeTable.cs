@@ -16,7 +16,7 @@ namespace JALMENIA.ScreenArchitect.StandardControls.Design {
     [ToolboxName("Table")]
     [Designer(typeof(PrototypeTableDesigner))]
     [ToolboxBitmap(typeof(TableLayoutPanel))]
-    [Model(typeof(LinkLabelControl))]
+    [Model(typeof(TableControl))]
     public class PrototypeTable: TableLayoutPanel, IArtifactReference {
         /// <summary>
         /// Starts 120 pixels wide and keeps the default height before the control is adopted.

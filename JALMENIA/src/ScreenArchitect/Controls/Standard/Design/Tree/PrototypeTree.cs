@@ -241,7 +241,7 @@ namespace ScreenArchitect.Controls.Standard.Design.Tree
 
     [ToolboxName("Tree")]
     [ToolboxBitmap(typeof(TreeView))]
-    [Model(typeof(ImageControl))]
+    [Model(typeof(global::ScreenArchitect.Controls.Standard.Models.TreeControl))]
     [Designer(typeof(PrototypeTreeDesigner))]
     [DesignTimeVisible(true)]
     public class PrototypeTree : Control, IArtifactReference
