@@ -357,9 +357,9 @@ namespace ScreenArchitect.Store.Serializer
 			}
 			if (property.CanWrite)
 			{
-				// When the deserialized object already has the property's exact type it is
-				// assigned as is, and the filters are bypassed.
-				if (newValue.GetType() == property.PropertyType)
+				// When the deserialized object already has the property's exact type and no filter
+				// applies, it is assigned as is.
+				if (newValue.GetType() == property.PropertyType && model.Filters.Count == 0)
 				{
 					property.SetValue(instance, newValue, null);
 				}
